@@ -15,7 +15,9 @@ using DBAccess;
 using DBAccess.BRATANIA;
 using Control.DORREVIK;
 using Boundary.EAI;
-using Entity.DORREVIK;
+using Entity.STK;
+using Control.STK;
+using Boundary.STK;
 
 namespace Boundary.DORREVIK
 {
@@ -1592,7 +1594,7 @@ namespace Boundary.DORREVIK
         {
             if (!hasConnected)
             {
-                int nret=Control.DORREVIK.clsDownLoadIntf.AttemptConnection();
+                int nret=clsDownLoadIntf.AttemptConnection();
                 if (nret != 0)
                 {
                     ShowInfo(BRATENO.Properties.Resources.rsOpenUSBFail);
@@ -1608,7 +1610,7 @@ namespace Boundary.DORREVIK
 
         private void downloadfile(String filename)
         {
-            int nret= Control.DORREVIK.clsDownLoadIntf.Transferfile(filename);
+            int nret= clsDownLoadIntf.Transferfile(filename);
             if (nret == 0)
             {
                 ShowInfo(BRATENO.Properties.Resources.rsDownloadSuccess);
@@ -1678,11 +1680,11 @@ namespace Boundary.DORREVIK
 
             if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo9800))
             {
-                nret = Control.DORREVIK.clsDownLoadIntf.DownloadCMD(datafilename, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINFO);
+                nret = clsDownLoadIntf.DownloadCMD(datafilename, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINFO);
             }
             else
             {
-                nret = Control.DORREVIK.clsDownLoadIntf.ItemDownloadCMD(datafilename);
+                nret = clsDownLoadIntf.ItemDownloadCMD(datafilename);
             }
             // 0 sends the data file. −2 reports no data but still goes on to the index. −1 or any
             // other value aborts and restores the cursor.
@@ -1739,11 +1741,11 @@ namespace Boundary.DORREVIK
 
                 if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo9800))
                 {
-                    nret = Control.DORREVIK.clsDownLoadIntf.DownloadCMD(indexfilename, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINDEXINFO);
+                    nret = clsDownLoadIntf.DownloadCMD(indexfilename, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINDEXINFO);
                 }
                 else
                 {
-                    nret = Control.DORREVIK.clsDownLoadIntf.IndexDownloadCMD(indexfilename);
+                    nret = clsDownLoadIntf.IndexDownloadCMD(indexfilename);
                 }
                 switch (nret)
                 {
@@ -1781,11 +1783,11 @@ namespace Boundary.DORREVIK
 
             if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo9800))
             {
-                nRet = Control.DORREVIK.clsDownLoadIntf.DownloadCMD(filename, (byte)enum_BackGround.COMMUNICATIONMODE_UPDATE);
+                nRet = clsDownLoadIntf.DownloadCMD(filename, (byte)enum_BackGround.COMMUNICATIONMODE_UPDATE);
             }
             else
             {
-                nRet = Control.DORREVIK.clsDownLoadIntf.FIREDownloadCMD(filename);
+                nRet = clsDownLoadIntf.FIREDownloadCMD(filename);
             }
 
             if (nRet != 0)
@@ -1973,11 +1975,11 @@ namespace Boundary.DORREVIK
             int nret = -1;
             if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo9800))
             {
-                nret=Control.DORREVIK.clsDownLoadIntf.UploadCMD((byte)enum_BackGround.COMMUNICATIONMODE_USBDATA);
+                nret=clsDownLoadIntf.UploadCMD((byte)enum_BackGround.COMMUNICATIONMODE_USBDATA);
             }
             else
             {
-                nret = Control.DORREVIK.clsDownLoadIntf.ItemUploadCMD();
+                nret = clsDownLoadIntf.ItemUploadCMD();
             }
 
             if (nret != 0)
@@ -2015,7 +2017,7 @@ namespace Boundary.DORREVIK
                 {
                     // An exception from the listener is logged and ends the upload; records
                     // already received stay saved.
-                    nrecv = Control.DORREVIK.clsDownLoadIntf.ListenerPOS( bytRet, 8);
+                    nrecv = clsDownLoadIntf.ListenerPOS( bytRet, 8);
                 }catch(Exception ex)
                 {
                     ClsFormInfo.LogError(ex);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DBAccess.BRATANIA;
 using Control.STK;
+using Control.DORREVIK;
 using System.Resources;
 using System.IO.Ports;
 using Boundary.EAI;

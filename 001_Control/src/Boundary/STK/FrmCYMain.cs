@@ -7,6 +7,7 @@ using System.Reflection;
 using Entity.STK;
 using DBAccess.BRATANIA;
 using Control.STK;
+using Control.DORREVIK;
 using Boundary.EAI;
 using BRATENO.Properties;
 using System.Data;

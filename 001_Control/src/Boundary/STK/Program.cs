@@ -9,6 +9,7 @@ using Entity.EAI;
 
 using Control.EAI;
 using Control.STK;
+using Boundary.DORREVIK;
 
 using BRATENO;
 using BRATENO.Properties;

@@ -7,6 +7,7 @@ using System.IO.Ports;
 using System.Data.SqlClient;
 
 using Control.STK;
+using Control.DORREVIK;
 using Control.EAI;
 using Control.Common;
 using Entity.STK;

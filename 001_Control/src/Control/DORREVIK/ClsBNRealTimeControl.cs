@@ -3,6 +3,7 @@ using System.Data.OleDb;
 using System.Text;
 using System.Data;
 using Control.DORREVIK;
+using Control.STK;
 
 namespace Control.DORREVIK
 {

@@ -2,6 +2,7 @@ namespace Control.DORREVIK
 {
     using Boundary;
     using Boundary.EAI;
+    using Control.STK;
     using Boundary.DORREVIK;
     using Boundary.DORREVIK.Barcode;
     using System;

@@ -1,4 +1,4 @@
-using Entity.DORREVIK;
+using Entity.STK;
 using DBAccess.BRATANIA;
 using System.Windows.Forms;
 namespace Control.DORREVIK
@@ -6,7 +6,7 @@ namespace Control.DORREVIK
     public class ClsFenriDorScanDataControl
     {
 
-        public static string getMachinNo(Entity.DORREVIK.ClsScanInfo Aobj)
+        public static string getMachinNo(Entity.STK.ClsScanInfo Aobj)
         {
             // Non-digit characters among the last two are skipped. An empty string adds nothing. A
             // null barcode or machine number throws.
@@ -81,7 +81,7 @@ namespace Control.DORREVIK
         }
 
 
-        public static void update(Entity.DORREVIK.ClsScanInfo Aobj)
+        public static void update(Entity.STK.ClsScanInfo Aobj)
         {
            // Concatenation order matters: the machine number comes before the barcode.
            Aobj.cRemark3 = DBAccess.BRATANIA.ClsCommon .EncryptMD5Hash16(Aobj.cMachineNo + Aobj.cBarcode);

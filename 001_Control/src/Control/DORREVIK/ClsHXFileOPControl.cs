@@ -2,6 +2,7 @@ using DBAccess.BRATANIA;
 using System;
 
 using Boundary.EAI;
+using Control.STK;
 
 using System.Data;
 using System.IO;

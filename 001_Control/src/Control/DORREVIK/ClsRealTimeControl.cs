@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Boundary.EAI;
+using Control.STK;
 namespace Control.DORREVIK
 {
 	/// <summary>

@@ -366,5 +366,227 @@ namespace Control.STK
             return true;
         }
         #endregion
+
+        //导出PC文件
+        public bool ExportFile() 
+        {
+            // Rows already marked 'Y' by the previous export are purged first, so the table holds
+            // only the pending batch. Blank cSelfID values are also filled from cBarcode here,
+            // which is why the SelfID-based exports can rely on a value being present.
+            deleteQueryData(); //先清除一次即将被导入的数据，只保留本批最后一次导入的数据。
+
+            // Exactly one of three layouts is chosen from the two flags. When both flags are set,
+            // no branch runs, nothing is exported or marked, and the method still returns true.
+            if (!ClsParameterControl.isBarcodenum && !ClsParameterControl.isSelfIDBarnum)
+            {
+                // nOrginType 0..4 is scanned, but 3 has no case in the switch. Its rows are never
+                // written, yet UpdateQueryData(3) still marks them 'Y', so the next run purges
+                // them unexported.
+                for (int i = 0; i <= 4; i++)
+                {
+                    // Type 2 gives the grouped query: one row per bill, type, SelfID and barcode,
+                    // with amounts summed.
+                    DataTable dt = GetQueryData(2, i, "N");
+                    if (dt != null && dt.Rows.Count != 0)
+                    {
+                        switch (i)
+                        { 
+                            case 0:
+                                ExportText("in.txt", dt);
+                                break;
+                            case 1:
+                                ExportText("out.txt", dt);
+                                break;
+                            case 2:
+                                ExportText("check.txt", dt);
+                                break;
+                            case 4:
+                                ExportText("supply.txt", dt);
+                                break;
+                        }
+                        // Rows are marked as used even when ExportText returned false, because the
+                        // result is not checked. A failed write therefore still drops the batch on
+                        // the next run.
+                        UpdateQueryData(i);
+                    }
+                }
+                return true;
+            }
+
+            if (ClsParameterControl.isBarcodenum && !ClsParameterControl.isSelfIDBarnum)
+            {
+                for (int i = 0; i <= 4; i++)
+                {
+                    DataTable dt = GetQueryData(2, i, "N");
+                    if (dt != null && dt.Rows.Count != 0)
+                    {
+                        switch (i)
+                        {
+                            case 0:
+                                ExportText2("in.txt", dt);
+                                break;
+                            case 1:
+                                ExportText2("out.txt", dt);
+                                break;
+                            case 2:
+                                ExportText2("check.txt", dt);
+                                break;
+                            case 4:
+                                ExportText2("supply.txt", dt);
+                                break;
+                        }
+                        UpdateQueryData(i);
+                    }
+                }
+                return true;
+            }
+
+            if (!ClsParameterControl.isBarcodenum && ClsParameterControl.isSelfIDBarnum)
+            {
+                for (int i = 0; i <= 4; i++)
+                {
+                    DataTable dt = GetQueryData(2, i, "N");
+                    if (dt != null && dt.Rows.Count != 0)
+                    {
+                        switch (i)
+                        {
+                            case 0:
+                                ExportText3("in.txt", dt);
+                                break;
+                            case 1:
+                                ExportText3("out.txt", dt);
+                                break;
+                            case 2:
+                                ExportText3("check.txt", dt);
+                                break;
+                            case 4:
+                                ExportText3("supply.txt", dt);
+                                break;
+                        }
+                        UpdateQueryData(i);
+                    }
+                }
+                return true;
+            }
+            return true;
+        }
+
+        /// <summary>
+        ///导出出库和入库
+        /// </summary>
+        /// <param name="filename"></param>
+        /// <param name="dtData"></param>
+        public bool ExportText(string filename, DataTable dtData) 
+        {
+            string filesname = DBAccess.BRATANIA.ClsGlobal.ssFileSaveDir + "\\" + filename;
+            //进行写文件
+            StreamWriter sw = new StreamWriter(filesname, false);
+            try
+            {
+                string data = string.Empty;
+                string temp = string.Empty;
+                int j = 0;
+                //eg:S0001,100							
+                foreach (DataRow dr in dtData.Rows)
+                {
+                    temp = string.Empty;
+
+                    j = 0;
+                    // Line format: SelfID,Amount.
+                    data = dr["SelfID"].ToString();
+                    temp += data + ",";
+                    j++;
+
+                    data = dr["Amount"].ToString();
+                    double dd;
+                    try
+                    {
+                        // An Amount that does not parse is written as 0 rather than failing the
+                        // whole file.
+                        dd = double.Parse(data);
+                    }
+                    catch
+                    {
+                        dd = 0;
+                    }
+                    // "f0" rounds to a whole number with no separators. For example, 12.6 is
+                    // written as 13.
+                    data = dd.ToString("f0");
+                    temp += data;
+                    j++;
+
+                    sw.WriteLine(temp);
+                }
+            }
+            catch (Exception err)
+            {
+                Boundary.EAI.ClsFormInfo.LogError(err);
+                return false;
+            }
+            finally
+            {
+                sw.Flush();
+                sw.Close();
+            }
+            return true;
+        }
+
+        /// <summary>
+        ///导出出库和入库
+        /// </summary>
+        /// <param name="filename"></param>
+        /// <param name="dtData"></param>
+        public bool ExportText2(string filename, DataTable dtData)
+        {
+            string filesname = DBAccess.BRATANIA.ClsGlobal.ssFileSaveDir + "\\" + filename;
+            //进行写文件
+            StreamWriter sw = new StreamWriter(filesname, false);
+            try
+            {
+                string data = string.Empty;
+                string temp = string.Empty;
+                int j = 0;
+                //eg:12010200011236,100							
+                foreach (DataRow dr in dtData.Rows)
+                {
+                    temp = string.Empty;
+
+                    j = 0;
+                    // Line format: Barcode,Amount. This is used when isBarcodenum is set.
+                    data = dr["Barcode"].ToString();
+                    temp += data + ",";
+                    j++;
+
+                    data = dr["Amount"].ToString();
+                    double dd;
+                    try
+                    {
+                        dd = double.Parse(data);
+                    }
+                    catch
+                    {
+                        dd = 0;
+                    }
+                    data = dd.ToString("f0");
+                    temp += data;
+                    j++;
+
+                    sw.WriteLine(temp);
+
+                }
+            }
+            catch (Exception err)
+            {
+                Boundary.EAI.ClsFormInfo.LogError(err);
+                return false;
+            }
+            finally
+            {
+                sw.Flush();
+                sw.Close();
+            }
+            return true;
+        }
+
     }
 }

@@ -4,6 +4,7 @@ using System.Text;
 using System.Data;
 using DBAccess.BRATANIA;
 using Boundary.EAI;
+using Control.DORREVIK;
 using System.Windows.Forms;
 using System.Collections;
 using System.IO;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using DBAccess.BRATANIA;
 using Entity.STK;
-using DataAccess;
 using Boundary.EAI;
 
 namespace Control.STK

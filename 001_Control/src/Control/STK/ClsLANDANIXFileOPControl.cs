@@ -5,7 +5,6 @@ using System.IO;
 
 using DBAccess.BRATANIA;
 using Entity.STK;
-using DataAccess;
 using Boundary.EAI;
 
 namespace Control.STK

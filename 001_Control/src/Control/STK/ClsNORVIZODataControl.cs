@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using DBAccess.BRATANIA;
 using Boundary.EAI;
-using Excel;
 using System.Text;
 using System.IO;
 using System.Data.SqlClient;

@@ -1,5 +1,4 @@
 using System;
-using Excel;
 using System.Data.OleDb;
 using System.Data;
 using System.Windows.Forms;

@@ -69,6 +69,23 @@ namespace DBAccess.BRATANIA
             }
         }
 
+        /// <summary>
+        /// 创建资产提交接口
+        /// </summary>
+        /// <returns></returns>
+        public static ISTKSaveDBInterface CreateDORREVIKSaveDBInterface()
+        {
+            try
+            {
+                string assemblyName1 = pathPre + ClsGlobal.defaultUsedSoftware;
+
+                return (ISTKSaveDBInterface)(Assembly.Load(assemblyName1).CreateInstance(assemblyName1 + ".ClsDORREVIKSaveDBControl"));
+            }
+            catch
+            {
+                return null;
+            }
+        }
       
      
     }

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using Boundary;
 using Boundary.EAI;
 using Control.STK;
+using Control.DORREVIK;
 
 namespace Boundary.STK
 {
@@ -882,8 +883,8 @@ namespace Boundary.STK
                                                            ref pNewScaninfo.nAmount, ref pNewScaninfo.nPrice,
                                                            ref pNewScaninfo.nOrginType, ref pNewScaninfo.nChannel,
                                                            ref pNewScaninfo.nSerial, ref pNewScaninfo.cOPTime,
-                                                           ref pNewScaninfo.cMachineNo,
-                                                           ref pNewScaninfo.nStartFlag, ref pNewScaninfo.nEndFlag);
+                                                           ref pNewScaninfo.cMachineNo, ref pNewScaninfo.cOperator,
+                                                           ref pNewScaninfo.nStartFlag, ref pNewScaninfo.nEndFlag, ref pNewScaninfo.cRemark3);
                         }
 
                         // The acknowledgement built by AnalyseData2 is written before the repeat
@@ -961,7 +962,7 @@ namespace Boundary.STK
 
                         // querylen receives the length of the reply header written into
                         // sendbuffer. The out values describe the request.
-                        querylen = Cls787RealTimeControl.AnalyseQueryData3(data, nBytesCount, sendbuffer, ref sBarcode,
+                        querylen = ClsRealTimeControl.AnalyseQueryData3(data, nBytesCount, sendbuffer, ref sBarcode,
                                                                    ref sBatch,
                                                                    ref sSelfNo, ref nindex,
                                                                    ref nType, ref nChannelOffset,
@@ -1290,8 +1291,8 @@ namespace Boundary.STK
                                                            ref pyzpnewscaninfo.nAmount, ref pyzpnewscaninfo.nPrice,
                                                            ref pyzpnewscaninfo.nOrginType, ref pyzpnewscaninfo.nChannel,
                                                            ref pyzpnewscaninfo.nSerial, ref pyzpnewscaninfo.cOPTime,
-                                                           ref pyzpnewscaninfo.cMachineNo,
-                                                           ref pyzpnewscaninfo.nStartFlag, ref pyzpnewscaninfo.nEndFlag);
+                                                           ref pyzpnewscaninfo.cMachineNo, ref pyzpnewscaninfo.cOperator,
+                                                           ref pyzpnewscaninfo.nStartFlag, ref pyzpnewscaninfo.nEndFlag, ref pyzpnewscaninfo.cRemark3);
                         }
 
                         pyzpnewscaninfo.dtReceive = System.DateTime.Now;

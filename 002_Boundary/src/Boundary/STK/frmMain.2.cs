@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
 using Control.STK;
+using Control.DORREVIK;
 using DBAccess.BRATANIA;
 using Boundary.EAI;
 

@@ -9,8 +9,10 @@ using System.Data.OleDb;
 using Entity.STK;
 using Entity.EAI;
 using Control.STK;
+using Control.DORREVIK;
 using Control.EAI;
 using Boundary.EAI;
+using DBAccess.BRATANIA;
 using Entity;
 using Boundary.STK.Properties;
 namespace Boundary.STK
@@ -373,17 +375,28 @@ namespace Boundary.STK
                     // customer uses the generic 9800 handler.
                     if (DBAccess.BRATANIA.ClsGlobal.defaultSystemNo.Equals(DBAccess.BRATANIA.ClsGlobal.defaultSystemNo9800) || DBAccess.BRATANIA.ClsGlobal.defaultSystemNo.Equals(DBAccess.BRATANIA.ClsGlobal.defaultSystemNo9900))
                     {
-                        if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA))
+                        if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerRENSATIXC))
                         {
                             Control.STK.ClsCYTATROScanDataControl.update(Aobj);
                         }
-                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerSELTEREN))
+                        else if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerSELTEREN) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerGZABFZ) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerGZABYY))
                         {
                             Control.STK.ClsABScanDataControl.update(Aobj);
+                        } else if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerS7433TOOL))
+                        {
+                            Control.STK.ClsS7433ToolScanDataControl.update(Aobj);
+                        }
+                        else if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerPELVEVEL))
+                        {
+                            Control.STK.ClsPELVEVELScanDataControl.update(Aobj);
                         }
                         else
                         {
                             Control.STK.Cls9800ScanDataControl.update(Aobj);
+                            if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerAK9800))
+                            {
+                                Control.STK.ClsAK9800ScanDataControl.update(Aobj);
+                            }
                         }
                     }
 
@@ -406,11 +419,11 @@ namespace Boundary.STK
                                 intResult = 3;//非订单收货
                             }
                         }
-                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA))
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerRENSATIXC))
                         {
                             intResult = Control.STK.ClsCYTATROScanDataControl.insertDB(Aobj);
                         }
-                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerGALMERIA))
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerGALMERIA) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerAK9800))
                         {
                             intResult = Control.STK.ClsAK9800ScanDataControl.insertDB(Aobj);
                         }
@@ -451,7 +464,12 @@ namespace Boundary.STK
                             errorinsertcount++;
                         }
                     }
-                    if (DBAccess.BRATANIA.ClsGlobal.isLocalBackup)
+                    // CRM
+                    if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerPELVEVEL))
+                    {
+                        Control.STK.ClsPELVEVELScanDataControl.insertDB(Aobj, ref strMsg);
+                    }
+                    else if (DBAccess.BRATANIA.ClsGlobal.isLocalBackup)
                     {
                         // For EVMETOR the backup is skipped only for an empty record: no barcode,
                         // no self ID and amount 0. All other customers always back up.

@@ -9,7 +9,6 @@ using BRATENO.Properties;
 using DBAccess.BRATANIA;
 using Boundary.EAI;
 using Control.STK;
-using Excel;
 
 
 namespace Boundary.STK

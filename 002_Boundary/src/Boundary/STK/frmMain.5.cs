@@ -17,6 +17,7 @@ using Entity.EAI;
 using Boundary.EAI;
 
 using Control.STK;
+using Control.DORREVIK;
 using Entity.STK;
 
 namespace Boundary.STK
@@ -898,6 +899,52 @@ namespace Boundary.STK
         private void tsmiDownloadProgram_Click(object sender, EventArgs e)
         {
             downloadprogramnadlib(0);
+        }
+
+        /// <summary>
+        /// 下载本地用户资料
+        /// </summary>
+        private void tsmiDownloadLocalUsers_Click(object sender, EventArgs e)
+        {
+            string pathinfo = ClsGlobal.ssFileSendDir + "\\" + ClsFileFormatControl.FILEUSERS + ".DLF";
+            // The record count is above 0 when built, 0 for no data, and below 0 on error.
+            int nfilerecord = new Cls787DataQueryControl().get_BaseFile(154, ClsFileFormatControl.FILEUSERS, true, ClsGlobal.ssFileSendDir, pathinfo);
+            if (nfilerecord == 0)
+            {
+                ShowInfo(CommResource.rsNoData);
+                return;
+            }
+            if (nfilerecord < 0)
+            {
+                ShowInfo(Resources.rsCreateFileError);
+                return;
+            }
+            ShowInfo(Resources.rsCreateFileSuccess);
+            if (!AttemptConnection())
+                return;
+            if (clsDownLoadIntf.DownloadCMD(pathinfo, 154) == 0)
+                downloadfile(pathinfo);
+            else
+                ShowInfo(Resources.rsErrorRespond);
+        }
+
+        /// <summary>
+        /// 借出未归还差异查询，导出Excel
+        /// </summary>
+        private void tsmiSToolDiffQuery_Click(object sender, EventArgs e)
+        {
+            DataTable dtData = ClsS7433ToolScanDataControl.GetDiffQueryData("*", "*", string.Empty, string.Empty, string.Empty, string.Empty, "*", false);
+            if (dtData == null || dtData.Rows.Count == 0)
+            {
+                ClsFormInfo.ShowInformation(this, CommResource.rsNoData);
+                return;
+            }
+            SaveFileDialog sfd = new SaveFileDialog();
+            sfd.Filter = "Excel (*.xls)|*.xls";
+            if (sfd.ShowDialog() != DialogResult.OK)
+                return;
+            if (!new ClsS7433ToolFileOPControl().ExportExcel(sfd.FileName, true, dtData, true))
+                ClsFormInfo.ShowWarning(this, CommResource.rsExportFail);
         }
 
   

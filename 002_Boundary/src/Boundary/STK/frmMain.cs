@@ -109,6 +109,9 @@ namespace Boundary.STK
         private System.Windows.Forms.ToolStripMenuItem tsmicheck;
         private System.Windows.Forms.ToolStripMenuItem tsmiUpdateLIB;
         private System.Windows.Forms.ToolStripMenuItem tsmiDiffQuery;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem tsmiDownloadLocalUsers;
+        private System.Windows.Forms.ToolStripMenuItem tsmiSToolDiffQuery;
         private System.Windows.Forms.Timer timerReset;
         private System.Windows.Forms.ToolStripMenuItem tsmiDownloadLocalBill;
 
@@ -161,29 +164,6 @@ namespace Boundary.STK
         /// Starts at zero for each new form.
         /// </summary>
         private int errorinsertcount = 0;
-
-            /// <summary>
-        /// 构造函数
-        /// </summary>
-        public frmMain()
-        {
-            // Must run before anything else in the constructor, because listView2, skinEngine1 and
-            // the other designer controls are still null until it has built them.
-            InitializeComponent();
-
-            pfrmGoodsQuery2 =new frmGoodsQuery2(pfrmQuery);
-            
-            pfrmDiffQuery = new frmDiffQuery();
-            // listView2 is only valid here because InitializeComponent has already run. The list
-            // view, the shared query form and this form are all passed in together.
-            pClsFormProcess = new ClsFormProcess2(listView2,0, 7,pfrmQuery,this);
-
-            // The skin file is looked up in the executable's startup folder, not the current
-            // working directory, so the .ssk file has to be shipped next to the program.
-            this.skinEngine1.SkinFile = Application.StartupPath + "\\MacOS1 2.ssk";
-            
-
-        }
 
         /// <summary>
         /// Only components that were added to the designer container are released here. When

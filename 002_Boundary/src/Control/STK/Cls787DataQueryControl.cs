@@ -5,6 +5,7 @@ using System.Text;
 using System.IO;
 using DBAccess.BRATANIA;
 using Boundary.EAI;
+using Control.DORREVIK;
 using Common.EAI;
 using BRATENO.Properties;
 namespace Control.STK

@@ -1,0 +1,25 @@
+namespace Boundary.EAI
+{
+    partial class frmHYQuery
+    {
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // frmHYQuery
+            // 
+            this.Name = "frmHYQuery";
+            this.Text = "数据查询";
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+    }
+}

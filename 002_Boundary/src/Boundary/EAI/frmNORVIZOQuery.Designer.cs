@@ -1,0 +1,33 @@
+namespace Boundary.EAI
+{
+    partial class frmNORVIZOQuery
+    {
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // lblBarcode
+            // 
+            this.lblBarcode.Text = "编码";
+            // 
+            // btnDelete
+            // 
+            this.btnDelete.Visible = false;
+            // 
+            // frmNORVIZOQuery
+            // 
+            this.Name = "frmNORVIZOQuery";
+            this.Text = "数据查询";
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+    }
+}
