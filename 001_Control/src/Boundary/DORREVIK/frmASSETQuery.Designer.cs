@@ -29,8 +29,6 @@ namespace Boundary.DORREVIK
             this.lblUseTo = new System.Windows.Forms.Label();
             this.dtpUseTo = new System.Windows.Forms.DateTimePicker();
             this.btnExportText = new System.Windows.Forms.Button();
-            this.btnDelete = new System.Windows.Forms.Button();
-            this.btnUpdate = new System.Windows.Forms.Button();
             this.pnlCondition.SuspendLayout();
             this.flpButtons.SuspendLayout();
             this.SuspendLayout();
@@ -212,24 +210,6 @@ namespace Boundary.DORREVIK
             this.btnExportText.UseVisualStyleBackColor = true;
             this.btnExportText.Click += new System.EventHandler(this.btnExportText_Click);
             // 
-            // btnDelete
-            // 
-            this.btnDelete.Name = "btnDelete";
-            this.btnDelete.Size = new System.Drawing.Size(100, 28);
-            this.btnDelete.TabIndex = 20;
-            this.btnDelete.Text = "删除查询数据";
-            this.btnDelete.UseVisualStyleBackColor = true;
-            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
-            // 
-            // btnUpdate
-            // 
-            this.btnUpdate.Name = "btnUpdate";
-            this.btnUpdate.Size = new System.Drawing.Size(90, 28);
-            this.btnUpdate.TabIndex = 21;
-            this.btnUpdate.Text = "更新资料";
-            this.btnUpdate.UseVisualStyleBackColor = true;
-            this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
-            // 
             // pnlCondition
             // 
             this.pnlCondition.Controls.Add(this.lblFrom);
@@ -256,11 +236,6 @@ namespace Boundary.DORREVIK
             // flpButtons
             // 
             this.flpButtons.Controls.Add(this.btnExportText);
-            this.flpButtons.Controls.Add(this.btnDelete);
-            this.flpButtons.Controls.Add(this.btnUpdate);
-            // 
-            // flpButtons
-            // 
             this.flpButtons.Controls.SetChildIndex(this.btnExportText, 1);
             // 
             // btnExport
@@ -301,7 +276,5 @@ namespace Boundary.DORREVIK
         private System.Windows.Forms.Label lblUseTo;
         private System.Windows.Forms.DateTimePicker dtpUseTo;
         private System.Windows.Forms.Button btnExportText;
-        private System.Windows.Forms.Button btnDelete;
-        private System.Windows.Forms.Button btnUpdate;
     }
 }

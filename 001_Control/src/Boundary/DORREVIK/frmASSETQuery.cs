@@ -49,24 +49,19 @@ namespace Boundary.DORREVIK
             return objFileOPControl.ExportExcel(filename, true, dt);
         }
 
-        protected override void ExportData(DataTable dt)
+        protected override string getExportFileName()
         {
-            string filename = getSaveFileName(ClsASSETFileOPControl.FILEDATAXLS, XLSFILTER);
-            if (filename.Length == 0)
-            {
-                return;
-            }
-            bool isOK;
-            this.Cursor = Cursors.WaitCursor;
-            try
-            {
-                isOK = exportExcel(filename, dt);
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-            showExportResult(isOK);
+            return ClsASSETFileOPControl.FILEDATAXLS;
+        }
+
+        protected override string getExportFilter()
+        {
+            return XLSFILTER;
+        }
+
+        protected override bool exportFile(string filename, DataTable dt)
+        {
+            return exportExcel(filename, dt);
         }
 
         /// <summary>
@@ -93,43 +88,6 @@ namespace Boundary.DORREVIK
             {
                 ClsFormInfo.ShowError(this, CommResource.rsExportFail, ex);
             }
-        }
-
-        /// <summary>
-        /// 从商品资料补全盘点数据的资产信息，再重新查询
-        /// </summary>
-        private void btnUpdate_Click(object sender, EventArgs e)
-        {
-            // 与实时查询相同：查本地库，除非设置了查询软件数据库且保存到软件数据库
-            bool isLocal = ClsGlobal.isLocalQuery || !ClsGlobal.isInsertSoftwareDB;
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                objASSETScanDataControl.updateNullScanDataAsset(isLocal);
-            }
-            catch (Exception ex)
-            {
-                ClsFormInfo.ShowError(this, CommResource.rsOPFail, ex);
-                return;
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-            doQuery();
-        }
-
-        /// <summary>
-        /// 删除符合当前条件的盘点数据
-        /// </summary>
-        private void btnDelete_Click(object sender, EventArgs e)
-        {
-            doDelete(Resources.rsDeleteQueryData, delegate
-            {
-                objASSETScanDataControl.DeleteQueryData(getDateCondition(dtpFrom), getDateCondition(dtpTo), txtBarcode.Text, txtBatch.Text, "*",
-                    getCondition(txtStock), 0, ckbAccurate.Checked, "*",
-                    getDateCondition(dtpBuyFrom), getDateCondition(dtpBuyTo), getDateCondition(dtpUseFrom), getDateCondition(dtpUseTo));
-            });
         }
     }
 }

@@ -14,11 +14,7 @@ namespace Boundary.EAI
             this.lblName = new System.Windows.Forms.Label();
             this.txtName = new System.Windows.Forms.TextBox();
             this.ckbAccurate = new System.Windows.Forms.CheckBox();
-            this.btnDelete = new System.Windows.Forms.Button();
-            this.btnImportBarcode = new System.Windows.Forms.Button();
-            this.btnImportGoods = new System.Windows.Forms.Button();
             this.pnlCondition.SuspendLayout();
-            this.flpButtons.SuspendLayout();
             this.SuspendLayout();
             // 
             // lblBarcode
@@ -60,33 +56,6 @@ namespace Boundary.EAI
             this.ckbAccurate.Text = "精确查询";
             this.ckbAccurate.UseVisualStyleBackColor = true;
             // 
-            // btnDelete
-            // 
-            this.btnDelete.Name = "btnDelete";
-            this.btnDelete.Size = new System.Drawing.Size(100, 28);
-            this.btnDelete.TabIndex = 5;
-            this.btnDelete.Text = "删除查询数据";
-            this.btnDelete.UseVisualStyleBackColor = true;
-            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
-            // 
-            // btnImportBarcode
-            // 
-            this.btnImportBarcode.Name = "btnImportBarcode";
-            this.btnImportBarcode.Size = new System.Drawing.Size(90, 28);
-            this.btnImportBarcode.TabIndex = 6;
-            this.btnImportBarcode.Text = "导入条码";
-            this.btnImportBarcode.UseVisualStyleBackColor = true;
-            this.btnImportBarcode.Click += new System.EventHandler(this.btnImportBarcode_Click);
-            // 
-            // btnImportGoods
-            // 
-            this.btnImportGoods.Name = "btnImportGoods";
-            this.btnImportGoods.Size = new System.Drawing.Size(90, 28);
-            this.btnImportGoods.TabIndex = 7;
-            this.btnImportGoods.Text = "导入商品";
-            this.btnImportGoods.UseVisualStyleBackColor = true;
-            this.btnImportGoods.Click += new System.EventHandler(this.btnImportGoods_Click);
-            // 
             // pnlCondition
             // 
             this.pnlCondition.Controls.Add(this.lblBarcode);
@@ -95,19 +64,12 @@ namespace Boundary.EAI
             this.pnlCondition.Controls.Add(this.txtName);
             this.pnlCondition.Controls.Add(this.ckbAccurate);
             // 
-            // flpButtons
-            // 
-            this.flpButtons.Controls.Add(this.btnDelete);
-            this.flpButtons.Controls.Add(this.btnImportBarcode);
-            this.flpButtons.Controls.Add(this.btnImportGoods);
-            // 
             // FrmBarcodeQueryBase
             // 
             this.Name = "FrmBarcodeQueryBase";
             this.Text = "数据查询";
             this.pnlCondition.ResumeLayout(false);
             this.pnlCondition.PerformLayout();
-            this.flpButtons.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -119,8 +81,5 @@ namespace Boundary.EAI
         protected System.Windows.Forms.Label lblName;
         protected System.Windows.Forms.TextBox txtName;
         protected System.Windows.Forms.CheckBox ckbAccurate;
-        protected System.Windows.Forms.Button btnDelete;
-        protected System.Windows.Forms.Button btnImportBarcode;
-        protected System.Windows.Forms.Button btnImportGoods;
     }
 }

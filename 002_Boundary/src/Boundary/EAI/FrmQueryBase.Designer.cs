@@ -36,7 +36,6 @@ namespace Boundary.EAI
             this.btnExport = new System.Windows.Forms.Button();
             this.btnQuery = new System.Windows.Forms.Button();
             this.sfdExport = new System.Windows.Forms.SaveFileDialog();
-            this.ofdImport = new System.Windows.Forms.OpenFileDialog();
             ((System.ComponentModel.ISupportInitialize)(this.dgvData)).BeginInit();
             this.pnlBottom.SuspendLayout();
             this.flpButtons.SuspendLayout();
@@ -130,10 +129,6 @@ namespace Boundary.EAI
             // 
             this.sfdExport.RestoreDirectory = true;
             // 
-            // ofdImport
-            // 
-            this.ofdImport.RestoreDirectory = true;
-            // 
             // FrmQueryBase
             // 
             this.AcceptButton = this.btnQuery;
@@ -168,6 +163,5 @@ namespace Boundary.EAI
         protected System.Windows.Forms.Button btnExport;
         protected System.Windows.Forms.Button btnQuery;
         protected System.Windows.Forms.SaveFileDialog sfdExport;
-        protected System.Windows.Forms.OpenFileDialog ofdImport;
     }
 }

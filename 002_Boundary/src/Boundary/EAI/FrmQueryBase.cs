@@ -15,7 +15,7 @@ namespace Boundary.EAI
     public partial class FrmQueryBase : Form
     {
         /// <summary>
-        /// 文本文件的保存/打开过滤
+        /// 文本文件的保存过滤
         /// </summary>
         protected const string TXTFILTER = "文本文件(*.txt)|*.txt|所有文件(*.*)|*.*";
 
@@ -76,10 +76,62 @@ namespace Boundary.EAI
         }
 
         /// <summary>
-        /// 导出 dtData（已确认有数据）
+        /// 导出文件的默认文件名
+        /// </summary>
+        protected virtual string getExportFileName()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 导出文件的保存过滤
+        /// </summary>
+        protected virtual string getExportFilter()
+        {
+            return TXTFILTER;
+        }
+
+        /// <summary>
+        /// 导出前检查（如必填的导出参数）；返回 false 时不导出（子类自己提示）
+        /// </summary>
+        protected virtual bool checkExport()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// 把数据导出到文件，成功返回 true
+        /// </summary>
+        protected virtual bool exportFile(string filename, DataTable dt)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// 导出 dtData（已确认有数据）：选择文件后调用 exportFile 并提示结果
         /// </summary>
         protected virtual void ExportData(DataTable dt)
         {
+            if (!checkExport())
+            {
+                return;
+            }
+            string filename = getSaveFileName(getExportFileName(), getExportFilter());
+            if (filename.Length == 0)
+            {
+                return;
+            }
+            bool isOK;
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                isOK = exportFile(filename, dt);
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+            showExportResult(isOK);
         }
 
         /// <summary>
@@ -263,24 +315,6 @@ namespace Boundary.EAI
         }
 
         /// <summary>
-        /// 选择导入文件，默认在文件发送目录；取消时返回空串
-        /// </summary>
-        protected string getOpenFileName(string defaultName, string filter)
-        {
-            ofdImport.Filter = filter;
-            ofdImport.FileName = defaultName;
-            if (Directory.Exists(ClsGlobal.ssFileSendDir))
-            {
-                ofdImport.InitialDirectory = ClsGlobal.ssFileSendDir;
-            }
-            if (ofdImport.ShowDialog(this) != DialogResult.OK)
-            {
-                return string.Empty;
-            }
-            return ofdImport.FileName;
-        }
-
-        /// <summary>
         /// 按导出方法的返回值提示
         /// </summary>
         protected void showExportResult(bool isOK)
@@ -293,47 +327,6 @@ namespace Boundary.EAI
             {
                 ClsFormInfo.ShowError(this, CommResource.rsExportFail);
             }
-        }
-
-        /// <summary>
-        /// 按导入方法的返回值提示
-        /// </summary>
-        protected void showImportResult(bool isOK)
-        {
-            if (isOK)
-            {
-                ClsFormInfo.ShowInformation(this, CommResource.rsImportSuccess);
-            }
-            else
-            {
-                ClsFormInfo.ShowError(this, CommResource.rsImportFail);
-            }
-        }
-
-        /// <summary>
-        /// 确认后删除，再重新查询；取消时什么都不做
-        /// </summary>
-        protected void doDelete(string confirmText, Action deleteAction)
-        {
-            if (ClsFormInfo.ShowConfirm(this, confirmText) != DialogResult.OK)
-            {
-                return;
-            }
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                deleteAction();
-            }
-            catch (Exception ex)
-            {
-                ClsFormInfo.ShowError(this, CommResource.rsOPFail, ex);
-                return;
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-            doQuery();
         }
 
         private void btnQuery_Click(object sender, EventArgs e)

@@ -13,15 +13,20 @@ namespace Boundary.EAI
             InitializeComponent();
         }
 
-        protected override void ExportData(DataTable dt)
+        protected override bool checkExport()
         {
-            string filename = getSaveFileName(string.Empty, TXTFILTER);
-            if (filename.Length == 0)
-            {
-                return;
-            }
+            return true;
+        }
+
+        protected override string getExportFilter()
+        {
+            return TXTFILTER;
+        }
+
+        protected override bool exportFile(string filename, DataTable dt)
+        {
             ClsCYTATROFileOPControl objFileOPControl = new ClsCYTATROFileOPControl();
-            showExportResult(objFileOPControl.ExportText(filename, dt));
+            return objFileOPControl.ExportText(filename, dt);
         }
     }
 }

@@ -29,15 +29,15 @@ namespace Boundary.EAI
             return objDataOPControl.getDatas(ClsFileFormatControl.FILESAVEDATA);
         }
 
-        protected override void ExportData(DataTable dt)
+        protected override string getExportFilter()
         {
-            string filename = getSaveFileName(string.Empty, XLSFILTER);
-            if (filename.Length == 0)
-            {
-                return;
-            }
+            return XLSFILTER;
+        }
+
+        protected override bool exportFile(string filename, DataTable dt)
+        {
             ClsFileOPControl objFileOPControl = new ClsFileOPControl();
-            showExportResult(objFileOPControl.ExportExcel(filename, true, dt));
+            return objFileOPControl.ExportExcel(filename, true, dt);
         }
     }
 }

@@ -15,10 +15,6 @@ namespace Boundary.EAI
             // 
             this.lblBarcode.Text = "编码";
             // 
-            // btnDelete
-            // 
-            this.btnDelete.Visible = false;
-            // 
             // frmNORVIZOQuery
             // 
             this.Name = "frmNORVIZOQuery";

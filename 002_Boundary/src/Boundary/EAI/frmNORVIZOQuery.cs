@@ -4,10 +4,8 @@ using Control.STK;
 namespace Boundary.EAI
 {
     /// <summary>
-    /// NORVIZO 数据查询：按编码、商品名称汇总采集数据（ClsNORVIZODataControl.GetQueryDataHY），
-    /// 导入款式文件 pdstyle.txt 和条码文件 PDUPC.TXT。ClsNORVIZODataControl 没有导出方法，
-    /// 它的查询结果与 HY 的格式相同，所以盘点文件 PDPOSIN.TXT 用 ClsHYFileOPControl 导出。
-    /// 没有与按编码查询条件相同的删除方法，删除按钮不显示。
+    /// NORVIZO 数据查询：按编码、商品名称汇总采集数据（ClsNORVIZODataControl.GetQueryDataHY）。
+    /// ClsNORVIZODataControl 没有导出方法，它的查询结果与 HY 的格式相同，所以盘点文件 PDPOSIN.TXT 用 ClsHYFileOPControl 导出。
     /// </summary>
     public partial class frmNORVIZOQuery : FrmBarcodeQueryBase
     {
@@ -23,35 +21,15 @@ namespace Boundary.EAI
             return objNORVIZODataControl.GetQueryDataHY(txtBarcode.Text, txtName.Text, ckbAccurate.Checked);
         }
 
-        protected override string getGoodsFileName()
+        protected override string getExportFileName()
         {
-            return ClsNORVIZODataControl.FILEPDSTYLE;
+            return ClsNORVIZODataControl.FILEPDPOSIN;
         }
 
-        protected override bool importGoods(string filename)
+        protected override bool exportFile(string filename, DataTable dt)
         {
-            return objNORVIZODataControl.ImportTextpdstyle(filename);
-        }
-
-        protected override string getBarcodeFileName()
-        {
-            return ClsNORVIZODataControl.FILEPDUPC;
-        }
-
-        protected override bool importBarcode(string filename)
-        {
-            return objNORVIZODataControl.ImportTextpdupc(filename);
-        }
-
-        protected override void ExportData(DataTable dt)
-        {
-            string filename = getSaveFileName(ClsNORVIZODataControl.FILEPDPOSIN, TXTFILTER);
-            if (filename.Length == 0)
-            {
-                return;
-            }
             ClsHYFileOPControl objFileOPControl = new ClsHYFileOPControl();
-            showExportResult(objFileOPControl.ExportText(filename, dt));
+            return objFileOPControl.ExportText(filename, dt);
         }
     }
 }

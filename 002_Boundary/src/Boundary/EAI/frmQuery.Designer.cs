@@ -44,11 +44,7 @@ namespace Boundary.EAI
             this.ckbAccurate = new System.Windows.Forms.CheckBox();
             this.ckbNum = new System.Windows.Forms.CheckBox();
             this.ckbOrder = new System.Windows.Forms.CheckBox();
-            this.btnDeleteSelect = new System.Windows.Forms.Button();
-            this.btnDelete = new System.Windows.Forms.Button();
-            this.btnUpdate = new System.Windows.Forms.Button();
             this.pnlCondition.SuspendLayout();
-            this.flpButtons.SuspendLayout();
             this.SuspendLayout();
             // 
             // lblFrom
@@ -361,34 +357,6 @@ namespace Boundary.EAI
             this.ckbOrder.Text = "按录入顺序";
             this.ckbOrder.UseVisualStyleBackColor = true;
             // 
-            // btnDeleteSelect
-            // 
-            this.btnDeleteSelect.Enabled = false;
-            this.btnDeleteSelect.Name = "btnDeleteSelect";
-            this.btnDeleteSelect.Size = new System.Drawing.Size(90, 28);
-            this.btnDeleteSelect.TabIndex = 35;
-            this.btnDeleteSelect.Text = "删除选中行";
-            this.btnDeleteSelect.UseVisualStyleBackColor = true;
-            this.btnDeleteSelect.Click += new System.EventHandler(this.btnDeleteSelect_Click);
-            // 
-            // btnDelete
-            // 
-            this.btnDelete.Name = "btnDelete";
-            this.btnDelete.Size = new System.Drawing.Size(100, 28);
-            this.btnDelete.TabIndex = 36;
-            this.btnDelete.Text = "删除查询数据";
-            this.btnDelete.UseVisualStyleBackColor = true;
-            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
-            // 
-            // btnUpdate
-            // 
-            this.btnUpdate.Name = "btnUpdate";
-            this.btnUpdate.Size = new System.Drawing.Size(90, 28);
-            this.btnUpdate.TabIndex = 37;
-            this.btnUpdate.Text = "更新资料";
-            this.btnUpdate.UseVisualStyleBackColor = true;
-            this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
-            // 
             // pnlCondition
             // 
             this.pnlCondition.Controls.Add(this.lblFrom);
@@ -428,12 +396,6 @@ namespace Boundary.EAI
             this.pnlCondition.Controls.Add(this.ckbOrder);
             this.pnlCondition.Size = new System.Drawing.Size(800, 152);
             // 
-            // flpButtons
-            // 
-            this.flpButtons.Controls.Add(this.btnDeleteSelect);
-            this.flpButtons.Controls.Add(this.btnDelete);
-            this.flpButtons.Controls.Add(this.btnUpdate);
-            // 
             // frmQuery
             // 
             this.ClientSize = new System.Drawing.Size(800, 580);
@@ -441,7 +403,6 @@ namespace Boundary.EAI
             this.Text = "数据查询";
             this.pnlCondition.ResumeLayout(false);
             this.pnlCondition.PerformLayout();
-            this.flpButtons.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -483,8 +444,5 @@ namespace Boundary.EAI
         private System.Windows.Forms.CheckBox ckbAccurate;
         private System.Windows.Forms.CheckBox ckbNum;
         private System.Windows.Forms.CheckBox ckbOrder;
-        private System.Windows.Forms.Button btnDeleteSelect;
-        private System.Windows.Forms.Button btnDelete;
-        private System.Windows.Forms.Button btnUpdate;
     }
 }

@@ -35,11 +35,6 @@ namespace Boundary.EAI
         /// </summary>
         private bool isSetFileOPControl = false;
 
-        /// <summary>
-        /// 当前结果的统计方式，只有明细（1）才能按行删除
-        /// </summary>
-        private int nStatisticType = 1;
-
         public frmQuery()
         {
             InitializeComponent();
@@ -84,196 +79,126 @@ namespace Boundary.EAI
         protected override DataTable QueryData()
         {
             // 类型下拉框第 0 项为全部，第 n 项为类型 n-1，正是 GetQueryData 的 originType
-            int statisticType = STATISTICTYPES[cmbStatistic.SelectedIndex];
-            DataTable dt = objScanDataControl.GetQueryData(getDateCondition(dtpFrom), getDateCondition(dtpTo),
-                txtBarcode.Text, txtBatch.Text, getCondition(cmbOperator), statisticType,
+            return objScanDataControl.GetQueryData(getDateCondition(dtpFrom), getDateCondition(dtpTo),
+                txtBarcode.Text, txtBatch.Text, getCondition(cmbOperator), STATISTICTYPES[cmbStatistic.SelectedIndex],
                 getCondition(cmbBill), getCondition(cmbComrade), getCondition(cmbStock), cmbType.SelectedIndex,
                 getCondition(cmbChannel), getCondition(cmbPort), cmbSaveType.SelectedIndex, ckbAccurate.Checked,
                 ckbNum.Checked, ckbOrder.Checked ? 1 : 0, cmbUseFlag.Text);
-            nStatisticType = statisticType;
-            btnDeleteSelect.Enabled = (nStatisticType == 1);
-            return dt;
         }
 
         protected override void formatColumns()
         {
-            setColumnTitles(EXPORTTYPES[cmbExportType.SelectedIndex]);
+            setColumnTitles(getExportType());
         }
 
         /// <summary>
-        /// 指定了文件操作类时用它导出文本；否则按所选导出格式的文件类型、分隔符、标题设置导出
+        /// 导出设置为剪贴板时直接导出到剪贴板，不再选择文件；没有设置导出文件类型
+        /// （或是按光标输出，查询窗口自己有焦点，不能用）时提示
         /// </summary>
-        protected override void ExportData(DataTable dt)
+        protected override bool checkExport()
         {
-            string filename;
             if (isSetFileOPControl)
             {
-                filename = getSaveFileName(string.Empty, TXTFILTER);
-                if (filename.Length == 0)
-                {
-                    return;
-                }
-                showExportResult(objFileOPControl.ExportText(filename, dt));
-                return;
+                return true;
             }
-
-            string filetype = EXPORTTYPES[cmbExportType.SelectedIndex];
-            string outtype = filetype + "OUT";
-            string fileformat = objFileFormatControl.getFileFormatValue(outtype, ClsFileFormatControl.FILETYPE);
-            bool hastitle = objFileFormatControl.getFileFormatValue(outtype, ClsFileFormatControl.HASTITLE).Equals("Y");
-            char separater = objFileFormatControl.getSeparator(objFileFormatControl.getFileFormatValue(outtype, ClsFileFormatControl.SEPARATER));
-
+            string fileformat = getExportFileType();
             if (fileformat.Equals(ClsFileFormatControl.FILETYPECLIPBOARD))
             {
-                showExportResult(objFileOPControl.ExportClipBoard(separater, dt, filetype));
-                return;
+                showExportResult(objFileOPControl.ExportClipBoard(getExportSeparater(), dtData, getExportType()));
+                return false;
             }
+            if (getExportFilter().Length == 0)
+            {
+                ClsFormInfo.ShowWarning(this, CommResource.rsExportFail + "：" + fileformat);
+                return false;
+            }
+            return true;
+        }
 
-            string filter;
+        protected override string getExportFilter()
+        {
+            if (isSetFileOPControl)
+            {
+                return TXTFILTER;
+            }
+            string fileformat = getExportFileType();
             if (fileformat.Equals(ClsFileFormatControl.FILETYPEEXCEL) || fileformat.Equals(ClsFileFormatControl.FILETYPEWPSET))
             {
-                filter = XLSFILTER;
+                return XLSFILTER;
             }
-            else if (fileformat.Equals(ClsFileFormatControl.FILETYPETXT))
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPETXT))
             {
-                filter = TXTFILTER;
+                return TXTFILTER;
             }
-            else if (fileformat.Equals(ClsFileFormatControl.FILETYPECSV))
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPECSV))
             {
-                filter = "CSV文件(*.csv)|*.csv|所有文件(*.*)|*.*";
+                return "CSV文件(*.csv)|*.csv|所有文件(*.*)|*.*";
             }
-            else if (fileformat.Equals(ClsFileFormatControl.FILETYPEXML) || fileformat.Equals(ClsFileFormatControl.FILETYPEDRUGXML))
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPEXML) || fileformat.Equals(ClsFileFormatControl.FILETYPEDRUGXML))
             {
-                filter = "XML文件(*.xml)|*.xml|所有文件(*.*)|*.*";
+                return "XML文件(*.xml)|*.xml|所有文件(*.*)|*.*";
             }
-            else if (fileformat.Equals(ClsFileFormatControl.FILETYPEDBF))
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPEDBF))
             {
-                filter = "DBF文件(*.dbf)|*.dbf|所有文件(*.*)|*.*";
+                return "DBF文件(*.dbf)|*.dbf|所有文件(*.*)|*.*";
             }
-            else
-            {
-                // 没有设置导出文件类型，或是按光标输出（查询窗口自己有焦点，不能用）
-                ClsFormInfo.ShowWarning(this, CommResource.rsExportFail + "：" + fileformat);
-                return;
-            }
-
-            filename = getSaveFileName(string.Empty, filter);
-            if (filename.Length == 0)
-            {
-                return;
-            }
-
-            bool isOK;
-            this.Cursor = Cursors.WaitCursor;
-            try
-            {
-                if (fileformat.Equals(ClsFileFormatControl.FILETYPEEXCEL))
-                {
-                    isOK = objFileOPControl.ExportExcel(filename, hastitle, dt, filetype);
-                }
-                else if (fileformat.Equals(ClsFileFormatControl.FILETYPEWPSET))
-                {
-                    isOK = objFileOPControl.ExportWPSET(filename, hastitle, dt, filetype);
-                }
-                else if (fileformat.Equals(ClsFileFormatControl.FILETYPEXML) || fileformat.Equals(ClsFileFormatControl.FILETYPEDRUGXML))
-                {
-                    isOK = objFileOPControl.ExportXML(filename, dt, filetype);
-                }
-                else if (fileformat.Equals(ClsFileFormatControl.FILETYPEDBF))
-                {
-                    isOK = objFileOPControl.ExportDBF(filename, dt, filetype);
-                }
-                else
-                {
-                    EncodingType encodingType = (EncodingType)Enum.Parse(typeof(EncodingType), cmbEncoding.Text);
-                    isOK = objFileOPControl.ExportText(filename, hastitle, separater, dt, filetype, encodingType);
-                }
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-            showExportResult(isOK);
+            return string.Empty;
         }
 
         /// <summary>
-        /// 按系统号补全采集数据的商品资料（名称、规格、单位、库存），再重新查询
+        /// 指定了文件操作类时用它的 ExportText(filename, dt)；否则按所选导出格式的文件类型、分隔符、标题设置导出
         /// </summary>
-        private void btnUpdate_Click(object sender, EventArgs e)
+        protected override bool exportFile(string filename, DataTable dt)
         {
-            // 与实时查询相同：查本地库，除非设置了查询软件数据库且保存到软件数据库
-            bool isLocal = ClsGlobal.isLocalQuery || !ClsGlobal.isInsertSoftwareDB;
-            try
+            if (isSetFileOPControl)
             {
-                this.Cursor = Cursors.WaitCursor;
-                if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo767))
-                {
-                    objScanDataControl.updateNullScanData767(isLocal);
-                }
-                else if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo9800))
-                {
-                    objScanDataControl.updateNullScanData9800(isLocal);
-                }
-                else if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo747))
-                {
-                    objScanDataControl.updateNullScanData747(isLocal);
-                }
-                else if (ClsGlobal.defaultSystemNo.Equals(ClsGlobal.defaultSystemNo8848))
-                {
-                    objScanDataControl.updateNullScanData8848();
-                }
-                else
-                {
-                    objScanDataControl.updateNullScanData(isLocal);
-                }
+                return objFileOPControl.ExportText(filename, dt);
             }
-            catch (Exception ex)
+            string filetype = getExportType();
+            string fileformat = getExportFileType();
+            bool hastitle = objFileFormatControl.getFileFormatValue(filetype + "OUT", ClsFileFormatControl.HASTITLE).Equals("Y");
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPEEXCEL))
             {
-                ClsFormInfo.ShowError(this, CommResource.rsOPFail, ex);
-                return;
+                return objFileOPControl.ExportExcel(filename, hastitle, dt, filetype);
             }
-            finally
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPEWPSET))
             {
-                this.Cursor = Cursors.Default;
+                return objFileOPControl.ExportWPSET(filename, hastitle, dt, filetype);
             }
-            doQuery();
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPEXML) || fileformat.Equals(ClsFileFormatControl.FILETYPEDRUGXML))
+            {
+                return objFileOPControl.ExportXML(filename, dt, filetype);
+            }
+            if (fileformat.Equals(ClsFileFormatControl.FILETYPEDBF))
+            {
+                return objFileOPControl.ExportDBF(filename, dt, filetype);
+            }
+            EncodingType encodingType = (EncodingType)Enum.Parse(typeof(EncodingType), cmbEncoding.Text);
+            return objFileOPControl.ExportText(filename, hastitle, getExportSeparater(), dt, filetype, encodingType);
         }
 
         /// <summary>
-        /// 删除符合当前条件的数据
+        /// 所选导出格式（EXPORT 或 EXPORT_2）
         /// </summary>
-        private void btnDelete_Click(object sender, EventArgs e)
+        private string getExportType()
         {
-            doDelete(Resources.rsDeleteQueryData, delegate
-            {
-                objScanDataControl.DeleteQueryData(getDateCondition(dtpFrom), getDateCondition(dtpTo),
-                    txtBarcode.Text, txtBatch.Text, getCondition(cmbOperator), getCondition(cmbBill),
-                    getCondition(cmbComrade), getCondition(cmbStock), cmbType.SelectedIndex, getCondition(cmbChannel),
-                    getCondition(cmbPort), cmbSaveType.SelectedIndex, ckbAccurate.Checked, cmbUseFlag.Text);
-            });
+            return EXPORTTYPES[cmbExportType.SelectedIndex];
         }
 
         /// <summary>
-        /// 删除选中的明细行（按记录号 FID）
+        /// 所选导出格式设置的文件类型
         /// </summary>
-        private void btnDeleteSelect_Click(object sender, EventArgs e)
+        private string getExportFileType()
         {
-            if (dgvData.SelectedRows.Count == 0)
-            {
-                ClsFormInfo.ShowWarning(this, CommResource.rsNoData);
-                return;
-            }
-            doDelete(Resources.rsDeleteSelect, delegate
-            {
-                foreach (DataGridViewRow row in dgvData.SelectedRows)
-                {
-                    DataRowView rowView = row.DataBoundItem as DataRowView;
-                    if (rowView != null)
-                    {
-                        objScanDataControl.DeleteDatabyID(rowView.Row["FID"].ToString());
-                    }
-                }
-            });
+            return objFileFormatControl.getFileFormatValue(getExportType() + "OUT", ClsFileFormatControl.FILETYPE);
+        }
+
+        /// <summary>
+        /// 所选导出格式设置的分隔符
+        /// </summary>
+        private char getExportSeparater()
+        {
+            return objFileFormatControl.getSeparator(objFileFormatControl.getFileFormatValue(getExportType() + "OUT", ClsFileFormatControl.SEPARATER));
         }
     }
 }

@@ -11,14 +11,6 @@ namespace Boundary.EAI
         {
             this.SuspendLayout();
             // 
-            // btnImportGoods
-            // 
-            this.btnImportGoods.Visible = false;
-            // 
-            // btnImportBarcode
-            // 
-            this.btnImportBarcode.Visible = false;
-            // 
             // frmZMQuery
             // 
             this.Name = "frmZMQuery";

@@ -4,8 +4,7 @@ using Control.STK;
 namespace Boundary.EAI
 {
     /// <summary>
-    /// ZM 数据查询：按条码、商品名称汇总采集数据（ClsScanDataControl），
-    /// 导出为“编码 TAB 数量”的文本（ClsZMFileOPControl）。商品文件由主窗体导入，这里不显示导入按钮。
+    /// ZM 数据查询：按条码、商品名称汇总采集数据（ClsScanDataControl），导出为“编码 TAB 数量”的文本（ClsZMFileOPControl）。
     /// </summary>
     public partial class frmZMQuery : FrmBarcodeQueryBase
     {
@@ -21,23 +20,13 @@ namespace Boundary.EAI
             return objScanDataControl.GetQueryData(txtBarcode.Text, txtName.Text, ckbAccurate.Checked);
         }
 
-        protected override void deleteQueryData(string strBarcode, string strName, bool isAccurate)
-        {
-            objScanDataControl.DeleteQueryData(strBarcode, strName, isAccurate);
-        }
-
         /// <summary>
         /// 只有查询结果一张表，作为“编码 TAB 数量”部分导出；只写条码的那一部分没有对应的数据，传 null
         /// </summary>
-        protected override void ExportData(DataTable dt)
+        protected override bool exportFile(string filename, DataTable dt)
         {
-            string filename = getSaveFileName(string.Empty, TXTFILTER);
-            if (filename.Length == 0)
-            {
-                return;
-            }
             ClsZMFileOPControl objFileOPControl = new ClsZMFileOPControl();
-            showExportResult(objFileOPControl.ExportText(filename, null, dt));
+            return objFileOPControl.ExportText(filename, null, dt);
         }
     }
 }
