@@ -9,20 +9,23 @@ listed by SerialPort.GetPortNames, export BRATENO_SERIAL_PORTS=<port> for the pr
 
 What it does, following the frame rules of ClsRealTimeControl (001_Control/src/Control/DORREVIK):
   * answers the base-station codes: open FD FC FF -> FD FC FF, close FD FC 00 -> FD FC 00,
-    system number FD FC 01 hi lo -> FD FC 01 hi lo, register FD FC 03 chHi chLo and cancel
-    FD FC 04 chHi chLo -> FD FC 03|04 <registered channels, one byte each> 00
-    (channel 0: register lists only, cancel clears all);
+    system number FD FC 01 hi lo -> FD FC 01 hi lo (0 only asks: the reply carries the number
+    kept), register FD FC 03 chHi chLo and cancel FD FC 04 chHi chLo -> FD FC 03|04
+    <registered channels, one byte each> 00 (channel 0: register lists only, cancel clears all);
+    Frm433Setup sends channel 0 and system number 0 when a port is chosen;
   * sends a scan frame (FD FA ch L 01 ... sumHi sumLo, 16-bit sum of bytes 2..L-1) for each
     record given to it, once the program has opened the line, and waits for its 4-byte
     acknowledgement FD FA ch 01 (up to 3 s) before the next one;
-  * sends a goods query from a handheld (FD FA ch L 02, type 16) and prints the decoded reply;
+  * sends a goods query from a handheld (FD FA ch L 02, type 16) and prints the decoded reply
+    (waits for it up to 3 s);
   * logs every frame in both directions (hex) to stdout and, with --log, to a file.
 
 Records are JSON objects, one per line, from --records FILE and/or stdin:
   {"channel": 1, "type": 2, "barcode": "6901234567892", "qty": 2, "serial": 1,
    "time": "2024-05-17 09:30:00"}
   optional: "price", "selfid", "lot" ("lot\\tproduction\\texpiry" or "\\tproduction\\texpiry"),
-  "bill", "machine", "flags" (byte 11: start flag high nibble, end flag low nibble);
+  "bill", "machine", "flags" (byte 11: start flag high nibble, end flag low nibble),
+  "bad_sum": true (the checksum's low byte is changed, so the program must refuse the frame);
   787 layout also "stock", "comrade", "oper". "time" defaults to now, "serial" counts up from 1.
   A goods query:  {"query": "6901234567892", "channel": 1}   (optional "selfid", "lot", "fuzzy")
 
@@ -144,6 +147,7 @@ class Station:
         self.opened = threading.Event()
         self.opened_at = 0
         self.acked = threading.Event()
+        self.replied = threading.Event()
         self.jobs = queue.Queue()
         self.serial = 0
         self.query_serial = 0
@@ -166,16 +170,17 @@ class Station:
         if data[:2] == b"\xfd\xfc" and len(data) >= 3:
             cmd = data[2]
             if cmd == 0xFF:
-                if not self.opened.is_set():
-                    self.opened_at = time.time()
+                self.opened_at = time.time()
                 self.opened.set()
                 self.send(b"\xfd\xfc\xff", "open reply")
             elif cmd == 0x00:
                 self.opened.clear()
                 self.send(b"\xfd\xfc\x00", "close reply")
             elif cmd == 0x01 and len(data) >= 5:
-                self.system = data[3] * 256 + data[4]
-                self.send(bytes([0xFD, 0xFC, 0x01, data[3], data[4]]), "system number %d" % self.system)
+                if data[3] * 256 + data[4] != 0:
+                    self.system = data[3] * 256 + data[4]
+                self.send(bytes([0xFD, 0xFC, 0x01, self.system // 256, self.system % 256]),
+                          "system number %d" % self.system)
             elif cmd in (0x03, 0x04) and len(data) >= 5:
                 ch = data[3] * 256 + data[4]
                 if cmd == 0x03 and ch != 0 and ch not in self.channels:
@@ -190,6 +195,7 @@ class Station:
                 self.acked.set()
             elif data[3] == 0x02:
                 log("   query reply %s" % json.dumps(goods_reply(data, self.encoding), ensure_ascii=False))
+                self.replied.set()
 
     def send_loop(self):
         while True:
@@ -197,19 +203,26 @@ class Station:
             if not self.opened.is_set():
                 log("   waiting for the program to open the line")
                 self.opened.wait()
-            # The program sends the open code up to 3 times 300 ms apart; a frame glued to the
-            # open reply in one burst would be lost, so the first frame waits until that is over.
-            time.sleep(max(0, self.opened_at + 1 - time.time()))
+            # The program sends the open code 3 times 300 ms apart and reads the replies after
+            # its waits; a frame glued to an open reply in one burst would be lost, so frames
+            # wait until no open code has come for 0.7 s.
+            while time.time() < self.opened_at + 0.7:
+                time.sleep(0.05)
             try:
                 if "query" in rec:
                     self.query_serial = self.query_serial % 255 + 1
+                    self.replied.clear()
                     self.send(query_frame(rec, self.query_serial), "goods query")
+                    if not self.replied.wait(3):
+                        log("   no reply")
                 else:
                     self.serial = int(rec.get("serial", self.serial + 1))
                     self.acked.clear()
-                    self.send(scan_frame(rec, self.layout, self.encoding, self.serial),
-                              "scan serial %d" % self.serial)
-                    if not self.acked.wait(3):
+                    frame = scan_frame(rec, self.layout, self.encoding, self.serial)
+                    if rec.get("bad_sum"):
+                        frame = frame[:-1] + bytes([frame[-1] ^ 0xFF])
+                    self.send(frame, "scan serial %d%s" % (self.serial, " (bad sum)" if rec.get("bad_sum") else ""))
+                    if not self.acked.wait(0.5 if rec.get("bad_sum") else 3):
                         log("   no acknowledgement")
             except (ValueError, KeyError) as e:
                 log("   bad record %r: %s" % (rec, e))

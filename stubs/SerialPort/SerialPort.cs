@@ -9,8 +9,13 @@
 //   stty -F <port> raw -echo <baud> cs<bits> -cstopb|cstopb -parenb|parenb [parodd] clocal min 0 time 1
 // and opens the device file (one FileStream to read, one to write). A background thread reads
 // into a buffer (BytesToRead/Read take from it), and a second thread raises DataReceived when
-// bytes have arrived. DtrEnable, RtsEnable, Handshake, DiscardNull, ParityReplace and
-// ReadBufferSize are kept but not applied: the line is always raw with no flow control.
+// bytes have arrived, one call at a time. When Open is called on a Windows Forms thread (one with
+// a WindowsFormsSynchronizationContext), DataReceived is raised on that thread instead, while it
+// pumps messages (its message loop or Application.DoEvents): the forms' handlers set their
+// controls and timers directly from the handler, which Windows tolerates but Mono's Windows Forms
+// does not survive from a second thread. DtrEnable, RtsEnable, Handshake, DiscardNull,
+// ParityReplace and ReadBufferSize are kept but not applied: the line is always raw with no flow
+// control.
 // GetPortNames lists /dev/ttyS*, /dev/ttyUSB*, /dev/ttyACM* and the existing paths named in the
 // environment variable BRATENO_SERIAL_PORTS (separated by ':'), e.g. a socat pty link.
 using System.Collections.Generic;
@@ -18,6 +23,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace System.IO.Ports
 {
@@ -56,6 +62,10 @@ namespace System.IO.Ports
         private readonly List<byte> inBuffer = new List<byte>();
         private bool isOpen;
         private bool arrived;
+        /// <summary>
+        /// The Windows Forms thread that opened the port, or null (DataReceived on its own thread).
+        /// </summary>
+        private SynchronizationContext formsContext;
         /// <summary>
         /// Counts the opens, so an event thread left from an earlier open ends.
         /// </summary>
@@ -173,6 +183,7 @@ namespace System.IO.Ports
             SetLine();
             readStream = new FileStream(portName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             writeStream = new FileStream(portName, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
+            formsContext = SynchronizationContext.Current as WindowsFormsSynchronizationContext;
             lock (inBuffer)
             {
                 inBuffer.Clear();
@@ -190,7 +201,8 @@ namespace System.IO.Ports
 
         /// <summary>
         /// Closes the device. The read thread ends within 0.1 s (read timeout set by stty); the event
-        /// thread ends after the running DataReceived handler returns.
+        /// thread ends after the running DataReceived handler returns, and a call still waiting
+        /// for the forms' thread is dropped.
         /// </summary>
         public void Close()
         {
@@ -347,11 +359,23 @@ namespace System.IO.Ports
                     }
                     arrived = false;
                 }
-                SerialDataReceivedEventHandler handler = DataReceived;
-                if (handler != null)
+                if (formsContext != null)
                 {
-                    handler(this, new SerialDataReceivedEventArgs());
+                    formsContext.Send(RaiseDataReceived, mySession);
                 }
+                else
+                {
+                    RaiseDataReceived(mySession);
+                }
+            }
+        }
+
+        private void RaiseDataReceived(object state)
+        {
+            SerialDataReceivedEventHandler handler = DataReceived;
+            if (handler != null && IsOpen && session == (int)state)
+            {
+                handler(this, new SerialDataReceivedEventArgs());
             }
         }
     }
