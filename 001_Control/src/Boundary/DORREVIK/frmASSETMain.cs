@@ -1845,7 +1845,7 @@ namespace Boundary.DORREVIK
         /// </summary>
         private void ApplyResource()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmMain));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmASSETMain));
 
             foreach (System.Windows.Forms.Control c in this.Controls)
             {
