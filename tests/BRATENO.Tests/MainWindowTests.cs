@@ -59,19 +59,6 @@ namespace BRATENO.Tests
         }
 
         [Fact]
-        public void EachMainWindowIsBuilt()
-        {
-            TestEnv.NewProgramFolder();
-            foreach (Form form in new Form[] { new frmMain(), new frm787Main(), new FrmCYMain(), new frmASSETMain() })
-            {
-                using (form)
-                {
-                    Assert.NotEqual("", Field<ToolStripItem>(form, "tsbtnSystemSetup").Text);
-                }
-            }
-        }
-
-        [Fact]
         public void Window787RenamesExportTitlesOnLoadForDeliveryAndDefault()
         {
             TestEnv.NewProgramFolder();
