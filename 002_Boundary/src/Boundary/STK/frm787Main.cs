@@ -2244,13 +2244,11 @@ namespace Boundary.STK
             ShowInfo(BRATENO.Properties.Resources.rsDownloadStart);
 
             // Sizes are read before the transfer. Only the index size is used, to pick the wait
-            // before the index command.
+            // before the index command. No lot file is built here, so its size is not read.
             FileInfo pfileinfo = new FileInfo(DBAccess.BRATANIA.ClsGlobal.ssFileSendDir + "\\GOODS.DLF");
             FileInfo pfileinfo2 = new FileInfo(DBAccess.BRATANIA.ClsGlobal.ssFileSendDir + "\\GOODS.IDX");
-            FileInfo pfileinfo3 = new FileInfo(DBAccess.BRATANIA.ClsGlobal.ssFileSendDir + "\\GOODS.LOT");
             long lendownload1 = pfileinfo.Length;
             long lendownload2 = pfileinfo2.Length;
-            long lendownload3 = pfileinfo3.Length;
 
             if (!AttemptConnection())
                 return;

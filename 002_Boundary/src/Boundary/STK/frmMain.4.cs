@@ -310,17 +310,15 @@ namespace Boundary.STK
                 ShowInfo(Resources.rsCreateFileError);
                 return;
             }
-            // Give the freshly written goods, index and lot files a moment before their sizes are
-            // read below. FileInfo.Length throws FileNotFoundException if a file is absent, so all
-            // three files are expected to exist even when the index or lot is not sent.
+            // Give the freshly written goods and index files a moment before their sizes are read
+            // below. FileInfo.Length throws FileNotFoundException if a file is absent, so both are
+            // expected to exist (the lot file is not: the CALLATO builders write none).
             Thread.Sleep(1000);
             ShowInfo(Resources.rsDownloadStart);
             FileInfo fileItem = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.DLF");
             FileInfo fileIndex = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.IDX");
-            FileInfo fileLot = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.LOT");
             long fileItemLen = fileItem.Length;
             long fileIndexLen = fileIndex.Length;
-            long fileLotLen = fileLot.Length;
 
             // The 9800 and 9900 terminals take generic DownloadCMD calls with explicit command
             // codes (0x91 goods, 0x94 index, 0x95 lot). Other systems use the dedicated
