@@ -17,6 +17,7 @@
 //   price*100 and quantity*100 (4 bytes each, high byte first), then the texts; no checksum.
 //   Example, stocktake (type 2) of barcode 6901234567892, quantity 2, serial 1, 2024-05-17 09:30:00:
 //   01 27 03 01 02 0D 00 00 00 00 00 00 01 24 05 17 09 30 00 00 00 00 00 00 00 00 C8 36 39 30 31 32 33 34 35 36 37 38 39 32
+//   frm787Main and frmASSETMain read other layouts (README.md, "Handheld").
 // Return codes as the callers test them: 0 success, -2 no data (file missing or empty),
 // -1 handheld not connected or error.
 using System;

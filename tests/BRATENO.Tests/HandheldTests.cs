@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Boundary.DORREVIK;
+using Boundary.STK;
+using Control.STK;
+using DBAccess.BRATANIA;
+using Xunit;
+
+namespace BRATENO.Tests
+{
+    /// <summary>
+    /// Transfers to and from the handheld, run through the main windows' own handlers against the
+    /// handheld stand-in (a folder named by BRATENO_HANDHELD, see stubs/DownLoadIntf).
+    /// </summary>
+    public class HandheldTests : IDisposable
+    {
+        private readonly string dir = TestEnv.NewProgramFolder();
+        private readonly string handheld;
+
+        public HandheldTests()
+        {
+            handheld = Path.Combine(dir, "Handheld");
+            Directory.CreateDirectory(handheld);
+            Environment.SetEnvironmentVariable("BRATENO_HANDHELD", handheld);
+            ClsGlobal.defaultSystemNo = ClsGlobal.defaultSystemNo9800;
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerDefault;
+            ClsGlobal.objDataConnect = null;
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("BRATENO_HANDHELD", null);
+        }
+
+        private static object Call(object form, string name, params object[] args)
+        {
+            return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        private string HandheldLog()
+        {
+            return File.ReadAllText(Path.Combine(handheld, "HANDHELD.LOG"));
+        }
+
+        private static void Sql(string sql)
+        {
+            ClsGlobal.objTempDataConnect.DataExecute(sql);
+        }
+
+        // A record as frmMain's receivedata reads it over USB: channel 1, the given type, barcode,
+        // bill, quantity*100 and serial; time 2024-05-17 09:30:00.
+        private static string Record(int type, string barcode, string bill, int qty100, int serial)
+        {
+            List<byte> r = new List<byte> { 0x01, (byte)(27 + barcode.Length + bill.Length), 0x03, 0x01, (byte)type, (byte)barcode.Length, 0, 0,
+                (byte)bill.Length, 0, 0, 0, (byte)serial, 0x24, 0x05, 0x17, 0x09, 0x30, 0, 0, 0, 0, 0, 0, 0, (byte)(qty100 >> 8), (byte)qty100 };
+            r.AddRange(Encoding.ASCII.GetBytes(barcode + bill));
+            return BitConverter.ToString(r.ToArray()).Replace('-', ' ');
+        }
+
+        // The upload loop ends 5 s after the last record; here the user's stop (threadrunflag
+        // cleared while the loop pumps messages) ends it once the handheld has handed out all.
+        private static void StopUploadWhenEmpty(Form form)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (((System.Collections.ICollection)typeof(clsDownLoadIntf).GetField("records", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count == 0)
+                {
+                    timer.Stop();
+                    form.GetType().GetField("threadrunflag", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+                }
+            };
+            timer.Start();
+        }
+
+        // Accepts the next dialog the handler opens, as the user would: FrmShowSelect with its
+        // first row, the form's file dialog (field name given) with the file typed in.
+        private static void AcceptDialog(Form form = null, string dialog = null, string file = null)
+        {
+            if (dialog != null)
+            {
+                ((FileDialog)form.GetType().GetField(dialog, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).FileName = file;
+            }
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    timer.Stop();
+                    ((IButtonControl)f.Controls.Find("btnOK", true).FirstOrDefault() ?? f.AcceptButton).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        // A dBase file of character fields, written with the program's own clsDBFParser.
+        private void Dbf(string file, string[] names, params string[] row)
+        {
+            clsDBFParser dbf = new clsDBFParser();
+            for (int i = 0; i < names.Length; i++)
+            {
+                dbf.dbf[i] = new clsDBFParser.dbfField { name = names[i], type = (byte)'C', width = 20 };
+            }
+            dbf.creatdbf(Path.Combine(dir, file), names.Length, ref dbf.dbf);
+            dbf.opendbf(Path.Combine(dir, file));
+            for (int i = 0; i < row.Length; i++) dbf.dbf[i].value = row[i];
+            dbf.add_record();
+            dbf.close();
+        }
+
+        [Fact]
+        public void SendGoodsFromLocalMenuTransfersGoodsIndexAndLotFiles()
+        {
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,cBatch,foutprice_1,famount) values('G001','6901234567892','Cola','L1',2.5,10)");
+            Call(new frmMain(), "toolStripMenuItem1_Click", null, null);
+
+            string log = HandheldLog();
+            Assert.Contains("DownloadCMD 0x91 GOODS.DLF", log);
+            Assert.Contains("DownloadCMD 0x94 GOODS.IDX", log);
+            Assert.Contains("DownloadCMD 0x95 GOODS.LOT", log);
+            Assert.Contains("6901234567892", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(handheld, "GOODS.DLF"))));
+        }
+
+        [Fact]
+        public void UsbUploadStoresAndListsTheHandheldsRecords()
+        {
+            File.WriteAllLines(Path.Combine(handheld, "UPLOAD.TXT"), new[] { Record(2, "6901234567892", "", 200, 1), Record(0, "6901234567908", "", 300, 2) });
+            frmMain form = new frmMain();
+            StopUploadWhenEmpty(form);
+            Call(form, "tsbtnReceiveUSB_Click", null, null);
+
+            Assert.Contains("UploadCMD 0x93 2 records", HandheldLog());
+            Assert.Equal(2, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo").Rows.Count);
+            ListView list = (ListView)form.GetType().GetField("listView2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.SubItems[3].Text == "6901234567908");
+        }
+
+        [Fact]
+        public void SendUsersListFromLocalMenu()
+        {
+            Sql("insert into Users values('U01','Alice','123')");
+            Call(new frmMain(), "tsmiDownloadLocalUsers_Click", null, null);
+            Assert.Contains("DownloadCMD 0x9A USERS.DLF", HandheldLog());
+            Assert.True(File.Exists(Path.Combine(handheld, "USERS.DLF")));
+        }
+
+        [Fact]
+        public void SendGoodsFromErpMenuStopsWithoutSqlServer()
+        {
+            Call(new frmMain(), "ToolStripMenuItem7_Click", null, null);
+            Assert.False(File.Exists(Path.Combine(handheld, "HANDHELD.LOG")));
+        }
+
+        [Theory]
+        [InlineData("JALRIMEX", "G9,6909999999990,Tea,3.5,12")]
+        [InlineData("EVLETIA", "6909999999990       Tea                 box                 1.2      3.5      250g                12       ")]
+        [InlineData("DRARATEC", "6909999999990       Tea                 250g                1.2      3.5      box     12       ")]
+        public void GoodsTxtCustomersReloadGoodsBeforeSending(string customer, string line)
+        {
+            ClsGlobal.defaultCustomer = customer;
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname) values('OLD','6900000000000','Old')");
+            File.WriteAllText(Path.Combine(dir, "goods.txt"), line + "\r\n");
+            Directory.Delete(handheld, true);
+            Call(new frmMain(), "toolStripMenuItem1_Click", null, null);
+            string goods = Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(dir, "GOODS.DLF")));
+            Assert.Contains("6909999999990", goods);
+            Assert.DoesNotContain("6900000000000", goods);
+        }
+
+        [Fact]
+        public void HysoftdbSendsGoodsAfterTheHandheldNamesItsShop()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerHYSOFTDB;
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,foutprice_1) values('G001','6901234567892','Cola',2.5)");
+            File.WriteAllText(Path.Combine(handheld, "REPLY10.TXT"), "01 08 10 00 03 53 30 31");
+            Call(new frmMain(), "toolStripMenuItem1_Click", null, null);
+            Assert.Contains("DownloadCMD 0x11 GOODS.DLF", HandheldLog());
+        }
+
+        [Fact]
+        public void EvdelinSendsGoodsAndReceivingBills()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerEVDELIN;
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,foutprice_1) values('G001','6901234567892','Cola',2.5)");
+            Sql("insert into Bills(cBillNo,cgoodsID,cbarcode,cgoodsname,famount) values('B001','G001','6901234567892','Cola',5)");
+            frmMain form = new frmMain();
+            // Goods through ClsFZFileOPControl, built without the handheld attached.
+            Directory.Delete(handheld, true);
+            Call(form, "toolStripMenuItem1_Click", null, null);
+            Assert.Contains("6901234567892", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(dir, "GOODS.DLF"))));
+            Directory.CreateDirectory(handheld);
+            Call(form, "tsmiDownloadLocalBill_Click", null, null);
+            Assert.Contains("DownloadCMD 0x2A Bill.DLF", HandheldLog());
+        }
+
+        [Fact]
+        public void EvmetorSendsBillNumbers()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerEVMETOR;
+            Sql("insert into Bill values('B001')");
+            Call(new frmMain(), "tsmiDownloadBill_Click", null, null);
+            Assert.Contains("DownloadDATABILL", HandheldLog());
+            Assert.Contains("TransmitToDevice", HandheldLog());
+        }
+
+        [Fact]
+        public void CallatoSendsGoodsCollaboratorsBillsAndOrgFromDbfFiles()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerCALLATO;
+            Dbf("goods.DBF", new[] { "OrgCode", "PluCode", "BarCode", "PluName", "Spec", "Unit", "OJPrice", "PsPrice", "PfPrice", "JPrice", "Price", "Counts", "ItemCnt" },
+                "01", "P001", "6901234567892", "Cola", "330ml", "can", "1.5", "2.5", "2", "1.5", "2.5", "10", "1");
+            Dbf("Vendor.dbf", new[] { "VCode", "VName" }, "V01", "Vendor");
+            Dbf("PfCustom.dbf", new[] { "CCode", "CName" }, "C01", "Customer");
+            Dbf("SubShop.DBF", new[] { "ORGCODE", "ORGNAME", "ORGTYPE" }, "01", "Shop", "2");
+            Dbf("pddata.dbf", new[] { "pdno", "orgcode", "plucode", "barcode", "counts" }, "PD01", "01", "P001", "6901234567892", "3");
+            frmMain form = new frmMain();
+            // Goods from goods.DBF (no lot file for CALLATO), built without the handheld attached.
+            Directory.Delete(handheld, true);
+            Call(form, "tsmiDownloadGoods_Click", null, null);
+            Assert.Contains("6901234567892", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(dir, "GOODS.DLF"))));
+            Directory.CreateDirectory(handheld);
+            Call(form, "tsmiDownloadCollaborator_Click", null, null);
+            AcceptDialog();
+            Call(form, "tsmiDownloadOrg_Click", null, null);
+            Call(form, "tsmiDownloadPDS_Click", null, null);
+            string log = HandheldLog();
+            Assert.Contains("LotDownloadCMD COLL.DLF", log);
+            Assert.Contains("BillDataDownloadCMD pddata.DLF", log);
+            Assert.Contains("TransmitToDevice 30 30 31", log);
+        }
+
+        [Fact]
+        public void NorbetorImportsAndSendsGoodsWithoutLots()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerNORBETOR;
+            File.WriteAllText(Path.Combine(dir, "pd.txt"), "code\tbarcode\tname\r\nG001\t6901234567892\tCola\tcan\t330ml\t1.5\t2.5\r\n");
+            frmMain form = new frmMain();
+            AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "pd.txt"));
+            Call(form, "tsmiDownFile_Click", null, null);
+            string log = HandheldLog();
+            Assert.Contains("DownloadCMD 0x94 GOODS.IDX", log);
+            Assert.DoesNotContain("GOODS.LOT", log);
+        }
+
+        [Fact]
+        public void DownloadLibraryToHandheld()
+        {
+            File.WriteAllText(Path.Combine(dir, "update.bin"), "program");
+            frmMain form = new frmMain();
+            AcceptDialog(form, "ofdProgram", Path.Combine(dir, "update.bin"));
+            Call(form, "tsmiUpdateLIB_Click", null, null);
+            Assert.Contains("DownloadCMD 0x92 update.bin", HandheldLog());
+            Assert.True(File.Exists(Path.Combine(handheld, "update.bin")));
+        }
+
+        [Theory]
+        [InlineData("CALLATO", 1, "", "zpf.dbf")]
+        [InlineData("CALLATO2", 2, "PD01", "pddata.txt")]
+        [InlineData("CALLATO3", 6, "", "acceptf.txt")]
+        [InlineData("JALRIMEX", 0, "", "in.txt")]
+        [InlineData("TELNERIX", 2, "", "data.txt")]
+        [InlineData("EVLETIA", 0, "B01", "SHB01.txt")]
+        [InlineData("DRARATEC", 1, "B02", "THB02.txt")]
+        [InlineData("LANDANIX", 1, "B03", "SHB03.txt")]
+        public void UsbUploadRunsTheCustomersExport(string customer, int type, string bill, string file)
+        {
+            ClsGlobal.defaultCustomer = customer;
+            File.WriteAllLines(Path.Combine(handheld, "UPLOAD.TXT"), new[] { Record(type, "6901234567892", bill, 200, 1) });
+            frmMain form = new frmMain();
+            StopUploadWhenEmpty(form);
+            Call(form, "tsbtnReceiveUSB_Click", null, null);
+            Assert.Contains(file, Directory.GetFiles(dir).Select(Path.GetFileName).ToArray());
+        }
+
+        [Fact]
+        public void Frm787SendsGoodsAndBaseData()
+        {
+            ClsGlobal.defaultSystemNo = "787";
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,foutprice_1) values('G001','6901234567892','Cola',2.5)");
+            Sql("insert into Vendor values('V01','Vendor','')");
+            frm787Main form = new frm787Main();
+            Call(form, "toolStripMenuItem1_Click", null, null);
+            Call(form, "tsmiDownloadLocalVendor_Click", null, null);
+            string log = HandheldLog();
+            Assert.Contains("ItemDownloadCMD GOODS.DLF", log);
+            Assert.Contains("IndexDownloadCMD GOODS.IDX", log);
+            Assert.Contains("DownloadCMD 0x9D VENDOR.DLF", log);
+        }
+
+        [Fact]
+        public void Frm787UsbUploadStoresTheRecords()
+        {
+            ClsGlobal.defaultSystemNo = "787";
+            // frm787Main's record: eight text lengths, a spare byte, serial, time, two spare bytes.
+            File.WriteAllText(Path.Combine(handheld, "UPLOAD.TXT"), "01 2D 03 01 02 0D 00 00 00 00 00 00 00 00 00 01 24 05 17 09 30 00 00 00 00 00 00 00 00 00 00 C8 "
+                + "36 39 30 31 32 33 34 35 36 37 38 39 32");
+            frm787Main form = new frm787Main();
+            StopUploadWhenEmpty(form);
+            Call(form, "tsbtnReceiveUSB_Click", null, null);
+            Assert.Equal("6901234567892", ClsGlobal.objTempDataConnect.DataQuery("select cBarcode from ScanInfo").Rows[0][0]);
+        }
+
+        [Fact]
+        public void AssetTwoImportsExcelAndSendsAssets()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerASSETTWO;
+            NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
+            string[][] cells = { new[] { "code", "barcode", "name", "spec", "qty", "stock", "origin", "expire", "product" },
+                new[] { "A001", "6901234567892", "Desk", "1m", "1", "S1", "CN", "2030-01-01", "2024-01-01" } };
+            for (int r = 0; r < 2; r++)
+                for (int c = 0; c < 9; c++)
+                    (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
+            using (FileStream fs = File.Create(Path.Combine(dir, "assets.xls"))) book.Write(fs);
+            frmASSETMain form = new frmASSETMain();
+            AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "assets.xls"));
+            Call(form, "tsmiDownloadLocal_Click", null, null);
+            Assert.Contains("DownloadCMD 0x91 GOODS.DLF", HandheldLog());
+            Assert.Contains("DownloadCMD 0x94 GOODS.IDX", HandheldLog());
+        }
+
+        [Fact]
+        public void AssetUsbUploadStoresTheRecords()
+        {
+            ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerASSETTWO;
+            // frmASSETMain's record: bill, selfID and barcode lengths, serial, time, quantity.
+            File.WriteAllText(Path.Combine(handheld, "UPLOAD.TXT"), "01 20 03 01 02 00 00 0D 00 01 24 05 17 09 30 00 00 00 00 C8 36 39 30 31 32 33 34 35 36 37 38 39 32");
+            frmASSETMain form = new frmASSETMain();
+            StopUploadWhenEmpty(form);
+            Call(form, "tsbtnReceiveUSB_Click", null, null);
+            Assert.Equal("6901234567892", ClsGlobal.objTempDataConnect.DataQuery("select cBarcode from ScanInfo").Rows[0][0]);
+        }
+
+        [Fact]
+        public void CyUploadStoresRecordsAndWritesExchangeFiles()
+        {
+            ClsGlobal.defaultCustomer = "ZALBEVIO";
+            File.WriteAllText(Path.Combine(handheld, "UPLOAD.TXT"), Record(0, "6901234567892", "", 200, 1));
+            FrmCYMain form = new FrmCYMain();
+            StopUploadWhenEmpty(form);
+            Call(form, "tsmiUpUSBData_Click", null, null);
+            new ClsCYFileOPControl().ExportFile(false);
+            Assert.Contains("6901234567892", File.ReadAllText(Path.Combine(dir, "in.txt")));
+        }
+
+        [Fact]
+        public void CySendGoodsEndsWhenTheErpCannotBeReached()
+        {
+            ClsDataConnect.SaveConnection("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=zqdata_1;User ID=sa;Password=x;Connect Timeout=2");
+            Call(new FrmCYMain(), "toolStripSplitButton1_ButtonClick", null, null);
+            Assert.Null(ClsGlobal.objDataConnect);
+            Assert.False(File.Exists(Path.Combine(handheld, "HANDHELD.LOG")));
+        }
+    }
+}
