@@ -5,8 +5,9 @@ Written for this build (not the customer's or the vendor's service). For custome
 program posts every scan, with no body and the fields in the query string, to
   http://{defaultSocketIP}:{defaultSocketPort}/lms-web/third/receivingData?tableNo=...
 (ClsPELVEVELScanDataControl.insertDB through ClsRunURL). This receiver records each POST as one
-JSON line {"path": ..., "query": {name: value}} on stdout and, with --log, in a file, and answers
-{"result":"success"}, which ClsRunURL reads as saved (the value after the first colon).
+JSON line {"path": ..., "query": {name: value}} on stdout and, with --log, in a file. A POST to
+/lms-web/third/receivingData is answered {"result":"success"}, which ClsRunURL reads as saved
+(the value after the first colon); any other path gets HTTP 404, so a wrong address fails.
 
 Start (Python 3 standard library only):
   python3 stubs/PELVEVELService/receiver.py [--port 8080] [--log posted.jsonl]
@@ -35,6 +36,9 @@ class Handler(http.server.BaseHTTPRequestHandler):
         if log_file:
             log_file.write(line + "\n")
             log_file.flush()
+        if url.path != "/lms-web/third/receivingData":
+            self.send_error(404)
+            return
         body = b'{"result":"success"}'
         self.send_response(200)
         self.send_header("Content-Type", "application/json")

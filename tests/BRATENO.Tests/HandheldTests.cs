@@ -78,26 +78,6 @@ namespace BRATENO.Tests
             timer.Start();
         }
 
-        // Accepts the next dialog the handler opens, as the user would: FrmShowSelect with its
-        // first row, the form's file dialog (field name given) with the file typed in.
-        private static void AcceptDialog(Form form = null, string dialog = null, string file = null)
-        {
-            if (dialog != null)
-            {
-                ((FileDialog)form.GetType().GetField(dialog, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).FileName = file;
-            }
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                {
-                    timer.Stop();
-                    ((IButtonControl)f.Controls.Find("btnOK", true).FirstOrDefault() ?? f.AcceptButton).PerformClick();
-                }
-            };
-            timer.Start();
-        }
-
         // A dBase file of character fields, written with the program's own clsDBFParser.
         private void Dbf(string file, string[] names, params string[] row)
         {
@@ -203,8 +183,10 @@ namespace BRATENO.Tests
         {
             ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerEVMETOR;
             Sql("insert into Bill values('B001')");
+            Sql("insert into Bill values('B0123456789012345678')");
             Call(new frmMain(), "tsmiDownloadBill_Click", null, null);
-            Assert.Contains("DownloadDATABILL", HandheldLog());
+            // a length byte and at most 18 bytes a bill: 1+4 and 1+18
+            Assert.Contains("DownloadDATABILL 24", HandheldLog());
             Assert.Contains("TransmitToDevice", HandheldLog());
         }
 
@@ -225,7 +207,7 @@ namespace BRATENO.Tests
             Assert.Contains("6901234567892", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(dir, "GOODS.DLF"))));
             Directory.CreateDirectory(handheld);
             Call(form, "tsmiDownloadCollaborator_Click", null, null);
-            AcceptDialog();
+            TestEnv.AcceptDialog();
             Call(form, "tsmiDownloadOrg_Click", null, null);
             Call(form, "tsmiDownloadPDS_Click", null, null);
             string log = HandheldLog();
@@ -240,7 +222,7 @@ namespace BRATENO.Tests
             ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerNORBETOR;
             File.WriteAllText(Path.Combine(dir, "pd.txt"), "code\tbarcode\tname\r\nG001\t6901234567892\tCola\tcan\t330ml\t1.5\t2.5\r\n");
             frmMain form = new frmMain();
-            AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "pd.txt"));
+            TestEnv.AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "pd.txt"));
             Call(form, "tsmiDownFile_Click", null, null);
             string log = HandheldLog();
             Assert.Contains("DownloadCMD 0x94 GOODS.IDX", log);
@@ -252,7 +234,7 @@ namespace BRATENO.Tests
         {
             File.WriteAllText(Path.Combine(dir, "update.bin"), "program");
             frmMain form = new frmMain();
-            AcceptDialog(form, "ofdProgram", Path.Combine(dir, "update.bin"));
+            TestEnv.AcceptDialog(form, "ofdProgram", Path.Combine(dir, "update.bin"));
             Call(form, "tsmiUpdateLIB_Click", null, null);
             Assert.Contains("DownloadCMD 0x92 update.bin", HandheldLog());
             Assert.True(File.Exists(Path.Combine(handheld, "update.bin")));
@@ -286,10 +268,13 @@ namespace BRATENO.Tests
             frm787Main form = new frm787Main();
             Call(form, "toolStripMenuItem1_Click", null, null);
             Call(form, "tsmiDownloadLocalVendor_Click", null, null);
+            Sql("insert into Bills(cBillNo,cgoodsID,cbarcode,famount) values('B001','G001','6901234567892',2)");
+            Call(form, "tsmiDownloadLocalBill_Click", null, null);
             string log = HandheldLog();
             Assert.Contains("ItemDownloadCMD GOODS.DLF", log);
             Assert.Contains("IndexDownloadCMD GOODS.IDX", log);
             Assert.Contains("DownloadCMD 0x9D VENDOR.DLF", log);
+            Assert.Contains("DownloadCMD 0x9E BILLS.DLF", log);
         }
 
         [Fact]
@@ -318,7 +303,7 @@ namespace BRATENO.Tests
                     (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
             using (FileStream fs = File.Create(Path.Combine(dir, "assets.xls"))) book.Write(fs);
             frmASSETMain form = new frmASSETMain();
-            AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "assets.xls"));
+            TestEnv.AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "assets.xls"));
             Call(form, "tsmiDownloadLocal_Click", null, null);
             Assert.Contains("DownloadCMD 0x91 GOODS.DLF", HandheldLog());
             Assert.Contains("DownloadCMD 0x94 GOODS.IDX", HandheldLog());
@@ -337,24 +322,43 @@ namespace BRATENO.Tests
         }
 
         [Fact]
-        public void CyUploadStoresRecordsAndWritesExchangeFiles()
+        public void CyUploadWritesTheExchangeFilesIntoTheSavedFolder()
         {
-            ClsGlobal.defaultCustomer = "ZALBEVIO";
-            File.WriteAllText(Path.Combine(handheld, "UPLOAD.TXT"), Record(0, "6901234567892", "", 200, 1));
+            string save = Path.Combine(dir, "save");
+            Directory.CreateDirectory(save);
+            ClsParameterControl.savevalue(nameof(ClsGlobal.ssFileSaveDir), save);
+            ClsParameterControl.isBarcodenum = false;
+            ClsParameterControl.isSelfIDBarnum = false;
+            ClsGlobal.defaultStatisticalType = 0;
+            // in, out and stocktake records
+            File.WriteAllLines(Path.Combine(handheld, "UPLOAD.TXT"), new[] { Record(0, "6901234567890", "", 200, 1),
+                Record(1, "6901234567891", "", 200, 2), Record(2, "6901234567892", "", 200, 3) });
             FrmCYMain form = new FrmCYMain();
+            Call(form, "FrmCYMain_Load", null, EventArgs.Empty);
             StopUploadWhenEmpty(form);
-            Call(form, "tsmiUpUSBData_Click", null, null);
-            new ClsCYFileOPControl().ExportFile(false);
-            Assert.Contains("6901234567892", File.ReadAllText(Path.Combine(dir, "in.txt")));
+            TestEnv.AcceptDialog();
+            Call(form, "tsbtnReceiveUSB_Click", null, null);
+            Assert.Equal(new[] { "6901234567890,2" }, File.ReadAllLines(Path.Combine(save, "in.txt")));
+            Assert.Equal(new[] { "6901234567891,2" }, File.ReadAllLines(Path.Combine(save, "out.txt")));
+            Assert.Equal(new[] { "6901234567892,2" }, File.ReadAllLines(Path.Combine(save, "check.txt")));
+            Assert.Equal("Y|Y|Y", string.Join("|", ClsGlobal.objTempDataConnect.DataQuery("select bUseFlag from ScanInfo").Select().Select(r => r[0])));
         }
 
         [Fact]
-        public void CySendGoodsEndsWhenTheErpCannotBeReached()
+        public void CySendGoodsEndsWithoutTheErpAndSendsFromTheSendFolder()
         {
             ClsDataConnect.SaveConnection("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=zqdata_1;User ID=sa;Password=x;Connect Timeout=2");
-            Call(new FrmCYMain(), "toolStripSplitButton1_ButtonClick", null, null);
+            FrmCYMain form = new FrmCYMain();
+            Call(form, "toolStripSplitButton1_ButtonClick", null, null);
             Assert.Null(ClsGlobal.objDataConnect);
             Assert.False(File.Exists(Path.Combine(handheld, "HANDHELD.LOG")));
+
+            // the same send from the local goods, with the save and send folders apart
+            ClsGlobal.ssFileSendDir = Path.Combine(dir, "send");
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,cBatch) values('G001','6901234567892','Cola','L1')");
+            TestEnv.AcceptDialog();
+            Call(form, "DownloadGoods", true, true, true);
+            Assert.Contains("LotDownloadCMD GOODS.LOT", HandheldLog());
         }
     }
 }

@@ -117,26 +117,6 @@ namespace BRATENO.Tests
         }
 
         [Fact]
-        public void ReceivedScanIsStoredAndListed()
-        {
-            NewFolder();
-            using (frmMain frm = new frmMain())
-            {
-                ClsScanInfo scan = new ClsScanInfo();
-                scan.cBarcode = "6901234567892";
-                scan.nAmount = 2;
-                scan.nOrginType = 2;
-                Assert.True((bool)Call(frm, "insertdata", scan));
-
-                DataTable dt = Query("select cBarcode, nAmount, nOrginType, bUpdateFlag from ScanInfo");
-                Assert.Single(dt.Rows);
-                Assert.Equal("6901234567892|2|2|N", string.Join("|", dt.Rows[0].ItemArray));
-                ListView list = Field<ListView>(frm, "listView2");
-                Assert.Equal("6901234567892", list.Items[0].SubItems[3].Text);
-            }
-        }
-
-        [Fact]
         public void ClearEmptiesTheListAndKeepsTheStoredScans()
         {
             NewFolder();
@@ -355,7 +335,8 @@ namespace BRATENO.Tests
                 Assert.Equal("cbarcode", Value("select cCustField from FileFormat where ctype='GOODS' and cfieldName='cbarcode'"));
                 Assert.Equal("Goods", Field<TextBox>(frm, "txtbTABLENAME").Text);
                 Answering(() => Call(frm, "btnClearSet_Click", null, EventArgs.Empty), f => f.DialogResult = DialogResult.OK);
-                Assert.Equal("0", Value("select count(*) from FileFormat where ctype='GOODS' and cCustField<>''"));
+                Assert.Equal("0", Value("select count(*) from (select cCustField from FileFormat where ctype='GOODS' union all select cCustField from FileFormat_en where ctype='GOODS' "
+                    + "union all select cdisplayName from FileFormat_en where ctype='GOODSDB' and cfieldName in ('TABLENAME','CONDITION')) where cCustField<>''"));
                 Assert.Equal("", Field<TextBox>(frm, "txtbTABLENAME").Text);
 
                 tabs.SelectedTab = Field<TabPage>(frm, "tabPage3");

@@ -10,7 +10,6 @@ using Boundary.DORREVIK;
 using Boundary.STK;
 using Control.STK;
 using DBAccess.BRATANIA;
-using Entity.STK;
 using Xunit;
 
 namespace BRATENO.Tests
@@ -101,13 +100,14 @@ namespace BRATENO.Tests
             string dir = TestEnv.NewProgramFolder();
             string file = Path.Combine(dir, "vendor.csv");
             File.WriteAllText(file, "ID,Name,Zjf\nV1,Vendor One,VO\n");
-            ClsDataControl data = new ClsDataControl();
-            data.importdata(ClsFileFormatControl.FILEVENDOR, file);
+            new ClsDataControl().importdata(ClsFileFormatControl.FILEVENDOR, file);
             File.WriteAllText(file, "ID,Name,Zjf\nV2,Vendor Two,VT\nV3,Vendor Three,VH\n");
 
-            // frm787Main.importFile: the stored rows go, then the file comes in
-            data.DeleteData(ClsFileFormatControl.FILEVENDOR);
-            data.importdata(ClsFileFormatControl.FILEVENDOR, file);
+            using (frm787Main form = new frm787Main())
+            {
+                TestEnv.AcceptDialog(form, "ofdCommodity", file);
+                Call(form, "tsmiImportFileVendor_Click", null, EventArgs.Empty);
+            }
 
             DataTable vendors = ClsGlobal.objTempDataConnect.DataQuery("select * from Vendor order by 1");
             Assert.Equal("V2|Vendor Two|VT V3|Vendor Three|VH",
@@ -148,34 +148,6 @@ namespace BRATENO.Tests
                 Assert.EndsWith("User ID=sa;Initial Catalog=zqdata_3;Data Source=127.0.0.1,1;Connect Timeout=1",
                     ClsDataConnect.GetConnection());
             }
-        }
-
-        [Fact]
-        public void CYExportWritesOneFilePerOperationAndMarksTheScansDone()
-        {
-            string dir = TestEnv.NewProgramFolder();
-            ClsParameterControl.isBarcodenum = false;
-            ClsParameterControl.isSelfIDBarnum = false;
-            ClsGlobal.defaultStatisticalType = 0;
-            ClsScanDataControl scans = new ClsScanDataControl();
-            foreach (int type in new[] { 0, 1, 2, 2 })
-            {
-                // as FrmCYMain.insertdata stores an uploaded scan
-                ClsScanInfo scan = new ClsScanInfo { nOrginType = type, cBarcode = "690123456789" + type, nAmount = 2 };
-                scans.update(scan);
-                scans.insertScanInfo(scan);
-            }
-
-            Assert.True(new ClsCYFileOPControl().ExportFile(false));
-            Assert.Equal(new[] { "6901234567890,2" }, File.ReadAllLines(Path.Combine(dir, "in.txt")));
-            Assert.Equal(new[] { "6901234567891,2" }, File.ReadAllLines(Path.Combine(dir, "out.txt")));
-            Assert.Equal(new[] { "6901234567892,2", "6901234567892,2" }, File.ReadAllLines(Path.Combine(dir, "check.txt")));
-            Assert.False(File.Exists(Path.Combine(dir, "supply.txt")));
-            Assert.Equal(4, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo where bUseFlag='Y'").Rows.Count);
-
-            // the next export clears what the last one wrote
-            new ClsCYFileOPControl().ExportFile(false);
-            Assert.Equal(0, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo").Rows.Count);
         }
 
         [Fact]

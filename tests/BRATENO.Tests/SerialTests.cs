@@ -153,7 +153,7 @@ namespace BRATENO.Tests
                 {
                     Stop(service);
                 }
-                Assert.Contains("\"query\": {\"tableNo\": \"B001\", \"deliveryDate\": \"2024-05-17 09:30:00\", \"purchaseNo\": \"PO123\", \"countInBox\": \"4\", \"boxNo\": \"BOX1\", \"acquisitionBy\": \"\", "
+                Assert.Contains("{\"path\": \"/lms-web/third/receivingData\", \"query\": {\"tableNo\": \"B001\", \"deliveryDate\": \"2024-05-17 09:30:00\", \"purchaseNo\": \"PO123\", \"countInBox\": \"4\", \"boxNo\": \"BOX1\", \"acquisitionBy\": \"\", "
                     + "\"acquisitionTime\": \"2024-05-17 09:30:00\", \"partNumber\": \"PART9\", \"tableType\": \"2\", \"supplierCode\": \"SUP1\"", File.ReadAllText(dir + "/posted.jsonl"));
                 Assert.StartsWith("success", ((ListView)Field(form, "listView2")).Items[0].SubItems[8].Text);
                 Assert.Equal(0, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo").Rows.Count);

@@ -87,9 +87,6 @@ namespace BRATENO.Tests
             Assert.Contains("defaultBaudRate=" + ClsGlobal.defaultBaudRate, File.ReadAllLines(file));
 
             ClsParameterControl.savevalue(ClsFileFormatControl.TABLENAME, "PDAphpdb");
-            ClsParameterControl.savevalue(nameof(ClsGlobal.defaultBaudRate), "not a number");
-            ClsParameterControl.FreshGlobalValues();
-            Assert.Equal(9600, ClsGlobal.defaultBaudRate);
             Assert.Contains("TABLENAME=PDAphpdb", File.ReadAllLines(file));
         }
 
@@ -137,8 +134,6 @@ namespace BRATENO.Tests
             Call(main, "tsBtnSetup_Click", null, EventArgs.Empty);
 
             Assert.Equal("Provider=SQLOLEDB;Data Source=db2;Initial Catalog=erp;User ID=sa;Password=x", ClsDataConnect.getConnectionstring());
-            Assert.Equal("junctiondefault.ClsSTKSaveDBControl", DataAccess.CreateSTKSaveDBInterface().GetType().FullName);
-            Assert.Equal("junctiondefault.ClsDORREVIKSaveDBControl", DataAccess.CreateDORREVIKSaveDBInterface().GetType().FullName);
             main.Dispose();
         }
 

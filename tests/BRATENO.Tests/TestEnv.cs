@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using DBAccess.BRATANIA;
 using Xunit;
 
@@ -23,6 +26,26 @@ namespace BRATENO.Tests
             ClsGlobal.ssFileSendDir = dir;
             ClsGlobal.objTempDataConnect = new ClsOleDataHepler();
             return dir;
+        }
+
+        // Accepts the next dialog the handler opens, as the user would: FrmShowSelect with its
+        // first row, the form's file dialog (field name given) with the file typed in.
+        public static void AcceptDialog(Form form = null, string dialog = null, string file = null)
+        {
+            if (dialog != null)
+            {
+                ((FileDialog)form.GetType().GetField(dialog, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).FileName = file;
+            }
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    timer.Stop();
+                    ((IButtonControl)f.Controls.Find("btnOK", true).FirstOrDefault() ?? f.AcceptButton).PerformClick();
+                }
+            };
+            timer.Start();
         }
     }
 }

@@ -1,5 +1,3 @@
-using Control.STK;
-
 namespace Boundary.EAI
 {
     /// <summary>
@@ -11,8 +9,6 @@ namespace Boundary.EAI
         public FrmCYParameter()
         {
             this.Name = "FrmCYParameter";
-            // FrmCYMain 启动时不读参数文件，所以先从参数文件刷新 ClsGlobal，窗体显示的才是已保存的参数
-            ClsParameterControl.FreshGlobalValues();
             setItemGroups(false, true);
         }
     }

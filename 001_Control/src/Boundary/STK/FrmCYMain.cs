@@ -134,6 +134,8 @@ namespace Boundary.STK
             ClsGlobal.defaultSystemNo = ImgResources.rsSystemNo;
             ClsGlobal.defaultCustomer = ImgResources.rsSystemCustomer;
             ClsGlobal.appicon = ImgResources.form_Icon;
+            ClsParameterControl.Freshvalues();
+            ClsParameterControl.FreshGlobalValues();
 
             if (pClsFormProcess == null)
             {
@@ -302,8 +304,8 @@ namespace Boundary.STK
             // FileInfo.Length throws if the file does not exist, so each of these paths must exist
             // before the device is contacted.
             FileInfo fileinfo = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.DLF");
-            FileInfo fileinfoindex = new FileInfo(ClsGlobal.ssFileSaveDir + "\\GOODS.IDX");
-            FileInfo fileinfolot = new FileInfo(ClsGlobal.ssFileSaveDir + "\\GOODS.LOT");
+            FileInfo fileinfoindex = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.IDX");
+            FileInfo fileinfolot = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.LOT");
             long itemfilelen = fileinfo.Length;
             long indexfilelen = fileinfoindex.Length;
             long Lotfilelen = fileinfolot.Length;

@@ -623,7 +623,7 @@ namespace Control.STK
                         }
                         data[ret + i] = bt[i];
                     }
-                    ret += bt.Length;
+                    ret += Math.Min(bt.Length, 18);
                     iCount++;
                     if (iCount >= 10)
                         break;

@@ -2833,7 +2833,8 @@ namespace Boundary.STK
 
         private void tsmiDownloadLocalBill_Click(object sender, EventArgs e)
         {
-
+            DownloadBaseData(158, Control.STK.ClsFileFormatControl.FILEBILLS, true,
+                158, Control.STK.ClsFileFormatControl.FILEBILLS + ".DLF");
         }
 
         private void tsmiImportFileVendor_Click(object sender, EventArgs e)
@@ -2999,7 +3000,8 @@ namespace Boundary.STK
 
         private void tsmiDownloadDBBill_Click(object sender, EventArgs e)
         {
-
+            DownloadBaseData(158, Control.STK.ClsFileFormatControl.FILEBILLS, false,
+                158, Control.STK.ClsFileFormatControl.FILEBILLS + ".DLF");
         }
     }
 }

@@ -12,7 +12,6 @@ using Control.STK;
 using Control.DORREVIK;
 using Control.EAI;
 using Boundary.EAI;
-using DBAccess.BRATANIA;
 using Entity;
 using Boundary.STK.Properties;
 namespace Boundary.STK
@@ -371,29 +370,31 @@ namespace Boundary.STK
 
 
                     // Systems 9800 and 9900 get one further update on top of any customer hook
-                    // above: VALRANIA and SELTEREN have their own handlers, and every other
-                    // customer uses the generic 9800 handler.
+                    // above: VALRANIA and RENSATIXC, SELTEREN, GZABFZ and GZABYY, S7433TOOL and
+                    // PELVEVEL have their own handlers, and every other customer uses the generic
+                    // 9800 handler (AK9800 its own as well).
                     if (DBAccess.BRATANIA.ClsGlobal.defaultSystemNo.Equals(DBAccess.BRATANIA.ClsGlobal.defaultSystemNo9800) || DBAccess.BRATANIA.ClsGlobal.defaultSystemNo.Equals(DBAccess.BRATANIA.ClsGlobal.defaultSystemNo9900))
                     {
-                        if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerRENSATIXC))
+                        if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA) || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerRENSATIXC))
                         {
                             Control.STK.ClsCYTATROScanDataControl.update(Aobj);
                         }
-                        else if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerSELTEREN) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerGZABFZ) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerGZABYY))
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerSELTEREN) || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerGZABFZ) || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerGZABYY))
                         {
                             Control.STK.ClsABScanDataControl.update(Aobj);
-                        } else if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerS7433TOOL))
+                        }
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerS7433TOOL))
                         {
                             Control.STK.ClsS7433ToolScanDataControl.update(Aobj);
                         }
-                        else if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerPELVEVEL))
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerPELVEVEL))
                         {
                             Control.STK.ClsPELVEVELScanDataControl.update(Aobj);
                         }
                         else
                         {
                             Control.STK.Cls9800ScanDataControl.update(Aobj);
-                            if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerAK9800))
+                            if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerAK9800))
                             {
                                 Control.STK.ClsAK9800ScanDataControl.update(Aobj);
                             }
@@ -419,11 +420,11 @@ namespace Boundary.STK
                                 intResult = 3;//非订单收货
                             }
                         }
-                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerRENSATIXC))
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerVALRANIA) || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerRENSATIXC))
                         {
                             intResult = Control.STK.ClsCYTATROScanDataControl.insertDB(Aobj);
                         }
-                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerGALMERIA) || ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerAK9800))
+                        else if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerGALMERIA) || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerAK9800))
                         {
                             intResult = Control.STK.ClsAK9800ScanDataControl.insertDB(Aobj);
                         }
@@ -465,7 +466,7 @@ namespace Boundary.STK
                         }
                     }
                     // CRM
-                    if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerPELVEVEL))
+                    if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerPELVEVEL))
                     {
                         Control.STK.ClsPELVEVELScanDataControl.insertDB(Aobj, ref strMsg);
                     }

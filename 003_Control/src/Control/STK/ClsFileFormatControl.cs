@@ -136,7 +136,7 @@ namespace Control.STK
         {
             string strsql = "clearOBM_" + typename;
             ClsGlobal.objTempDataConnect.ExecuteSP(strsql);
-            strsql = "useOBM_" + typename + "_en";
+            strsql = "clearOBM_" + typename + "_en";
             ClsGlobal.objTempDataConnect.ExecuteSP(strsql);
         }
 
