@@ -275,6 +275,11 @@ namespace BRATENO.Tests
             Assert.Contains("IndexDownloadCMD GOODS.IDX", log);
             Assert.Contains("DownloadCMD 0x9D VENDOR.DLF", log);
             Assert.Contains("DownloadCMD 0x9E BILLS.DLF", log);
+            // get_BillFile's block: 99 99 99 9E, the bill number in the header, the line's texts in the body.
+            string bills = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(Path.Combine(handheld, "BILLS.DLF")));
+            Assert.StartsWith("\u0099\u0099\u0099\u009E", bills);
+            Assert.Contains("B001", bills);
+            Assert.Contains("6901234567892G001", bills);
         }
 
         [Fact]

@@ -2872,11 +2872,15 @@ namespace Boundary.STK
 
         /// <summary>
         /// Builds one base-data file, named after the file type, in the send directory and sends it
-        /// with command CMD_TYPE. All callers pass the same byte for CMD_TYPE and DATA_TYPE.
+        /// with command CMD_TYPE. All callers pass the same byte for CMD_TYPE and DATA_TYPE. The
+        /// database items open the software database first; bills (158) are built by get_BillFile.
         /// </summary>
         private void DownloadBaseData(byte CMD_TYPE, string filetype, bool isLocal, byte DATA_TYPE, string sfilename)
         {
-            
+            if (!isLocal)
+            {
+                this.openconnect();
+            }
 
             string filename = DBAccess.BRATANIA.ClsGlobal.ssFileSendDir;
 
@@ -2884,7 +2888,14 @@ namespace Boundary.STK
 
             int nfilerecord = 0;
             // The record count is above 0 when built, 0 for no data, and below 0 on error.
-            nfilerecord = objDataQueryControl.get_BaseFile(DATA_TYPE, filetype, isLocal, filename, pathinfo);
+            if (DATA_TYPE == 158)
+            {
+                nfilerecord = objDataQueryControl.get_BillFile(DATA_TYPE, filetype, isLocal, filename, pathinfo);
+            }
+            else
+            {
+                nfilerecord = objDataQueryControl.get_BaseFile(DATA_TYPE, filetype, isLocal, filename, pathinfo);
+            }
 
             if (nfilerecord > 0)
             {

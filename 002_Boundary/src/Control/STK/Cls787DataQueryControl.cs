@@ -307,453 +307,422 @@ namespace Control.STK
         }
 
         /// <summary>
-        /// Writes all bills from the filetype source into one file, one bill per block group.
-        /// Returns the number of rows, -1 when there is no data, -2 on a write error, and -3 when
-        /// the file or folder cannot be prepared.
+        /// 生成单据文件.
         /// </summary>
-        public int get_BillFile(byte ctype,string filetype, bool isLocal, string path, string filepathname)
+        public int get_BillFile(byte ctype, string filetype, bool isLocal, string path, string filepathname)
         {
-            DataTable dataset = null;
-            dataset = get_BaseDatas(filetype, isLocal);
-            if (dataset == null)
+            DataTable dtData = null;
+
+            dtData = get_BaseDatas(filetype, isLocal);
+
+            if (dtData == null)
             {
                 return -1;
             }
-            //创建文件
+
             try
             {
-                if (File.Exists(filepathname))
+
+                if (System.IO.File.Exists(filepathname))
                 {
-                    File.Delete(filepathname);
+
+                    System.IO.File.Delete(filepathname);
                 }
                 else if (!Directory.Exists(path))
                 {
+
                     try
                     {
                         Directory.CreateDirectory(path);
                     }
-                    catch (System.Exception err)
+                    catch (System.Exception ex)
                     {
-                        ClsFormInfo.LogError(err);
+                        ClsFormInfo.LogError(ex);
                         ClsFormInfo.LogInfo(path);
                         return -3;
                     }
                 }
             }
-            catch (System.Exception err)
+            catch (System.Exception ex)
             {
-                ClsFormInfo.LogError(err);
+                ClsFormInfo.LogError(ex);
                 ClsFormInfo.LogInfo(filepathname);
                 return -3;
             }
-            Encoding encode = Encoding.Default;
-            FileStream pstream = new FileStream(filepathname, FileMode.Create);
-            byte[] pb;
-            byte[] head = new byte[1024];
-            byte[] db = new byte[4096 * 100];//单据体缓冲区
-            byte[] ttdb = new byte[4096 * 200];//单据体子表缓冲区
-            int nheadlen = 0;
-            int ndbLen = 0;
-            int nttdbLen = 0;//单据体子表长度
-            byte[] strfiledate = new byte[6];
-            int nstype = 0;
-            int nsn, nOffset, nCount, npos, i, k;
-            double nbilamount = 0, nbilpamount = 0, nnum = 0;
-            int ntSN = 0;
-            string barcode="", goodsID="";
-            string strbillID = string.Empty;
-            string strstorageID = string.Empty;
-            string strcstorageID = string.Empty;
-            string strOperID = string.Empty;
-            string strOperDate = string.Empty;
-            DateTime tmDate;
-            int nBills = 0;
-            int nDBIndex = 0;
-            string strsame = string.Empty;
-            DataRow rows = null;
-            bool isWrite = false;
-            bool isNewBill = false;
+
+            Encoding cencoding = Encoding.Default;
+            // Created outside the try blocks, so a failure to open the file is thrown to the
+            // caller instead of returning a code.
+            FileStream fstFilestream = new FileStream(filepathname, FileMode.Create);
+
+            byte[] u8Data;
+            byte[] dataBlock = new byte[1024];
+            // Fixed buffers: 400 KB of index and 800 KB of body per bill. A larger bill overruns
+            // them and the file ends with -2.
+            byte[] dataIndex = new byte[400 * 1024];
+            byte[] dataBody = new byte[800 * 1024];
+            int nDataBlockLen = 0;  // 数据块头长度
+            int nDataIndexLen = 0;  // 数据块索引长度
+            int nDataBodyLen = 0;   // 数据块内容长度
+            int blockLen = 0;       // 数据块实际长度
+            int blockStart = 0;     // 数据块起始偏移
+            int tmpval;
+            int tmpi;
+            int i,j,k;
+            double tmpqty = 0;
+            double tmpprice = 0;
+            string goodsname = string.Empty;
+            string goodbarcode = string.Empty;
+            string goodid = string.Empty;
+            string goodbatch = string.Empty;
+            string goodremark = string.Empty;
+            string strspec = string.Empty;
+            string strunit = string.Empty;
+            byte nBlockType = 33;
+            int nNameMaxLen = 36;
+            int nGoodQty = 0;
+            int nblockCnt = 0;
+            string tmpBillNo = string.Empty;
+            string curBillNo = string.Empty;
+            DataRow dr=null;
+            bool bNewBlockEnd = false;
+            bool bNewBlockStart = false;
+
             try
             {
-                // The loop runs one step past the last row so the final bill is flushed. At ni ==
-                // Rows.Count, rows still refers to the last row, but isWrite is set and the break
-                // happens before that row is reused.
-                for (int ni = 0; ni <= dataset.Rows.Count; ni++)
+                // The loop runs one step past the last row so that the final block is flushed. On
+                // that pass dr is not read.
+                for (i = 0; i <= dtData.Rows.Count; i++)
                 {
-                    isWrite = false;
-                    isNewBill = false;
-                    if (ni == dataset.Rows.Count)
+
+                    bNewBlockEnd = false;
+                    bNewBlockStart = false;
+
+                    if (i == dtData.Rows.Count)
                     {
-                        isWrite = true;
+                        bNewBlockEnd = true;
                     }
                     else
                     {
-                        rows = dataset.Rows[ni];
-                        strbillID = string.Empty;
-                        if (rows["SheetID"] != null)
+                        dr = dtData.Rows[i];
+
+                        curBillNo = string.Empty;
+
+                        if (dr["cBillNo"] != null)
                         {
-                            strbillID = rows["SheetID"].ToString();
+                            curBillNo = dr["cBillNo"].ToString();
                         }
-                        // Bills are split on SheetID changes, so the rows must be grouped by
-                        // SheetID. A bill ID that shows up again in separate runs produces two
-                        // bills.
-                        if (!strsame.Equals(strbillID))
+                        if (!tmpBillNo.Equals(curBillNo))
                         {
-                            isNewBill = true;
+                            bNewBlockStart = true;
                         }
-                        if (!strsame.Equals(strbillID) && strsame.Length > 0)
+
+
+                        // A block is closed only when a previous bill exists. The first row opens
+                        // a block without closing an empty one.
+                        if (!tmpBillNo.Equals(curBillNo) && tmpBillNo.Length > 0)
                         {
-                            isWrite = true;
+                            bNewBlockEnd = true;
                         }
                     }
-                    if (isWrite)
+
+                    if (bNewBlockEnd)
                     {
-                        //写单据总长度
-                        nOffset = nheadlen + ndbLen + nttdbLen;
-                        npos = 4;
-                        pb = BitConverter.GetBytes(nOffset);
-                        head[npos] = pb[3];
-                        head[npos + 1] = pb[2];
-                        head[npos + 2] = pb[1];
-                        head[npos + 3] = pb[0];
-                        //写单据子表个数
-                        npos = 16;
-                        head[npos] = (byte)(nDBIndex / 256);
-                        npos++;
-                        head[npos] = (byte)(nDBIndex % 256);
-                        npos++;
-                        // Each detail entry is 16 bytes and begins with an offset relative to the
-                        // string area. Adding nheadlen + ndbLen turns it into an offset from the
-                        // bill start. Example: header 48, 3 lines (48 bytes), local offset 10
-                        // becomes 106.
-                        nCount = Convert.ToInt32(ndbLen / 16);
-                        nOffset = nheadlen + ndbLen;
-                        for (i = 0; i < nCount; i++)
+                        // Total block length goes in bytes 4 to 7 and the goods count in bytes 12
+                        // to 15, both big-endian.
+                        blockLen = nDataBlockLen + nDataIndexLen + nDataBodyLen;
+                        k = 4;
+                        u8Data = BitConverter.GetBytes(blockLen);
+                        dataBlock[k] = u8Data[3];
+                        dataBlock[k + 1] = u8Data[2];
+                        dataBlock[k + 2] = u8Data[1];
+                        dataBlock[k + 3] = u8Data[0];
+
+                        k = 12;
+                        u8Data = BitConverter.GetBytes(nGoodQty);
+                        dataBlock[k] = u8Data[3];
+                        dataBlock[k + 1] = u8Data[2];
+                        dataBlock[k + 2] = u8Data[1];
+                        dataBlock[k + 3] = u8Data[0];
+
+                        // Index entries are 20 bytes. Their offsets were recorded relative to the
+                        // body and are moved here to be relative to the block start by adding
+                        // header plus index length. Example: a 28-byte header and 3 entries (60
+                        // bytes) turn body offset 10 into 98.
+                        tmpi = Convert.ToInt32(nDataIndexLen / 20);
+                        blockLen = nDataBlockLen + nDataIndexLen;
+
+                        for (j = 0; j < tmpi; j++)
                         {
-                            npos = i * 16;
-                            nsn = ((int)db[npos]) * 256 * 256 * 256 + ((int)db[npos + 1]) * 256 * 256 + ((int)db[npos + 2]) * 256 + (int)db[npos + 3];
-                            nsn += nOffset;
-                            pb = BitConverter.GetBytes(nsn);
-                            db[npos] = pb[3];
-                            db[npos + 1] = pb[2];
-                            db[npos + 2] = pb[1];
-                            db[npos + 3] = pb[0];
+                            k = j * 20;
+                            tmpval = dataIndex[k] * 0x100 * 0x100 * 0x100 + dataIndex[k + 1] * 0x100 * 0x100 + dataIndex[k + 2] * 0x100 + dataIndex[k + 3];
+                            tmpval += blockLen;
+                            u8Data = BitConverter.GetBytes(tmpval);
+                            dataIndex[k] = u8Data[3];
+                            dataIndex[k + 1] = u8Data[2];
+                            dataIndex[k + 2] = u8Data[1];
+                            dataIndex[k + 3] = u8Data[0];
                         }
-                        
-                        pstream.Write(head, 0, nheadlen);
-                        // 写单据头
-                        pstream.Write(db, 0, ndbLen);
-                        // 写单据体
-                        pstream.Write(ttdb, 0, nttdbLen);
-                        // 写单据体子表
-                        if (ni == dataset.Rows.Count)
+
+                        // A block is written as header, then index, then body, which is the layout
+                        // the shifted offsets assume.
+                        fstFilestream.Write(dataBlock, 0, nDataBlockLen);
+                        fstFilestream.Write(dataIndex, 0, nDataIndexLen);
+                        fstFilestream.Write(dataBody, 0, nDataBodyLen);
+
+                        if (i == dtData.Rows.Count)
                         {
                             break;
                         }
-                        //写4K位置；
-                        nsn = nheadlen + ndbLen + nttdbLen;
-                        npos = nsn % (16 * 256);
-                        for (i = 0; i < (16 * 256) - npos; i++)
-                        {
-                            pstream.WriteByte(0);
-                        }
                     }
-                    if (isNewBill)
+
+                    if (bNewBlockStart)  //如果需要做新的块头.
                     {
-                        nheadlen = 0;
-                        ndbLen = 0;
-                        nttdbLen = 0;//单据体子表长度
-                        nDBIndex = 0;
-                        Array.Clear(head, 0, head.Length);
-                        Array.Clear(db, 0, db.Length);//单据体缓冲区
-                        Array.Clear(ttdb, 0, ttdb.Length);//单据体子表缓冲区
-                        strsame = strbillID;
-                        strstorageID = string.Empty;
-                        strcstorageID = string.Empty;
-                        strOperID = string.Empty;
-                        strOperDate = string.Empty;
-                        nstype = 0;
-                        nbilamount = 0;
-                        nbilpamount = 0;
-                        if (rows["SheetType"] != null && rows["SheetType"].ToString().Length > 0)
+                        nDataBlockLen = 0;
+                        nDataIndexLen = 0;
+                        nDataBodyLen = 0;
+
+                        nGoodQty = 0;
+
+                        // 清空, Array.Clear(Byte[] array, int index, int length)
+                        System.Array.Clear(dataBlock, 0, dataBlock.Length);
+                        System.Array.Clear(dataIndex, 0, dataIndex.Length);
+                        System.Array.Clear(dataBody, 0, dataBody.Length);
+
+
+                        tmpBillNo = curBillNo;
+                        blockStart = nDataBlockLen;
+
+                        // Header layout: bytes 0 to 2 are 0x99, byte 3 is ctype, 4 to 7 the total
+                        // length, 8 and 9 the header length, 10 and 11 zero, 12 to 15 the goods
+                        // count, 16 the block type 33, 17 the bill number length, 18 and 19 zero,
+                        // then the bill number.
+                        dataBlock[blockStart] = 0x99;
+                        blockStart++;
+                        dataBlock[blockStart] = 0x99;
+                        blockStart++;
+                        dataBlock[blockStart] = 0x99;
+                        blockStart++;
+                        dataBlock[blockStart] = ctype;
+                        blockStart++;
+
+                        blockStart += 6;
+                        dataBlock[blockStart] = 0;
+                        blockStart++;
+                        dataBlock[blockStart] = 0;
+                        blockStart++;
+
+                        blockStart += 4;
+                        dataBlock[blockStart] = nBlockType;
+                        blockStart++;
+                        dataBlock[blockStart] = (byte)tmpBillNo.Length;
+                        blockStart++;
+                        dataBlock[blockStart] = 0;
+                        blockStart++;
+                        dataBlock[blockStart] = 0;
+                        blockStart++;
+
+                        if (tmpBillNo.Length > 0)
                         {
-                            nstype = Int32.Parse(rows["SheetType"].ToString());
-                        }
-                        if (rows["Amount"] != null && rows["Amount"].ToString().Length > 0)
-                        {
-                            nbilamount = Double.Parse(rows["Amount"].ToString());
-                            nbilamount *= 100;
-                        }
-                        if (rows["PriceAmount"] != null && rows["PriceAmount"].ToString().Length > 0)
-                        {
-                            nbilpamount = Double.Parse(rows["PriceAmount"].ToString());
-                            nbilpamount *= 100;
-                        }
-                        if (rows["StoreID"] != null)
-                        {
-                            strstorageID = rows["StoreID"].ToString();
-                        }
-                        if (rows["ToStoreID"] != null)
-                        {
-                            strcstorageID = rows["ToStoreID"].ToString();
-                        }
-                        if (rows["Operator"] != null)
-                        {
-                            strOperID = rows["Operator"].ToString();
-                        }
-                        if (rows["OperDate"] != null)
-                        {
-                            strOperDate = rows["OperDate"].ToString();
-                        }
-                        // The header layout is: magic 99 99 99 99, total length (4), header length
-                        // (2), ctype, 0xff, row index as SN (4), line count (2), ff ff ff, sheet
-                        // type, date YYMMDDhhmmss (6), qty*100 (4), amount*100 (4), then
-                        // zero-terminated bill ID, store, target store, and operator, padded to 4
-                        // with 0x90.
-                        npos = nheadlen;
-                        //增加魔数
-                        head[npos] = 0x99;
-                        npos++;
-                        head[npos] = 0x99;
-                        npos++;
-                        head[npos] = 0x99;
-                        npos++;
-                        head[npos] = 0x99;
-                        npos++;
-                        //预留单据总长度、表头长度
-                        npos += 6;
-                        //增加单据类型
-                        head[npos] = ctype;
-                        npos++;
-                        head[npos] = 0xff;
-                        npos++;
-                        //增加单据SN
-                        nsn = Convert.ToInt32(ni);
-                        pb = BitConverter.GetBytes(nsn);
-                        head[npos] = pb[3];
-                        head[npos + 1] = pb[2];
-                        head[npos + 2] = pb[1];
-                        head[npos + 3] = pb[0];
-                        npos += 4;
-                        //增加单据子表个数
-                        head[npos] = 0;
-                        npos++;
-                        head[npos] = 0;
-                        npos++;
-                        //增加标记
-                        head[npos] = 0xff;
-                        npos++;
-                        head[npos] = 0xff;
-                        npos++;
-                        head[npos] = 0xff;
-                        npos++;
-                        //增加单据类型
-                        head[npos] = (byte)nstype;
-                        npos++;
-                        //增加日期（时间）
-                        if (strOperDate.Length == 0)
-                        {
-                            for (nsn = 0; nsn < 6; nsn++)
+                            u8Data = cencoding.GetBytes(tmpBillNo);
+                            for (k = 0; k < u8Data.Length; k++)
                             {
-                                strfiledate[nsn] = 0;
+                                dataBlock[blockStart + k] = u8Data[k];
                             }
+                            blockStart += u8Data.Length;
+                        }
+
+                        // Pads the header with 0x90 bytes toward a 4-byte boundary. When it is
+                        // already aligned, four pad bytes are still added. Example: 20 fixed bytes
+                        // plus a 4-byte bill number gives 24, padded to 28.
+                        tmpi = blockStart % 4;
+                        for (k = tmpi; k < 4; k++)
+                        {
+                            dataBlock[blockStart] = (byte)0x90;
+                            blockStart++;
+                        }
+
+                        nDataBlockLen = blockStart;
+
+                        blockStart = 8;
+                        // Header length is stored as two big-endian bytes, so it must stay under
+                        // 65536.
+                        dataBlock[blockStart] = (byte)(nDataBlockLen / 0x100);
+                        blockStart++;
+                        dataBlock[blockStart] = (byte)(nDataBlockLen % 0x100);
+                        blockStart++;
+                    }
+
+
+
+                    goodbarcode = string.Empty;
+                    goodid = string.Empty;
+                    tmpqty = 0;
+                    tmpprice = 0;
+
+                    goodsname = string.Empty;
+                    strspec = string.Empty;
+                    strunit = string.Empty;
+                    if (dr["cbarcode"] != null)
+                    {
+                        goodbarcode = dr["cbarcode"].ToString();
+                    }
+                    if (dr["cgoodsID"] != null)
+                    {
+                        goodid = dr["cgoodsID"].ToString();
+                    }
+                    if (dr["famount"] != null && dr["famount"].ToString().Length > 0)
+                    {
+                        tmpqty = double.Parse(dr["famount"].ToString());
+                        tmpqty = tmpqty * 100;
+                    }
+                    if (dr["finprice"] != null && dr["finprice"].ToString().Length > 0)
+                    {
+                        tmpprice = double.Parse(dr["finprice"].ToString());
+                        tmpprice = tmpprice * 100;
+                    }
+                    if (dr["cgoodsname"] != null)
+                    {
+                        goodsname = dr["cgoodsname"].ToString();
+                    }
+                    if (dr["cspec"] != null)
+                    {
+                        strspec = dr["cspec"].ToString();
+                    }
+                    if (dr["cunits"] != null)
+                    {
+                        strunit = dr["cunits"].ToString();
+                    }
+
+
+                    blockStart = nDataIndexLen;
+                    tmpval = Convert.ToInt32(nDataBodyLen);
+                    u8Data = BitConverter.GetBytes(tmpval);
+                    dataIndex[blockStart] = u8Data[3];
+                    dataIndex[blockStart + 1] = u8Data[2];
+                    dataIndex[blockStart + 2] = u8Data[1];
+                    dataIndex[blockStart + 3] = u8Data[0];
+                    blockStart += 4;
+
+                    // Index entry: 4-byte body offset, four 0xFF bytes, barcode, ID, name and
+                    // spec+unit length bytes, then price × 100 and quantity × 100 as 4-byte
+                    // big-endian values.
+                    dataIndex[blockStart] = 0xff;
+                    blockStart++;
+                    dataIndex[blockStart] = 0xff;
+                    blockStart++;
+                    dataIndex[blockStart] = 0xff;
+                    blockStart++;
+                    dataIndex[blockStart] = 0xff;
+                    blockStart++;
+                    dataIndex[blockStart] = (byte)goodbarcode.Length;
+                    blockStart++;
+                    dataIndex[blockStart] = (byte)goodid.Length;
+                    blockStart++;
+
+                    dataIndex[blockStart] = (byte)goodsname.Length;
+                    // j and k remember the name and spec length bytes so they can be rewritten
+                    // with encoded byte counts once the body is written.
+                    j = blockStart;
+                    blockStart++;
+                    dataIndex[blockStart] = (byte)(strspec.Length + strunit.Length);
+                    k = blockStart;
+                    blockStart++;
+
+                    tmpval = Convert.ToInt32(tmpprice);
+                    u8Data = BitConverter.GetBytes(tmpval);
+                    dataIndex[blockStart] = u8Data[3];
+                    dataIndex[blockStart + 1] = u8Data[2];
+                    dataIndex[blockStart + 2] = u8Data[1];
+                    dataIndex[blockStart + 3] = u8Data[0];
+
+                    blockStart += 4;
+                    tmpval = Convert.ToInt32(tmpqty);
+                    u8Data = BitConverter.GetBytes(tmpval);
+                    dataIndex[blockStart] = u8Data[3];
+                    dataIndex[blockStart + 1] = u8Data[2];
+                    dataIndex[blockStart + 2] = u8Data[1];
+                    dataIndex[blockStart + 3] = u8Data[0];
+                    blockStart += 4;
+
+                    nDataIndexLen += 20;
+
+
+                    blockStart = nDataBodyLen;
+                    if (goodbarcode.Length > 0)
+                    {
+                        u8Data = cencoding.GetBytes(goodbarcode);
+                        for (int m = 0; m < u8Data.Length; m++)
+                        {
+                            dataBody[blockStart + m] = u8Data[m];
+                        }
+                        blockStart += u8Data.Length;
+                    }
+                    if (goodid.Length > 0)
+                    {
+                        u8Data = cencoding.GetBytes(goodid);
+                        for (int m = 0; m < u8Data.Length; m++)
+                        {
+                            dataBody[blockStart + m] = u8Data[m];
+                        }
+                        blockStart += u8Data.Length;
+                    }
+                    if (goodsname.Length > 0)
+                    {
+                        u8Data = cencoding.GetBytes(goodsname);
+
+                        // Names longer than 36 encoded bytes are cut to 36 and the length byte is
+                        // set to 36.
+                        if (u8Data.Length > nNameMaxLen)
+                        {
+                            dataIndex[j] = (byte)nNameMaxLen;
+
+                            for (int m = 0; m < nNameMaxLen; m++)
+                            {
+                                dataBody[blockStart + m] = u8Data[m];
+                            }
+                            blockStart += nNameMaxLen;
                         }
                         else
                         {
-                            try
+                            dataIndex[j] = (byte)u8Data.Length;
+
+                            for (int m = 0; m < u8Data.Length; m++)
                             {
-                                tmDate = DateTime.Parse(strOperDate);
-                                strfiledate[0] = (byte)(tmDate.Year % 100);
-                                strfiledate[1] = (byte)tmDate.Month;
-                                strfiledate[2] = (byte)tmDate.Day;
-                                strfiledate[3] = (byte)tmDate.Hour;
-                                strfiledate[4] = (byte)tmDate.Minute;
-                                strfiledate[5] = (byte)tmDate.Second;
+                                dataBody[blockStart + m] = u8Data[m];
                             }
-                            catch
-                            {
-                                for (nsn = 0; nsn < 6; nsn++)
-                                {
-                                    strfiledate[nsn] = 0;
-                                }
-                            }
+                            blockStart += u8Data.Length;
                         }
-                        for (nsn = 0; nsn < strfiledate.Length; nsn++)
-                        {
-                            head[npos + nsn] = strfiledate[nsn];
-                        }
-                        npos += 6;
-                        // The quantity is stored in hundredths, so 12.5 becomes 1250. Values above
-                        // 2,000,000,000 are clamped so Convert.ToInt32 cannot overflow. The amount
-                        // has no such clamp.
-                        if (nbilamount > 2000000000)
-                        {
-                            nbilamount = 2000000001;
-                        }
-                        //增加数量
-                        nsn = Convert.ToInt32(nbilamount);
-                        pb = BitConverter.GetBytes(nsn);
-                        head[npos] = pb[3];
-                        head[npos + 1] = pb[2];
-                        head[npos + 2] = pb[1];
-                        head[npos + 3] = pb[0];
-                        npos += 4;
-                        //增加金额
-                        nsn = Convert.ToInt32(nbilpamount);
-                        pb = BitConverter.GetBytes(nsn);
-                        head[npos] = pb[3];
-                        head[npos + 1] = pb[2];
-                        head[npos + 2] = pb[1];
-                        head[npos + 3] = pb[0];
-                        npos += 4;
-                        //写单据ID、库区ID、调入库区ID、操作员
-                        if (strbillID.Length > 0)
-                        {
-                            pb = encode.GetBytes(strbillID);
-                            for (k = 0; k < pb.Length; k++)
-                            {
-                                head[npos + k] = pb[k];
-                            }
-                            npos += pb.Length;
-                        }
-                        head[npos] = 0;
-                        npos++;
-                        if (strstorageID.Length > 0)
-                        {
-                            pb = encode.GetBytes(strstorageID);
-                            for (k = 0; k < pb.Length; k++)
-                            {
-                                head[npos + k] = pb[k];
-                            }
-                            npos += pb.Length;
-                        }
-                        head[npos] = 0;
-                        npos++;
-                        if (strcstorageID.Length > 0)
-                        {
-                            pb = encode.GetBytes(strcstorageID);
-                            for (k = 0; k < pb.Length; k++)
-                            {
-                                head[npos + k] = pb[k];
-                            }
-                            npos += pb.Length;
-                        }
-                        head[npos] = 0;
-                        npos++;
-                        if (strOperID.Length > 0)
-                        {
-                            pb = encode.GetBytes(strOperID);
-                            for (k = 0; k < pb.Length; k++)
-                            {
-                                head[npos + k] = pb[k];
-                            }
-                            npos += pb.Length;
-                        }
-                        //对齐
-                        head[npos] = 0;
-                        npos++;
-                        // This pads the header to a multiple of 4 with 0x90. When the length is
-                        // already aligned, four pad bytes are still added, because the loop runs
-                        // from 0 to 3.
-                        nsn = npos % 4;
-                        for (i = nsn; i < 4; i++)
-                        {
-                            head[npos] = 0x90;
-                            npos++;
-                        }
-                        nheadlen = npos;
-                        // The header length goes big-endian at head[8..9], after the terminators
-                        // and padding are known.
-                        npos = 8;
-                        head[npos] = (byte)(nheadlen / 256);
-                        npos++;
-                        head[npos] = (byte)(nheadlen % 256);
-                        npos++;
                     }
-                    barcode = string.Empty;
-                    goodsID = string.Empty;
-                    nnum = 0;
-                    ntSN = 0;
-                    if (rows["barcode2"] != null)
+                    if (strspec.Length + strunit.Length > 0)
                     {
-                        barcode = rows["barcode2"].ToString();
-                    }
-                    if (rows["GoodsID"] != null)
-                    {
-                        goodsID = rows["GoodsID"].ToString();
-                    }
-                    if (rows["ASKQty"] != null && rows["ASKQty"].ToString().Length > 0)
-                    {
-                        nnum = Double.Parse(rows["ASKQty"].ToString());
-                        nnum *= 100;
-                    }
-                    if (rows["SN"] != null && rows["SN"].ToString().Length > 0)
-                    {
-                        ntSN = Int32.Parse(rows["SN"].ToString());
-                    }
-                    // Detail entry layout: string offset (4), ff ff ff ff, line SN (2), barcode
-                    // length, ID length, qty*100 (4). Barcode and ID go back to back in ttdb with
-                    // no terminator, so the reader splits them using the two length bytes.
-                    npos = ndbLen;
-                    nsn = Convert.ToInt32(nttdbLen);
-                    pb = BitConverter.GetBytes(nsn);
-                    db[npos] = pb[3];
-                    db[npos + 1] = pb[2];
-                    db[npos + 2] = pb[1];
-                    db[npos + 3] = pb[0];
-                    npos += 4;
-                    //增加标记
-                    db[npos] = 0xff;
-                    npos++;
-                    db[npos] = 0xff;
-                    npos++;
-                    db[npos] = 0xff;
-                    npos++;
-                    db[npos] = 0xff;
-                    npos++;
-                    //增加流水号
-                    db[npos] = (byte)(ntSN / 256);
-                    npos++;
-                    db[npos] = (byte)(ntSN % 256);
-                    npos++;
-                    //增加二维码长度、ID长度
-                    db[npos] = (byte)barcode.Length;
-                    npos++;
-                    db[npos] = (byte)goodsID.Length;
-                    npos++;
-                    //增加数量
-                    nsn = Convert.ToInt32(nnum);
-                    pb = BitConverter.GetBytes(nsn);
-                    db[npos] = pb[3];
-                    db[npos + 1] = pb[2];
-                    db[npos + 2] = pb[1];
-                    db[npos + 3] = pb[0];
-                    npos += 4;
-                    ndbLen += 16;
-                    //写二维码、ID
-                    npos = nttdbLen;
-                    if (barcode.Length > 0)
-                    {
-                        pb = encode.GetBytes(barcode);
-                        for (k = 0; k < pb.Length; k++)
+                        u8Data = cencoding.GetBytes(strspec);
+                        for (int m = 0; m < u8Data.Length; m++)
                         {
-                            ttdb[npos + k] = pb[k];
+                            dataBody[blockStart + m] = u8Data[m];
                         }
-                        npos += pb.Length;
-                    }
-                    if (goodsID.Length > 0)
-                    {
-                        pb = encode.GetBytes(goodsID);
-                        for (k = 0; k < pb.Length; k++)
+                        blockStart += u8Data.Length;
+                        tmpi = u8Data.Length;
+                        // Spec and unit share one field, separated by a tab (0x09). Their combined
+                        // length byte includes the separator.
+                        dataBody[blockStart] = (byte)0x09;
+                        blockStart++;
+                        tmpi++;
+
+                        u8Data = cencoding.GetBytes(strunit);
+                        for (int m = 0; m < u8Data.Length; m++)
                         {
-                            ttdb[npos + k] = pb[k];
+                            dataBody[blockStart + m] = u8Data[m];
                         }
-                        npos += pb.Length;
+                        blockStart += u8Data.Length;
+                        tmpi += u8Data.Length;
+
+                        dataIndex[k] = (byte)tmpi;
                     }
-                    nttdbLen = npos;
-                    //计算子表
-                    nBills++;
-                    nDBIndex++;
+                    nDataBodyLen = blockStart;
+
+                    nGoodQty++;
+                    nblockCnt++;
                 }
             }
             catch (System.Exception ex)
@@ -761,13 +730,14 @@ namespace Control.STK
                 ClsFormInfo.LogError(ex);
                 return -2;
             }
+
             finally
             {
-                //关闭文件流
-                pstream.Flush();
-                pstream.Close();
+                fstFilestream.Flush();
+                fstFilestream.Close();
             }
-            return dataset.Rows.Count;
+            
+            return dtData.Rows.Count;
         }
 
         /// <summary>
