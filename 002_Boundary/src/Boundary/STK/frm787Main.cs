@@ -2860,13 +2860,11 @@ namespace Boundary.STK
 
         private void tsmiDownloadDBVendor_Click(object sender, EventArgs e)
         {
-            this.openconnect();
             this.DownloadBaseData(157, ClsFileFormatControl.FILEVENDOR, false, 157, ClsFileFormatControl.FILEVENDOR + ".DLF");
         }
 
         private void tsmiDownloadDBUsers_Click(object sender, EventArgs e)
         {
-            this.openconnect();
             this.DownloadBaseData(154, ClsFileFormatControl.FILEUSERS, false, 154, ClsFileFormatControl.FILEUSERS + ".DLF");
         }
 
