@@ -414,8 +414,11 @@ namespace Boundary.STK
 
 
                 // These lines run for every frame, recognised or not.
-                timer1.Enabled = false;
-                toolStripStatusLabel1.Text = BRATENO.Properties.Resources.rsSetupSucess;  
+                this.BeginInvoke((MethodInvoker)delegate
+                {
+                    timer1.Enabled = false;
+                    toolStripStatusLabel1.Text = BRATENO.Properties.Resources.rsSetupSucess;
+                });
             }
             catch (Exception ex)
             {
