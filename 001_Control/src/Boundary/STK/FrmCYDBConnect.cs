@@ -55,6 +55,11 @@ namespace Boundary.STK
             var strValue3 = string.Empty;
 
             // An item must be selected; this line runs outside the try.
+            if (cmbAccount.SelectedItem == null)
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
             var strText = cmbAccount.SelectedItem.ToString();
             var strCurrentDate = strText.Split(',');
             // The text before the first comma is the first column of a sys_zt row, so an item
@@ -209,7 +214,7 @@ namespace Boundary.STK
             // 
             this.cmbAccount.FormattingEnabled = true;
             this.cmbAccount.Items.AddRange(new object[] {
-            "zqdata_1"});
+            "1"});
             this.cmbAccount.Location = new Point(124, 178);
             this.cmbAccount.Name = "cmbAccount";
             this.cmbAccount.Size = new Size(121, 20);
