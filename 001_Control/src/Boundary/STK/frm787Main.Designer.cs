@@ -1237,6 +1237,7 @@ namespace Boundary.STK
                 // Open the port for communications
                 if (!serialPort1.IsOpen)
                     serialPort1.Open();
+                serialPort1.DataReceived -= serialPort_DataReceived;
                 serialPort1.DataReceived += serialPort_DataReceived;
                 m_nStartFlag = 0;
                 serialPort1.RtsEnable = false;
