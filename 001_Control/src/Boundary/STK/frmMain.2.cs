@@ -220,7 +220,11 @@ namespace Boundary.STK
                             strCode = strs[0];
                             String strQty = strs[1];
                             Aobj.cBarcode = strCode;
-                            Aobj.nAmount = Convert.ToDouble(strQty);
+                            double dQty;
+                            if (double.TryParse(strQty, out dQty))
+                            {
+                                Aobj.nAmount = dQty;
+                            }
                         }
                     }
                     string strRemark = Aobj.cRemark1;
@@ -257,9 +261,8 @@ namespace Boundary.STK
                     {
                         Aobj.cBill = Aobj.cBill.Replace("\0", "");
                     }
-                    // cMachineNo is not null-checked here, unlike the fields above. A null value
-                    // throws and goes to the outer catch.
-                    if (Aobj.cMachineNo.Length > 0)
+                    // A null cMachineNo is left as it is, like the fields above.
+                    if (Aobj.cMachineNo != null && Aobj.cMachineNo.Length > 0)
                     {
                         byte[] bytMachineNo = System.Text.Encoding.Default.GetBytes(Aobj.cMachineNo);
                         // A machine number whose first byte in the system ANSI code page is not
@@ -415,10 +418,10 @@ namespace Boundary.STK
                     else if (ClsGlobal.isLocalBackup)
                     {
                         // For EVMETOR, a scan with an empty barcode, empty self ID and zero
-                        // amount is not written to the local backup. cSelfID is not null-checked
-                        // here.
+                        // amount is not written to the local backup. A null self ID counts as
+                        // empty.
                         if (!ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerEVMETOR)
-                            || (Aobj.cBarcode.Length != 0 || Aobj.cSelfID.Length != 0 || Aobj.nAmount != 0))
+                            || (Aobj.cBarcode.Length != 0 || (Aobj.cSelfID != null && Aobj.cSelfID.Length != 0) || Aobj.nAmount != 0))
                         {
                             int nRet = this.objControl.insertScanInfo(Aobj);
                             switch (nRet)
