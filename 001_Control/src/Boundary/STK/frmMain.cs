@@ -131,8 +131,8 @@ namespace Boundary.STK
                             if (ClsGlobal.isDevelop)
                             {
                                 ShowTestInfo(Resources.rsErrorLength);
-                                break;
                             }
+                            break;
                         }
                         insertdata(objscaninfo);
                     }
@@ -793,7 +793,14 @@ namespace Boundary.STK
                             ShowRepeatInfo((int)nPackageSerial);
                             ShowTestInfo("发送保留数据:" + psLastSerial[nSerial].returnlen.ToString() + ";" + ClsBitDataControl.GetAsciiString(psLastSerial[nSerial].SendData, psLastSerial[nSerial].returnlen));
                         }
-                        serialPort1.Write(psLastSerial[nSerial].SendData, 0, psLastSerial[nSerial].returnlen);
+                        try
+                        {
+                            serialPort1.Write(psLastSerial[nSerial].SendData, 0, psLastSerial[nSerial].returnlen);
+                        }
+                        catch (Exception ex)
+                        {
+                            CloseonError(ex);
+                        }
                         break;
                     }
                     if (ClsGlobal.isDevelop)
@@ -1071,8 +1078,8 @@ namespace Boundary.STK
                             if (ClsGlobal.isDevelop)
                             {
                                 ShowTestInfo(Resources.rsErrorLength);
-                                break;
                             }
+                            break;
                         }
                         insertdata(obj);
                     }
