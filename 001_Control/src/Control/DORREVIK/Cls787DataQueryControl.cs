@@ -1461,6 +1461,7 @@ namespace Control.DORREVIK
                     strOther = string.Empty;
                     System.Array.Clear(dataBlock, 0, dataBlock.Length);
 
+                    tmpqty = 0;
                     tmpinprice = 0;
                     tmpoutprice = 0;
                     tmpoutprice2 = 0;
@@ -1552,7 +1553,7 @@ namespace Control.DORREVIK
                     nFlag *= (int)128;
 
                     // The quantity is assigned only when the column has text, so a row with an
-                    // empty quantity keeps the previous row's value.
+                    // empty quantity keeps 0.
                     if (dr["famount"] != null && dr["famount"].ToString().Length > 0)
                     {
                         tmpqty = double.Parse(dr["famount"].ToString());
@@ -1815,6 +1816,16 @@ namespace Control.DORREVIK
                             for (int m = 0; m < 4096 - nblockLen; m++)
                             {
                                 fstFilestream.WriteByte(0);
+                            }
+
+                            if (tmplen == noffset)
+                            {
+                                tmplen = (nblocknum + 1) * 4096;
+                                u8Data = BitConverter.GetBytes(tmplen);
+                                dataBlock[8] = u8Data[3];
+                                dataBlock[9] = u8Data[2];
+                                dataBlock[10] = u8Data[1];
+                                dataBlock[11] = u8Data[0];
                             }
 
                             fstFilestream.Write(dataBlock, 0, dataoffset);
