@@ -63,8 +63,12 @@ namespace Control.DORREVIK
                     // Byte 3 holds the index where the checksum sits. Bytes 2 up to that index are
                     // summed, and the 16-bit sum is stored big-endian at data[len] and
                     // data[len+1]. For example, a sum of 0x1234 must be followed by 0x12, 0x34.
-                    // The index is not checked against nBytesCount.
+                    // An index whose checksum bytes lie past nBytesCount fails the check.
                     nBytesCountforIButton = (int)data[nPoint + 1];
+                    if (nBytesCountforIButton + 1 >= nBytesCount)
+                    {
+                        return 254;
+                    }
                     nVerify = data[nBytesCountforIButton];
                     nVerify1 = data[nBytesCountforIButton + 1];
                     for (int i = nPoint; i < nBytesCountforIButton; i++)
