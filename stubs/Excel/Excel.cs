@@ -45,6 +45,11 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
+        /// Kept only; there are no prompts to show.
+        /// </summary>
+        public bool DisplayAlerts { get; set; }
+
+        /// <summary>
         /// Nothing to shut down; workbooks not saved are dropped.
         /// </summary>
         public void Quit()

@@ -17,13 +17,14 @@ namespace Control.DORREVIK
         /// </summary>
         public bool ExportExcel(string filename, bool hastitle, DataTable dtData)
         {
+            Microsoft.Office.Interop.Excel.ApplicationClass class2 = null;
             try
             {
                 int length;
                 int m_dataStartLine;
                 double num2;
                 int num6;
-                Microsoft.Office.Interop.Excel.ApplicationClass class2 = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                class2 = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 Microsoft.Office.Interop.Excel.Workbooks workbooks = class2.Workbooks;
                 Microsoft.Office.Interop.Excel._Workbook workbook = workbooks.Add(Microsoft.Office.Interop.Excel.XlWBATemplate.xlWBATWorksheet);
                 Microsoft.Office.Interop.Excel.Sheets sheets = workbook.Worksheets;
@@ -146,8 +147,19 @@ namespace Control.DORREVIK
             }
             catch (Exception exception)
             {
-                // The Excel process is quit only on success, so a failure leaves it running.
+                // The Excel process is also quit on failure, without prompting to save.
                 ClsFormInfo.LogError(exception);
+                if (class2 != null)
+                {
+                    try
+                    {
+                        class2.DisplayAlerts = false;
+                        class2.Quit();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             return true;
