@@ -15,60 +15,67 @@ namespace Control.DORREVIK
         /// <summary>
         /// Runs the eight origin types in the fixed order 1 to 8, and each has its own output file.
         /// Types 2 and 8 both read unsent rows with nOrginType 2: type 2 takes rows with a bill
-        /// number and type 8 takes rows whose cBill is a single space. So their outputs depend on
-        /// which of the two runs first.
+        /// number and type 8 takes rows whose cBill is a single space.
         /// </summary>
         public bool ExpoftBBF()
         {
+            bool blnResult = true;
             for (int k = 1; k <= 8; k++)
             {
                 DataTable dt = this.GetQueryData(2, k, "N");
                 if (dt != null && dt.Rows.Count != 0)
                 {
+                    bool blnExported = false;
                     switch (k)
                     {
                         case 1:
 
-                            this.ExportDBFZpF("zpf.dbf", dt);
+                            blnExported = this.ExportDBFZpF("zpf.dbf", dt);
                             break;
                         case 2:
 
-                            this.ExportDBFPDDATA("pddata.dbf", dt);
+                            blnExported = this.ExportDBFPDDATA("pddata.dbf", dt);
                             break;
                         case 3:
 
-                            this.ExportDBFpf("pfsalef.dbf", dt);
+                            blnExported = this.ExportDBFpf("pfsalef.dbf", dt);
                             break;
                         case 4:
 
-                            this.ExportDBFpf("pfreturn.dbf", dt);
+                            blnExported = this.ExportDBFpf("pfreturn.dbf", dt);
                             break;
                         case 5:
 
-                            this.ExportDBFASKF("askf.dbf", dt);
+                            blnExported = this.ExportDBFASKF("askf.dbf", dt);
                             break;
                         case 6:
 
-                            this.ExportDBFAcceptF("acceptf.DBF", dt);
+                            blnExported = this.ExportDBFAcceptF("acceptf.DBF", dt);
                             break;
                         case 7:
 
-                            this.ExportDBFpf("returnf.dbf", dt);
+                            blnExported = this.ExportDBFpf("returnf.dbf", dt);
                             break;
                         case 8:
 
-                            this.ExportTXTPD("pandian.txt", dt);
+                            blnExported = this.ExportTXTPD("pandian.txt", dt);
                             break;
                     }
-                    // The export methods' results are not checked here. Rows are marked sent as
-                    // soon as the group was non-empty, so if an export returns false its rows are
-                    // still flagged and will not be picked up again.
-                    this.UpdateQueryData(k);
+                    // Rows are marked sent only when their export succeeded, so a failed group is
+                    // picked up again on the next run.
+                    if (blnExported)
+                    {
+                        this.UpdateQueryData(k);
+                    }
+                    else
+                    {
+                        blnResult = false;
+                    }
                 }
             }
-            // Always returns true; per-file failures are only written to the error log by the
+            // Returns false if any export failed; details are written to the error log by the
             // export methods.
-            return true;
+            return blnResult;
         }
 
 
@@ -172,7 +179,7 @@ namespace Control.DORREVIK
             // Only rows still flagged 'N' are changed, so running this twice flags nothing new the
             // second time.
             string ssSqlInfo = @"update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
-            // Same origin-type mapping as GetQueryData, but without the cBill condition.
+            // Same origin-type mapping as GetQueryData, including the cBill condition.
             if (orginType >= 0 && orginType != 2 && orginType != 8)
             {
                 ssSqlInfo = ssSqlInfo + " and nOrginType = " + ClsCommon.GetSqlString(orginType);
@@ -180,10 +187,12 @@ namespace Control.DORREVIK
             else if (orginType == 8)
             {
                 ssSqlInfo += " and nOrginType = 2";
+                ssSqlInfo += " and cBill = ' '";
             }
             else
             {
                 ssSqlInfo += " and nOrginType = 2";
+                ssSqlInfo += " and cBill not in (' ') ";
             }
             ClsGlobal.objTempDataConnect.DataExecute(ssSqlInfo);
             return true;
