@@ -123,8 +123,8 @@ namespace Control.STK
             }
         }
         /// <summary>
-        /// Only types 1 (stock-in) and 3 (pick-out) select tables. For any other type the table
-        /// names stay empty and the built SQL names no table.
+        /// Only types 1 (stock-in) and 3 (pick-out) select tables. For any other type nothing is
+        /// written and the method returns an error.
         /// </summary>
         public static int insertDB(ClsScanInfo Aobj)
         {
@@ -164,7 +164,7 @@ namespace Control.STK
                     emplay = "普通";
                     break;
                 default:
-                    break;
+                    return ClsProgramConst.iProgExecError;
             }
 
             // The header key is today's date plus the bill number. Example: bill "A01" scanned on
@@ -269,8 +269,8 @@ namespace Control.STK
                 }
                 else
                 {
-                    // A failed header insert still returns success, and no line is written.
-                    return ClsProgramConst.iProgExecSucceed;
+                    // A failed header insert returns an error, and no line is written.
+                    return ClsProgramConst.iProgExecError;
                 }
                   
             }
