@@ -18,6 +18,7 @@ namespace Control.STK
             // Rows flagged 'Y' by an earlier export are deleted first, so each export only keeps
             // the batch it is about to produce.
             this.deleteQueryData();
+            bool result = true;
             // Origin types 0..4 map to the SH/TH/PS/PD/PF prefixes in ExportTextEX.
             for (int i = 0; i <= 4; i++)
             {
@@ -25,34 +26,50 @@ namespace Control.STK
                 DataTable gTable = this.GetQueryData(2, i, "N", filename);
                 if ((gTable != null) && (gTable.Rows.Count != 0))
                 {
+                    bool exported = false;
                     switch (i)
                     {
                         case 0:
-                            this.ExportTextEX(i, gTable);
+                            exported = this.ExportTextEX(i, gTable);
                             break;
 
                         case 1:
-                            this.ExportTextEX(i, gTable);
+                            exported = this.ExportTextEX(i, gTable);
                             break;
 
                         case 2:
-                            this.ExportTextEX(i, gTable);
+                            exported = this.ExportTextEX(i, gTable);
                             break;
 
                         case 3:
-                            this.ExportTextEX(i, gTable);
+                            exported = this.ExportTextEX(i, gTable);
                             break;
 
                         case 4:
-                            this.ExportTextEX(i, gTable);
+                            exported = this.ExportTextEX(i, gTable);
                             break;
                     }
-                    // This flags every 'N' row of the type, including rows inserted after the
-                    // query ran, and it runs even if the export failed.
-                    this.UpdateQueryData(i);
+                    // Only the 'N' rows of the type up to the highest exported ID are flagged,
+                    // and only when the export succeeded.
+                    if (exported)
+                    {
+                        long maxId = Convert.ToInt64(gTable.Compute("Max(FID)", string.Empty));
+                        this.UpdateExportedData(i, maxId);
+                    }
+                    else
+                    {
+                        result = false;
+                    }
                 }
             }
-            return true;
+            return result;
+        }
+
+        private void UpdateExportedData(int orginType, long maxId)
+        {
+            string cmdText = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' and ID <= " + maxId.ToString()
+                + " and nOrginType = " + DBAccess.BRATANIA.ClsCommon.GetSqlString(orginType);
+            ClsGlobal.objTempDataConnect.DataExecute(cmdText);
         }
 
         public bool UpdateQueryData(int orginType)
