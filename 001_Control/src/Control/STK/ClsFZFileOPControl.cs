@@ -156,6 +156,7 @@ namespace Control.STK
                     finprice = 0d;
                     foutprice_1 = 0d;
                     foutprice_2 = 0d;
+                    f = 0d;
                     if (dr["cbarcode"] != null)
                     {
                         strBarcode = dr["cbarcode"].ToString();
@@ -197,8 +198,8 @@ namespace Control.STK
                         if (!isLocal) strExpiryDate = strExpiryDate.Trim();
                     }
                     // Amount and prices are stored as whole hundredths, for example 12.34 becomes
-                    // 1234. An empty cell leaves the value at 0. The amount is not reset per row,
-                    // so an empty amount keeps the previous row's value.
+                    // 1234. An empty cell leaves the value at 0. The amount is reset per row,
+                    // so an empty amount is stored as 0.
                     if (dr["famount"] != null && dr["famount"].ToString().Length > 0)
                     {
                         f = Double.Parse(dr["famount"].ToString());
@@ -440,6 +441,15 @@ namespace Control.STK
                         // written and the record starts at offset 4096.
                         if (FileLen + packLen > 4096)
                         {
+                            if (barcodePackIndex == currentPackCount)
+                            {
+                                barcodePackIndex = (currentinfilePackIndex + 1) * 4096;
+                                bytes = BitConverter.GetBytes(barcodePackIndex);
+                                buf[8] = bytes[3];
+                                buf[9] = bytes[2];
+                                buf[10] = bytes[1];
+                                buf[11] = bytes[0];
+                            }
                             for (int ii = 0; ii < 4096 - FileLen; ii++)
                             {
                                 fileGoods.WriteByte((byte)0);
