@@ -40,23 +40,31 @@ namespace Control.STK
             webRequest.Method = "POST";           
             webRequest.ContentType = "application/x-www-form-urlencoded";
 
-            // An empty parameter string still sends a POST, with ContentLength set to zero.
-            if (param.Length > 0)
+            HttpWebResponse httpResponse;
+            try
             {
-                byte[] bytes = Encoding.UTF8.GetBytes(param);
+                // An empty parameter string still sends a POST, with ContentLength set to zero.
+                if (param.Length > 0)
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(param);
 
-                webRequest.ContentLength = bytes.Length;
+                    webRequest.ContentLength = bytes.Length;
 
-                Stream outstream = webRequest.GetRequestStream();
-                outstream.Write(bytes, 0, bytes.Length);
-                outstream.Close();
+                    Stream outstream = webRequest.GetRequestStream();
+                    outstream.Write(bytes, 0, bytes.Length);
+                    outstream.Close();
+                }
+                else
+                {
+                    webRequest.ContentLength = 0;
+                }
+                httpResponse = (HttpWebResponse)webRequest.GetResponse();
             }
-            else
+            catch (WebException ex)
             {
-                webRequest.ContentLength = 0;
+                info = ex.ToString();
+                return -1;
             }
-
-            HttpWebResponse httpResponse = (HttpWebResponse)webRequest.GetResponse();
             Stream responseStream = httpResponse.GetResponseStream();
             string retStr;
 
