@@ -1458,6 +1458,18 @@ namespace Control.STK
                      {
                         fs.WriteByte(0);
                      }
+                     // A barcode offset taken from this record's old start moves with it to the
+                     // next page start. It sits after the four length bytes and the remark count.
+                     if (nIndex == totalindex)
+                     {
+                        nIndex = (nPage + 1) * 4096;
+                        nTemp = nIndex;
+                        bytes = BitConverter.GetBytes(nTemp);
+                        putbuf[8] = bytes[3];
+                        putbuf[9] = bytes[2];
+                        putbuf[10] = bytes[1];
+                        putbuf[11] = bytes[0];
+                     }
                      fs.Write(putbuf, 0, colcount);
                      nPostion = colcount;
 
