@@ -1172,6 +1172,7 @@ namespace Control.STK
                 int nLenLot = 0;
                 int nIndex = 0;
                 int nIndexPos = 0;
+                int nLocIndex = 0;
                 string sIndexNO = string.Empty;
                 int nIndexLot = 0;
                 string sLotNO = string.Empty;
@@ -1411,6 +1412,7 @@ namespace Control.STK
                             // nIndex is read here even when the barcode did not change. Rows
                             // sharing a barcode must therefore arrive adjacent, or the offset
                             // points at an unrelated earlier record.
+                            nLocIndex = itemIndex;
                             nVal = System.Convert.ToInt32(nIndex);
                             bb = System.BitConverter.GetBytes(nVal);
                             bbindex[itemIndex] = bb[3];
@@ -1583,6 +1585,16 @@ namespace Control.STK
                             // zero bytes are written first.
                             if (nLenTemp + itemIndex > 4096)
                             {
+                                // A barcode run starting with this record begins after the padding.
+                                if (nIndex == nLenTotal)
+                                {
+                                    nIndex = (nIndexPos + 1) * 4096;
+                                    bb = System.BitConverter.GetBytes(nIndex);
+                                    bbindex[nLocIndex] = bb[3];
+                                    bbindex[nLocIndex + 1] = bb[2];
+                                    bbindex[nLocIndex + 2] = bb[1];
+                                    bbindex[nLocIndex + 3] = bb[0];
+                                }
                                 for (int i = 0; i < 4096 - nLenTemp; i++)
                                 {
                                     sw.WriteByte(0);
