@@ -932,6 +932,7 @@ namespace Control.STK {
             int nLenPosBarcode;
             int nLenPosName;
             int nLenPosOper;
+            int nLenPosOffset = 0;
 
             string StrLastBarcode = string.Empty;
             string StrLastCode = string.Empty;
@@ -1157,6 +1158,7 @@ namespace Control.STK {
 
                         }
 
+                        nLenPosOffset = nDataSize;
                         nLen = nOffset;
                         bytes = System.BitConverter.GetBytes(nLen);
                         packs[nDataSize] = bytes[3];
@@ -1304,6 +1306,14 @@ namespace Control.STK {
                         if (nFullPackOffset + nDataSize > 4096) {
                             for (int i = 0; i < (4096 - nFullPackOffset); i++) {
                                 destFile.WriteByte((byte)0);
+                            }
+                            if (nOffset == nCurOffset) {
+                                nOffset = (nPackCount + 1) * 4096;
+                                bytes = System.BitConverter.GetBytes(nOffset);
+                                packs[nLenPosOffset] = bytes[3];
+                                packs[nLenPosOffset + 1] = bytes[2];
+                                packs[nLenPosOffset + 2] = bytes[1];
+                                packs[nLenPosOffset + 3] = bytes[0];
                             }
                             destFile.Write(packs, 0, nDataSize);
                             nFullPackOffset = nDataSize;
