@@ -22,37 +22,40 @@ namespace Control.STK
                 dtData = GetQueryData(2, i, "N");
                 if (dtData != null && dtData.Rows.Count > 0)
                 {
+                    bool bExported = false;
                     switch (i)
                     {
                         case 1:
-                            ExportDBFZpF("zpf.dbf", dtData);
+                            bExported = ExportDBFZpF("zpf.dbf", dtData);
                             break;
                         case 2:
-                            ExportTXTPDDATA("pddata.txt", dtData);
+                            bExported = ExportTXTPDDATA("pddata.txt", dtData);
                             break;
                         case 3:
-                            ExportDBFpf("pfsalef.dbf", dtData);
+                            bExported = ExportDBFpf("pfsalef.dbf", dtData);
                             break;
                         case 4:
-                            ExportDBFpf("pfreturn.dbf", dtData);
+                            bExported = ExportDBFpf("pfreturn.dbf", dtData);
                             break;
                         case 5:
-                            ExportDBFASKF("askf.dbf", dtData);
+                            bExported = ExportDBFASKF("askf.dbf", dtData);
                             break;
                         case 6:
-                            ExportTXTAcceptF("acceptf.txt", dtData);
+                            bExported = ExportTXTAcceptF("acceptf.txt", dtData);
                             break;
                         case 7:
-                            ExportDBFpf("returnf.dbf", dtData);
+                            bExported = ExportDBFpf("returnf.dbf", dtData);
                             break;
                         case 8:
-                            ExportTXTPD("pandian.txt", dtData);
+                            bExported = ExportTXTPD("pandian.txt", dtData);
                             break;
                     }
-                    // The rows are marked done even when the export method returns false, because
-                    // its result is not checked. They are also marked done only when this pass
-                    // found rows.
-                    UpdateQueryData(i);
+                    // The rows are marked done only when the export method succeeds and this
+                    // pass found rows.
+                    if (bExported)
+                    {
+                        UpdateQueryData(i);
+                    }
                 }
             }
 
@@ -116,10 +119,12 @@ namespace Control.STK
             else if (orginType == 8)
             {
                 sSQL += " and nOrginType = 2";
+                sSQL += " and cBill = ' '";
             }
             else
             {
                 sSQL += " and nOrginType = 2";
+                sSQL += " and cBill not in (' ') ";
             }
 
             ClsGlobal.objTempDataConnect.DataExecute(sSQL);
