@@ -496,7 +496,7 @@ namespace Control.STK
             prm.Value = shopCode;
             oleParam[0] = prm;
 
-            prm = new OleDbParameter("@discountname", OleDbType.SmallInt, 200);
+            prm = new OleDbParameter("@discountname", OleDbType.VarChar, 200);
             prm.Direction = ParameterDirection.Output;
             oleParam[1] = prm;
             prm = new OleDbParameter("@flag ", OleDbType.SmallInt, 10);
