@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
+using System.Collections.Generic;
 
 using DBAccess.BRATANIA;
 using Entity.STK;
@@ -27,18 +28,21 @@ namespace Control.STK
                 {
                     // Only types 1 and 2 produce a file; types 0, 3 and 4 are still marked 'Y'
                     // below and are deleted on the next run without being written.
+                    bool exported = true;
                     switch (i)
                     {
                         case 1:
-                            ExportTextEX(i, dt);
+                            exported = ExportTextEX(i, dt);
                             break;
                         case 2:
-                            ExportTextEX(i, dt);
+                            exported = ExportTextEX(i, dt);
                             break;
                     }
-                    // Marks every 'N' row of this type, including any scanned after the query ran,
-                    // so such rows are flagged without having been exported.
-                    UpdateQueryData(i);
+                    // Marks only the rows read by the query, and only when the export succeeded.
+                    if (exported)
+                    {
+                        UpdateExportedData(i, Convert.ToInt64(dt.Rows[dt.Rows.Count - 1]["FID"]));
+                    }
                 }
             }
             return true;
@@ -55,6 +59,13 @@ namespace Control.STK
             }
             ClsGlobal.objTempDataConnect.DataExecute(sql);
             return true;
+        }
+        private void UpdateExportedData(int orginType, long maxId)
+        {
+            string sql = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
+            sql += " and nOrginType = " + ClsCommon.GetSqlString(orginType);
+            sql += " and ID <= " + maxId.ToString();
+            ClsGlobal.objTempDataConnect.DataExecute(sql);
         }
         public bool deleteQueryData()
         {
@@ -127,6 +138,8 @@ namespace Control.STK
 
             // false overwrites, so re-exporting a bill replaces its earlier file.
             StreamWriter objStreamWriter = new StreamWriter(filePath, false);//创建文件的构造函数
+            List<string> openedFiles = new List<string>();
+            openedFiles.Add(filePath);
             try
             {
                 int ncountrow = 0;
@@ -141,8 +154,8 @@ namespace Control.STK
                     string s1 = string.Empty;
                     ncountrow = 0;
                     // Starting a new file on each bill change relies on rows being grouped by
-                    // bill; if one bill's rows are split, its later file overwrites the earlier
-                    // one.
+                    // bill; if one bill's rows are split, its later rows are appended to the
+                    // file opened earlier in this run.
                     if (sbillno != dr["Bill"].ToString())
                     {
                         objStreamWriter.Flush();
@@ -151,7 +164,9 @@ namespace Control.STK
 
                         filePath = ClsGlobal.ssFileSaveDir + "\\" + sfileName + sbillno + ".txt";
 
-                        objStreamWriter = new StreamWriter(filePath, false);//创建文件的构造函数
+                        bool append = openedFiles.Contains(filePath);
+                        if (!append) openedFiles.Add(filePath);
+                        objStreamWriter = new StreamWriter(filePath, append);//创建文件的构造函数
                     }
                     dr["Bill"].ToString();
                     ncountrow++;
@@ -167,8 +182,7 @@ namespace Control.STK
             }
             catch (Exception ex)
             {
-                // On failure the caller still marks the rows 'Y', because ExportFile ignores this
-                // result.
+                // On failure the caller leaves the rows unmarked.
                 ClsFormInfo.LogError(ex);
                 return false;
             }
