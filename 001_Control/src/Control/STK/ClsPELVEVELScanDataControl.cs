@@ -148,17 +148,21 @@ namespace Control.STK
         {
             try
             {
-                // These three copies must come before the split. cBill and cSelfID are overwritten
-                // below, so their scanner values are kept in cStock and cOperator first.
-                Aobj.nType = getTypeName(Aobj.nOrginType);
-                Aobj.cStock = Aobj.cBill;
-                Aobj.cOperator = Aobj.cSelfID;
                 string str = string.Empty;
                 str = Aobj.cBarcode;
                 char[] separator = new char[] { '#' };
                 string[] strArray = str.Split(separator);
-                // A label with fewer than nine parts, or a non-numeric quantity, throws part-way
-                // through. The exception is only logged, so the record stays partly updated.
+                // A label with fewer than nine parts, or a non-numeric quantity, throws here,
+                // before the record is changed. The exception is logged and passed to the caller.
+                double nAmount = double.Parse(strArray[8]);
+                double nSumAmount = double.Parse(strArray[5]);
+                double nPrice = double.Parse(strArray[6]);
+                // These three copies must come before the fields below are assigned. cBill and
+                // cSelfID are overwritten below, so their scanner values are kept in cStock and
+                // cOperator first.
+                Aobj.nType = getTypeName(Aobj.nOrginType);
+                Aobj.cStock = Aobj.cBill;
+                Aobj.cOperator = Aobj.cSelfID;
                 Aobj.cBill = strArray[0];
                 // Appends seconds to the date part, e.g. "2020-01-02 08:30" becomes "2020-01-02
                 // 08:30:00".
@@ -166,14 +170,15 @@ namespace Control.STK
                 Aobj.cBatch = strArray[2];
                 Aobj.cComrade = strArray[3];
                 Aobj.cBarcode = strArray[4];
-                Aobj.nSumAmount = double.Parse(strArray[5]);
-                Aobj.nPrice = double.Parse(strArray[6]);
+                Aobj.nSumAmount = nSumAmount;
+                Aobj.nPrice = nPrice;
                 Aobj.cSelfID = strArray[7];
-                Aobj.nAmount = double.Parse(strArray[8]);
+                Aobj.nAmount = nAmount;
             }
             catch (Exception exception)
             {
                 ClsFormInfo.LogError(exception);
+                throw;
             }
         }
     }
