@@ -26,17 +26,19 @@ namespace Control.STK
             // 将 byte 数组清 0 ，复位使用后的数组
             Array.Clear(rsByte, 0, rsByte.Length);
 
-            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
-
-            webRequest.Accept = "text/html, application/xhtml+xml, */*";
-            webRequest.Method = "POST";
-
-            HttpWebResponse httpResponse = (HttpWebResponse)webRequest.GetResponse();
-            Stream responseStream = httpResponse.GetResponseStream();
+            HttpWebResponse httpResponse = null;
+            Stream responseStream = null;
             string retStr;
 
             try
             {
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
+
+                webRequest.Accept = "text/html, application/xhtml+xml, */*";
+                webRequest.Method = "POST";
+
+                httpResponse = (HttpWebResponse)webRequest.GetResponse();
+                responseStream = httpResponse.GetResponseStream();
                 // Only the first 64 bytes of the reply are read in one call, so longer replies are
                 // cut off.
                 responseStream.Read(rsByte, 0, rsByte.Length);
@@ -77,8 +79,14 @@ namespace Control.STK
             }
             finally 
             {
-                responseStream.Close();
-                httpResponse.Close();
+                if (responseStream != null)
+                {
+                    responseStream.Close();
+                }
+                if (httpResponse != null)
+                {
+                    httpResponse.Close();
+                }
             }
 
             return ret;
