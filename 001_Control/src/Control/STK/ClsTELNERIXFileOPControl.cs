@@ -23,7 +23,10 @@ namespace Control.STK
             // Type 2 groups by barcode, so the file holds one line per barcode.
             DataTable dtTemp = GetQueryData(2, "N");
 
-            ExportText("data.txt", dtTemp);//导出到条码采集器进行部分数据收回
+            if (!ExportText("data.txt", dtTemp))//导出到条码采集器进行部分数据收回
+            {
+                return false;
+            }
 
             UpdateQueryData();
             return true;
