@@ -249,7 +249,7 @@ namespace Control.STK
                 dtstock = getGoodsinfoData(selfid);
                 if (dtstock.Rows.Count > 0)
                 {
-                    if (dtstock.Rows[0]["cbarcode"].ToString().Length == 0)
+                    if (selfid.Length > 0 && dtstock.Rows[0]["cbarcode"].ToString().Length == 0)
                     {
                         sql = "update Goods set cbarcode = " + ClsCommon.GetSqlString(barcode);
                         sql += " where cgoodsID= " + ClsCommon.GetSqlString(selfid);
