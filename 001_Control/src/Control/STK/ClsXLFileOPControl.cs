@@ -71,9 +71,8 @@ namespace Control.STK
                     text = text + ClsBitDataControl.FillString(str3, numArray[num3]);
                     num3++;
                     str2 = row["Channel"].ToString();
-                    // str starts empty, so the first row always opens a file unless its Channel is
-                    // also empty. In that case writer is still null.
-                    if (str2.Equals(str))
+                    // str starts empty, so the first row always opens a file, whatever its Channel.
+                    if (writer != null && str2.Equals(str))
                     {
                         writer.WriteLine(text);
                         continue;
@@ -84,10 +83,10 @@ namespace Control.STK
                         writer.Close();
                     }
                     str = str2;
-                    // The channel is inserted before every '.' in the name, e.g. "out.txt" with
+                    // The channel is inserted before the file's extension, e.g. "out.txt" with
                     // channel 3 becomes "out3.txt". Rows must be sorted by Channel, otherwise a
                     // returning channel overwrites its earlier file.
-                    writer = new StreamWriter(filename.Replace(".", str + "."), false);
+                    writer = new StreamWriter(Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + str + Path.GetExtension(filename)), false);
                     writer.WriteLine(text);
                 }
             }
