@@ -989,7 +989,14 @@ namespace Boundary.STK
                                 this.ShowRepeatInfo((int)nSerial);
                                 this.ShowTestInfo("发送保留数据:" + this.psLastSerial[nChannelOffset].returnlen.ToString() + ";" + ClsBitDataControl.GetAsciiString(this.psLastSerial[nChannelOffset].SendData, this.psLastSerial[nChannelOffset].returnlen));
                             }
-                            this.serialPort1.Write(this.psLastSerial[nChannelOffset].SendData, 0, this.psLastSerial[nChannelOffset].returnlen);
+                            try
+                            {
+                                this.serialPort1.Write(this.psLastSerial[nChannelOffset].SendData, 0, this.psLastSerial[nChannelOffset].returnlen);
+                            }
+                            catch (System.Exception ex)
+                            {
+                                this.CloseonError(ex);
+                            }
                             // This break leaves the outer switch with bFlag still true, so
                             // receivedata returns right after the resend.
                             break;
