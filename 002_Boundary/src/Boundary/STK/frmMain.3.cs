@@ -309,7 +309,7 @@ namespace Boundary.STK
                         Aobj.cBill = Aobj.cBill.Replace("\0", "");
 
                     //清空乱码
-                    if (Aobj.cMachineNo.Length > 0)
+                    if (Aobj.cMachineNo != null && Aobj.cMachineNo.Length > 0)
                     {
                         // The machine number is kept only if its first byte in the default ANSI
                         // code page is printable ASCII (32..127), and then only its first 40
