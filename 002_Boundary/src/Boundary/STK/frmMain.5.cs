@@ -361,12 +361,13 @@ namespace Boundary.STK
             {
                 ShowInfo("文件格式不符,请检查!");
                 ShowInfo(BRATENO.Properties.CommResource.rsImportFail);
+                return;
             }
             else
             {
                 ShowInfo(BRATENO.Properties.CommResource.rsImportSuccess);
             }
-            // The goods are downloaded even when the import failed, so the device gets whatever
+            // The goods are downloaded only after a successful import, so the device gets what
             // the table now holds.
             DownloadGoods(true,true,false);
         }
