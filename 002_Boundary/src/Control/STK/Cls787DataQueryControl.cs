@@ -959,6 +959,15 @@ namespace Control.STK
                             strcompanyID = rows["czjf"].ToString();
                         }
                     }
+                    if (db.Length < ndbLen + 8)
+                    {
+                        Array.Resize(ref db, db.Length * 2);
+                    }
+                    nsn = nttdbLen + encode.GetByteCount(strcompanyID) + encode.GetByteCount(strid) + encode.GetByteCount(strname);
+                    if (ttdb.Length < nsn)
+                    {
+                        Array.Resize(ref ttdb, Math.Max(ttdb.Length * 2, nsn));
+                    }
                     npos = ndbLen;
                     nsn = Convert.ToInt32(nttdbLen);
                     pb = BitConverter.GetBytes(nsn);
@@ -1443,6 +1452,15 @@ namespace Control.STK
                         // 写入文件，超出当前4K块则从下一块开始
                         if (nBlockPos + nLen > 4096)
                         {
+                            if (nlotCount == nwPos)
+                            {
+                                nlotCount = (nBlocks + 1) * 4096;
+                                pb = BitConverter.GetBytes(nlotCount);
+                                head[8] = pb[3];
+                                head[9] = pb[2];
+                                head[10] = pb[1];
+                                head[11] = pb[0];
+                            }
                             for (i = 0; i < 4096 - nBlockPos; i++)
                             {
                                 pstream.WriteByte(0);
