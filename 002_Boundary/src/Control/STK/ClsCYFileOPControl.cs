@@ -28,25 +28,26 @@ namespace Control.STK
                     DataTable dt = GetQueryData(2, i, "N");
                     if (dt != null && dt.Rows.Count != 0)
                     {
+                        bool ok = true;
                         switch (i)
                         { 
                             case 0:
-                                ExportText("in.txt", dt);
+                                ok = ExportText("in.txt", dt);
                                 break;
                             case 1:
-                                ExportText("out.txt", dt);
+                                ok = ExportText("out.txt", dt);
                                 break;
                             case 2:
-                                ExportText("check.txt", dt);
+                                ok = ExportText("check.txt", dt);
                                 break;
                             case 4:
-                                ExportText("supply.txt", dt);
+                                ok = ExportText("supply.txt", dt);
                                 break;
                         }
-                        // Rows are marked as used even when ExportText returned false, because the
-                        // result is not checked. A failed write therefore still drops the batch on
-                        // the next run.
-                        UpdateQueryData(i);
+                        // Rows are marked as used only when ExportText succeeded, so a failed write
+                        // keeps the batch pending for the next run.
+                        if (ok)
+                            UpdateQueryData(i, dt);
                     }
                 }
                 return true;
@@ -59,22 +60,24 @@ namespace Control.STK
                     DataTable dt = GetQueryData(2, i, "N");
                     if (dt != null && dt.Rows.Count != 0)
                     {
+                        bool ok = true;
                         switch (i)
                         {
                             case 0:
-                                ExportText2("in.txt", dt);
+                                ok = ExportText2("in.txt", dt);
                                 break;
                             case 1:
-                                ExportText2("out.txt", dt);
+                                ok = ExportText2("out.txt", dt);
                                 break;
                             case 2:
-                                ExportText2("check.txt", dt);
+                                ok = ExportText2("check.txt", dt);
                                 break;
                             case 4:
-                                ExportText2("supply.txt", dt);
+                                ok = ExportText2("supply.txt", dt);
                                 break;
                         }
-                        UpdateQueryData(i);
+                        if (ok)
+                            UpdateQueryData(i, dt);
                     }
                 }
                 return true;
@@ -87,22 +90,24 @@ namespace Control.STK
                     DataTable dt = GetQueryData(2, i, "N");
                     if (dt != null && dt.Rows.Count != 0)
                     {
+                        bool ok = true;
                         switch (i)
                         {
                             case 0:
-                                ExportText3("in.txt", dt);
+                                ok = ExportText3("in.txt", dt);
                                 break;
                             case 1:
-                                ExportText3("out.txt", dt);
+                                ok = ExportText3("out.txt", dt);
                                 break;
                             case 2:
-                                ExportText3("check.txt", dt);
+                                ok = ExportText3("check.txt", dt);
                                 break;
                             case 4:
-                                ExportText3("supply.txt", dt);
+                                ok = ExportText3("supply.txt", dt);
                                 break;
                         }
-                        UpdateQueryData(i);
+                        if (ok)
+                            UpdateQueryData(i, dt);
                     }
                 }
                 return true;
@@ -125,6 +130,17 @@ namespace Control.STK
                 query += " and nOrginType = " + DBAccess.BRATANIA.ClsCommon.GetSqlString(orginType);
             }
            
+            DBAccess.BRATANIA.ClsGlobal.objTempDataConnect.DataExecute(query);
+            return true;
+        }
+
+        // Marks only pending rows of one origin type whose ID is not above the largest ID read.
+        private bool UpdateQueryData(int orginType, DataTable dtData)
+        {
+            int maxId = Convert.ToInt32(dtData.Compute("max(FID)", ""));
+            string query = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
+            query += " and nOrginType = " + DBAccess.BRATANIA.ClsCommon.GetSqlString(orginType);
+            query += " and ID <= " + DBAccess.BRATANIA.ClsCommon.GetSqlString(maxId);
             DBAccess.BRATANIA.ClsGlobal.objTempDataConnect.DataExecute(query);
             return true;
         }
