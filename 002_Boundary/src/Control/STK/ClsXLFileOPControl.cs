@@ -86,6 +86,7 @@ namespace Control.STK
                         {
                             sw.Flush();
                             sw.Close();
+                            sw = null;
                         }
                         channelch = temp2;
                         // The channel is inserted before every '.' in filename. For example, with
