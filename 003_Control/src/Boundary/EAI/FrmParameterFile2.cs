@@ -576,7 +576,7 @@ namespace Boundary.EAI
             // found, the same index is selected in the visible list. If not, it is shown as free
             // text.
             cmbSeparateChar.SelectedIndex = cmbSeparateChar.Items.IndexOf(ssFileType);
-            if (cmbSeparateChar.SelectedIndex < 0)
+            if (cmbSeparateChar.SelectedIndex < 0 || cmbSeparateChar.SelectedIndex >= cmbSeparateCharFrom.Items.Count)
             {
                 cmbSeparateCharFrom.Text = ssFileType;
             }
