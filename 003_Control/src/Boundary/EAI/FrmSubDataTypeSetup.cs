@@ -112,6 +112,15 @@ namespace Boundary.EAI
                 }
                 string strvalue, strformatstr;
                 int pint = 0;
+                // The display name is shared by every row, so a row whose name differs from the
+                // box is marked changed and written with the others.
+                foreach (System.Data.DataRow prow in dtData.Rows)
+                {
+                    if (!prow["cdisplayName"].ToString().Equals(this.txtbOPName.Text))
+                    {
+                        prow["cdisplayName"] = this.txtbOPName.Text;
+                    }
+                }
                 // GetChanges returns null when nothing was edited. In that case the loop is
                 // skipped and only the success message shows.
                 System.Data.DataTable dtDatatmp = dtData.GetChanges();
@@ -122,7 +131,7 @@ namespace Boundary.EAI
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                         foreach (System.Data.DataRow pr in dtDatatmp.Rows)
                         {
-                            // Only changed rows receive the display name and a new format string.
+                            // Each changed row receives the display name and a new format string.
                             pr["cdisplayName"] = this.txtbOPName.Text;
                             strformatstr = string.Empty;
                             // The format string holds one character per option, in this order:
