@@ -96,9 +96,13 @@ namespace Boundary.EAI
 		private void btnshow_Click(object sender, EventArgs e)
 		{
 			this.txtWEBServiceasmxURL.Text = this.txtWEBServiceasmxURL.Text.Trim();
-			// new Uri throws on an empty or relative address, and nothing in this handler catches
-			// it.
-			this.webBrowser1.Url = new Uri(this.txtWEBServiceasmxURL.Text);
+			// An empty or relative address is not navigated to.
+			Uri uri;
+			if (!Uri.TryCreate(this.txtWEBServiceasmxURL.Text, UriKind.Absolute, out uri))
+			{
+				return;
+			}
+			this.webBrowser1.Url = uri;
 			this.webBrowser1.Show();
 		}
 
