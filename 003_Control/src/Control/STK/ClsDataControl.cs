@@ -241,7 +241,7 @@ namespace Control.STK
             temp = objsr.ReadLine();
             try
             {
-                while (temp != null && temp.Length > 0)
+                while (temp != null)
                 {
                     if (i % 100 == 0)
                     {
@@ -501,7 +501,10 @@ namespace Control.STK
                 }
                 strsql = "Insert into Goods (" + fieldnames + ") ";
                 strsql = strsql + "values ( " + fieldvalues + ")";
-                ClsGlobal.objTempDataConnect.DataExecute(strsql);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strsql) < 0)
+                {
+                    return 2;
+                }
             }
             catch (Exception ex)
             {
@@ -603,7 +606,10 @@ namespace Control.STK
                 }
                 strsql = "Insert into " + filetype + " (" + fieldnames + ") ";
                 strsql = strsql + "values ( " + fieldvalues + ")";
-                ClsGlobal.objTempDataConnect.DataExecute(strsql);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strsql) < 0)
+                {
+                    return 2;
+                }
             }
             catch (Exception ex)
             {
