@@ -299,7 +299,7 @@ namespace Control.STK
             string strCommand = getDatasinfoSQL(filetype);
             if (strCommand.Length == 0) return null;
             DataTable dtbl = ClsGlobal.objTempDataConnect.DataQuery(strCommand);
-            if (filetype.Equals(ClsFileFormatControl.FILEGOODS)) return getOrderGoods(dtbl);
+            if (filetype.Equals(ClsFileFormatControl.FILEGOODS) && dtbl.Columns.Contains("barcodeflag")) return getOrderGoods(dtbl);
             return dtbl;
         }
         #endregion
