@@ -760,17 +760,17 @@ namespace Control.STK
                                 
                         }
                     }
-                    // Each row ends with a typed CR LF, followed by a short pause before the next
-                    // row is typed.
-                    clsKeyBoard.SetCharTokeyboard("\r\n");
-                    System.Threading.Thread.Sleep(50);
-                    // valueForKeyboard is never assigned after being emptied, so this block does
-                    // not run and each row is typed only once field by field.
-                    if (valueForKeyboard.Length > 0)
+                    // In fixed-width mode the fields are not typed one by one, so the whole
+                    // built line is typed here before the line break.
+                    if (speratechar.Equals(ClsFileFormatControl.SEPARATERFASTENChar) && valueforLine.Length > 0)
                     {
                         clsKeyBoard.SetCharTokeyboard(valueforLine);
                         valueforLine = string.Empty;
                     }
+                    // Each row ends with a typed CR LF, followed by a short pause before the next
+                    // row is typed.
+                    clsKeyBoard.SetCharTokeyboard("\r\n");
+                    System.Threading.Thread.Sleep(50);
                 }
             }
             catch (System.Exception ex)
@@ -800,6 +800,7 @@ namespace Control.STK
 
                 string valueforLine = string.Empty;
                 string valueFor_Clipboard = string.Empty;
+                string clipboardSent = string.Empty;
                 int countField = 0;
 
                 string defilteOutType = filetype + "OUT";
@@ -887,19 +888,19 @@ namespace Control.STK
                     valueforLine = valueforLine + "\r\n";
                     valueFor_Clipboard = valueFor_Clipboard + valueforLine;                    
                     // Text is pushed to the clipboard each time the buffer passes 4096 characters;
-                    // every SetText replaces the earlier clipboard contents rather than adding to
-                    // them.
+                    // every SetText holds all text collected so far, so earlier rows are kept.
                     if (valueFor_Clipboard.Length > 4096)
                     {
-                        System.Windows.Forms.Clipboard.SetText(valueFor_Clipboard, System.Windows.Forms.TextDataFormat.Text);
+                        clipboardSent = clipboardSent + valueFor_Clipboard;
+                        System.Windows.Forms.Clipboard.SetText(clipboardSent, System.Windows.Forms.TextDataFormat.Text);
                         valueFor_Clipboard = string.Empty;
                     }
                 }
                 // Whatever is left after the last full chunk is put on the clipboard at the end,
-                // so an empty table leaves the clipboard untouched.
+                // together with the earlier chunks, so an empty table leaves the clipboard untouched.
                 if (valueFor_Clipboard.Length > 0)
                 {
-                    System.Windows.Forms.Clipboard.SetText(valueFor_Clipboard, System.Windows.Forms.TextDataFormat.Text);
+                    System.Windows.Forms.Clipboard.SetText(clipboardSent + valueFor_Clipboard, System.Windows.Forms.TextDataFormat.Text);
                     valueFor_Clipboard = string.Empty;
                 }
             }
