@@ -607,7 +607,7 @@ namespace Control.STK {
 
             return GetQueryData(strFrom, strTo, strBarcode, strbatch, strOPer, statisticType,
             strBillno, strColl, strStock, originType, strChannel, strComport, savetype, isAccurate, false,
-            ordertype, "*");
+            ordertype, struseflag);
         }
 
         /// <summary>
@@ -967,6 +967,8 @@ namespace Control.STK {
                     else
                         dt_Goods = this.getDBGoodsinfoData(strBarcode);
 
+                    // A failed central query leaves the row unfilled for the next run.
+                    if (dt_Goods == null) continue;
                     // Only the first matching goods row is used.
                     if (dt_Goods.Rows.Count > 0) {
                         strGoodsID = dt_Goods.Rows[0]["cgoodsID"].ToString();
@@ -1028,6 +1030,8 @@ namespace Control.STK {
                     else
                         dt_Goods = this.getDBGoodsinfoData(strselfid, strBarcode);
 
+                    // A failed central query leaves the row unfilled for the next run.
+                    if (dt_Goods == null) continue;
                     if (dt_Goods.Rows.Count > 0) {
                         strGoodsID = dt_Goods.Rows[0]["cgoodsID"].ToString();
                         strGoodsname = dt_Goods.Rows[0]["cgoodsname"].ToString();
@@ -1087,6 +1091,8 @@ namespace Control.STK {
                     else
                         dt_Goods = this.getDBGoodsinfoData(cselfid, strBarcode);
 
+                    // A failed central query leaves the row unfilled for the next run.
+                    if (dt_Goods == null) continue;
                     if (dt_Goods.Rows.Count > 0) {
                         strGoodsID = dt_Goods.Rows[0]["cgoodsID"].ToString();
                         strGoodsname = dt_Goods.Rows[0]["cgoodsname"].ToString();
@@ -1151,6 +1157,8 @@ namespace Control.STK {
                     else
                         dt_Goods = this.getDBGoodsinfoData(strselfid, strBarcode);
 
+                    // A failed central query leaves the row unfilled for the next run.
+                    if (dt_Goods == null) continue;
                     if (dt_Goods.Rows.Count > 0) {
 
                         strGoodsID = dt_Goods.Rows[0]["cgoodsID"].ToString();
@@ -1244,7 +1252,7 @@ namespace Control.STK {
 
 
 
-                    this.UpdateNullScanInfo8848(strQBarcode, strselfid,
+                    this.UpdateNullScanInfo8848(strBarcode, strselfid,
                         strQBarcode, strGoodsID, strGoodsname, strSpec, strUnits, dblAmount);
                 }
             }
