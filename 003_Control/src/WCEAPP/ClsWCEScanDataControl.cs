@@ -228,11 +228,11 @@ namespace WCEAPP
         public bool UpdateQueryData(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer,
             string strBillno, string strColl, string strStock, int originType, bool isAccurate, string struseflag)
         {
-            // Marks matching records used by setting UseFlag to 'Y'. Unlike the query and delete
-            // methods, type 0 is not filtered here because the test is > 0, and there is no
-            // subtype or machine filter.
+            // Marks matching records used by setting UseFlag to 'Y'. Like the query and delete
+            // methods, a negative type means all types, but there is no subtype or machine
+            // filter.
             string strCondition = "update  ScanInfo set UseFlag='Y'  where 1=1 ";
-            if (originType > 0)
+            if (originType >= 0)
                 strCondition += " and DataType = " + ClsCommon.GetSqlString(originType);
 
             if (strBarcode.Length > 0 && !strBarcode.Equals("*"))
@@ -673,7 +673,7 @@ namespace WCEAPP
             }
             else
             {
-                strCondition += " where UpdateFlag='N' and (PluCode is null or PluCode= " + ClsCommon.GetSqlString(queryselfid) + ") ";
+                strCondition += " where UpdateFlag='N' and (Barcode is null or Barcode='') and (PluCode is null or PluCode= " + ClsCommon.GetSqlString(queryselfid) + ") ";
             }
             ClsGlobal.objTempDataConnect.DataExecute(strCondition);
             return true;
