@@ -264,6 +264,8 @@ namespace Control.STK
                         dt2 = getDBGoodsinfoData(selfId, barcode);
                     }
 
+                    // A failed central query leaves the row unfilled for the next run.
+                    if (dt2 == null) continue;
                     // Only the first matching goods row is used when several match.
                     if (dt2.Rows.Count > 0)
                     {                      
