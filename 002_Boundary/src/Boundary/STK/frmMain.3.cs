@@ -266,8 +266,7 @@ namespace Boundary.STK
                     }
                     // For this customer the barcode has the form "code$qty". "P100$12" gives
                     // barcode "P100", amount 12 and batch "P100$12". Text after a second '$' is
-                    // ignored. A qty that is empty or not numeric throws, and the outer catch
-                    // shows a save failure and calls the close handler.
+                    // ignored. A qty that is empty or not numeric leaves the received amount.
                     if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerFENTEZA))
                     {
                         string strSource, pattern;
@@ -282,7 +281,11 @@ namespace Boundary.STK
                             string qstr = arr[1];
 
                             Aobj.cBarcode = strSource;
-                            Aobj.nAmount = Convert.ToDouble(qstr);
+                            double dQty;
+                            if (double.TryParse(qstr, out dQty))
+                            {
+                                Aobj.nAmount = dQty;
+                            }
 
                         }
                     }
@@ -474,7 +477,7 @@ namespace Boundary.STK
                     {
                         // For EVMETOR the backup is skipped only for an empty record: no barcode,
                         // no self ID and amount 0. All other customers always back up.
-                        if (!DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerEVMETOR) || Aobj.cBarcode.Length != 0 || Aobj.cSelfID.Length != 0 || Aobj.nAmount != 0)
+                        if (!DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals(DBAccess.BRATANIA.ClsGlobal.defaultCustomerEVMETOR) || Aobj.cBarcode.Length != 0 || (Aobj.cSelfID != null && Aobj.cSelfID.Length != 0) || Aobj.nAmount != 0)
                         {
 
                             int intResult = objControl.insertScanInfo(Aobj);
