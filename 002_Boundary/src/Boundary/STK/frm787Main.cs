@@ -445,6 +445,7 @@ namespace Boundary.STK
                 }
                 // DataReceived fires on a worker thread, and the handler marshals display work to
                 // the UI thread.
+                this.serialPort1.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(serialPort_DataReceived);
                 this.serialPort1.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(serialPort_DataReceived);
 
                 // The counter is cleared so that only replies to the sends below are counted.
@@ -931,15 +932,14 @@ namespace Boundary.STK
                         this.psLastSerial[pNewScaninfo.nChannel].sOPTime = pNewScaninfo.cOPTime;
 
 
-                        // A failed parse stops here only in develop mode. Otherwise the scan still
-                        // goes on to insertdata.
+                        // A failed parse stops here; develop mode also shows it.
                         if (!isresult)
                         {
                             if (DBAccess.BRATANIA.ClsGlobal.isDevelop)
                             {
                                 this.ShowTestInfo(BRATENO.Properties.Resources.rsErrorLength);
-                                break;
                             }
+                            break;
                         }
 
 
@@ -1336,8 +1336,8 @@ namespace Boundary.STK
                             if (DBAccess.BRATANIA.ClsGlobal.isDevelop)
                             {
                                 this.ShowTestInfo(BRATENO.Properties.Resources.rsErrorLength);
-                                break;
                             }
+                            break;
                         }
                         this.insertdata(pyzpnewscaninfo);
 
