@@ -563,6 +563,7 @@ namespace Boundary.STK
                 }
                 // The handler is attached on every open and detached in tsbtnClose_Click. Open and
                 // close must stay paired, or a second subscription would deliver each burst twice.
+                serialPort1.DataReceived -= new SerialDataReceivedEventHandler(serialPort_DataReceived);
                 serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);//打开端口后触发响应的事件
                 m_nStartFlag = 0;
                 serialPort1.RtsEnable = false;
