@@ -587,11 +587,10 @@ namespace Boundary.DORREVIK
                             // one.
                             psLastSerial[Aobj.nChannel].nLaseSerial =(int)Aobj.nSerial;
                             psLastSerial[Aobj.nChannel].sOPTime = Aobj.cOPTime;
-                            // A failed check stops processing only in develop mode; otherwise the
-                            // record is still inserted.
-                            if (!bCheck && ClsGlobal.isDevelop)
+                            // A failed check stops processing; develop mode also shows it.
+                            if (!bCheck)
                             {
-                                this.ShowTestInfo(BRATENO.Properties.Resources.rsErrorLength);
+                                if (ClsGlobal.isDevelop) this.ShowTestInfo(BRATENO.Properties.Resources.rsErrorLength);
                                 break;
                             }
 
@@ -633,7 +632,14 @@ namespace Boundary.DORREVIK
                                     this.ShowRepeatInfo((int)nseq);
                                     ShowTestInfo("发送保留数据:" + psLastSerial[nposid].returnlen.ToString() + ";" + ClsBitDataControl.GetAsciiString(psLastSerial[nposid].SendData, psLastSerial[nposid].returnlen));
                                 }
-                                serialPort1.Write(psLastSerial[nposid].SendData, 0, psLastSerial[nposid].returnlen);
+                                try
+                                {
+                                    serialPort1.Write(psLastSerial[nposid].SendData, 0, psLastSerial[nposid].returnlen);
+                                }
+                                catch (Exception ex)
+                                {
+                                    CloseonError(ex);
+                                }
                                 break;
                             }
                             if (ClsGlobal.isDevelop)
@@ -927,9 +933,9 @@ namespace Boundary.DORREVIK
                             }
                             psLastSerial[Aobj.nChannel].nLaseSerial = (int)Aobj.nSerial;
                             psLastSerial[Aobj.nChannel].sOPTime = Aobj.cOPTime;
-                            if (!bCheck && ClsGlobal.isDevelop)
+                            if (!bCheck)
                             {
-                                this.ShowTestInfo(BRATENO.Properties.Resources.rsErrorLength);
+                                if (ClsGlobal.isDevelop) this.ShowTestInfo(BRATENO.Properties.Resources.rsErrorLength);
                                 return;
                             }
 
@@ -2065,8 +2071,8 @@ namespace Boundary.DORREVIK
 
         /// <summary>
         /// For the ASSETTWO and ASSET3 customers an Excel file first replaces the goods table;
-        /// cancelling the file dialog skips the download too. Other customers go straight to the
-        /// download.
+        /// cancelling the file dialog or a failed import skips the download too. Other customers
+        /// go straight to the download.
         /// </summary>
         private void tsmiDownloadLocal_Click(object sender, EventArgs e)//导入商品信息
         {
@@ -2099,6 +2105,7 @@ namespace Boundary.DORREVIK
                 }
                 this.ShowInfo(sRet);
                 this.Cursor = Cursors.Default;
+                if (!bret) return;
             }
             if (ClsGlobal.defaultCustomer.Equals(ClsGlobal.defaultCustomerASSET3))
             {                
@@ -2128,6 +2135,7 @@ namespace Boundary.DORREVIK
                 }
                 this.ShowInfo(sRet);
                 this.Cursor = Cursors.Default;
+                if (!bret) return;
             }
             DownloadGoods(true, true, true);
         }       
