@@ -66,12 +66,15 @@ namespace Control.DORREVIK
 						else
 						{
 							// The checksum covers bytes 2 up to data[3]-1. It is stored big-endian
-							// at data[3] and data[3]+1, so the buffer must reach index data[3]+1
-							// or an IndexOutOfRangeException escapes, since this method has no
-							// try. Example: if those bytes sum to 700, the stored pair must be
-							// 2,188.
+							// at data[3] and data[3]+1; an index whose checksum bytes lie past
+							// nBytesCount fails the check. Example: if those bytes sum to 700,
+							// the stored pair must be 2,188.
 							int num4 = 2;
 							byte b2 = data[num4 + 1];
+							if ((int)b2 + 1 >= nBytesCount)
+							{
+								return 254;
+							}
 							byte b3 = data[(int)b2];
 							byte b4 = data[b2 + 1];
 							long num5 = 0L;
