@@ -89,11 +89,11 @@ namespace Control.STK
                             sw = null;
                         }
                         channelch = temp2;
-                        // The channel is inserted before every '.' in filename. For example, with
+                        // The channel is inserted before the file's extension. For example, with
                         // channel 3, "out.txt" becomes "out3.txt". If a channel appears again
                         // after a different one, its file is reopened with append false and
                         // overwritten.
-                        sw = new StreamWriter(filename.Replace(".", channelch + "."), false);
+                        sw = new StreamWriter(Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename) + channelch + Path.GetExtension(filename)), false);
 
                         sw.WriteLine(temp);
 
