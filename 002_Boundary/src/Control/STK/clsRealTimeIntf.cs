@@ -48,7 +48,7 @@ namespace Control.STK
             try
             {
                 string line = reader.ReadLine();
-                while (line != null && line.Length > 0)
+                while (line != null)
                 {
                     if (lineNo % 100 == 0)
                     {
