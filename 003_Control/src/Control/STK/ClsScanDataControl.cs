@@ -796,14 +796,14 @@ namespace Control.STK {
             if (querybarcode.Equals("6921748043118")) querybarcode = "6921748043118";
 
             // Rows are chosen by barcode plus self ID. Rows with a null self ID also qualify. With
-            // an empty barcode, the barcode is not checked at all.
+            // an empty barcode, only rows without a barcode qualify.
             if (querybarcode.Length > 0)
                 strSqlStr = strSqlStr +
                 " where bUpdateFlag='N' and cBarcode=" + ClsCommon.GetSqlString(querybarcode)
                 + "and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
             else
                 strSqlStr = strSqlStr +
-                " where bUpdateFlag='N' and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
+                " where bUpdateFlag='N' and (cBarcode is null or cBarcode='') and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
 
             ClsGlobal.objTempDataConnect.DataExecute(strSqlStr);
             return true;
@@ -839,7 +839,7 @@ namespace Control.STK {
             + ",cBatch=" + ClsCommon.GetSqlString(batch)
             + ",cProductDate=" + ClsCommon.GetSqlString(productdate)
             + ",cExpireDate=" + ClsCommon.GetSqlString(expiredate) +
-                " where bUpdateFlag='N' and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
+                " where bUpdateFlag='N' and (cBarcode is null or cBarcode='') and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
 
             ClsGlobal.objTempDataConnect.DataExecute(strSqlStr);
             return true;
@@ -877,7 +877,7 @@ namespace Control.STK {
             + ",cBatch=" + ClsCommon.GetSqlString(batch)
             + ",cProductDate=" + ClsCommon.GetSqlString(productdate)
             + ",cExpireDate=" + ClsCommon.GetSqlString(expiredate) +
-                " where bUpdateFlag='N' and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
+                " where bUpdateFlag='N' and (cBarcode is null or cBarcode='') and (cSelfID is null or cSelfID= " + ClsCommon.GetSqlString(queryselfid) + ") ";
 
             ClsGlobal.objTempDataConnect.DataExecute(strSqlStr);
             return true;
