@@ -33,25 +33,27 @@ namespace Control.STK
                     if ((dt == null) || (dt.Rows.Count == 0)) 
                         continue;
 
+                    bool ok = true;
                     switch (i)
                     {
                         case 0://入库
-                            ExportText("in.txt",dt,isBill);
+                            ok = ExportText("in.txt",dt,isBill);
                             break;
                         case 1://出库
-                            ExportText("out.txt", dt, isBill);
+                            ok = ExportText("out.txt", dt, isBill);
                             break;
                         case 2://盘点
-                            ExportText("check.txt", dt, isBill);
+                            ok = ExportText("check.txt", dt, isBill);
                             break;
                         case 4://上架
-                            ExportText("supply.txt", dt, isBill);
+                            ok = ExportText("supply.txt", dt, isBill);
                             break;
                     }
 
-                    // Marks every unexported row of this operation type as done, even when the
-                    // file write failed; ExportText's false result is not checked.
-                    UpdateQueryData(i);
+                    // Marks unexported rows of this operation type as done, up to the last exported
+                    // ID and only when the file write succeeded.
+                    if (ok)
+                        UpdateQueryData(i, dt);
                 }
                 return true;
             }
@@ -62,24 +64,26 @@ namespace Control.STK
                     DataTable dt = this.GetQueryData(ClsGlobal.defaultStatisticalType + 1, i, "N");
                     if ((dt == null) || (dt.Rows.Count == 0))
                         continue;
+                    bool ok = true;
                     switch (i)
                     {
                         case 0://入库
-                            ExportText2("in.txt", dt, isBill);
+                            ok = ExportText2("in.txt", dt, isBill);
                             break;
                         case 1://出库
-                            ExportText2("out.txt", dt, isBill);
+                            ok = ExportText2("out.txt", dt, isBill);
                             break;
                         case 2://盘点
-                            ExportText2("check.txt", dt, isBill);
+                            ok = ExportText2("check.txt", dt, isBill);
                             break;
                         case 4://上架
-                            ExportText2("supply.txt", dt, isBill);
+                            ok = ExportText2("supply.txt", dt, isBill);
                             break;
                     }
 
 
-                    UpdateQueryData(i);
+                    if (ok)
+                        UpdateQueryData(i, dt);
 
                 }
                 return true;
@@ -94,23 +98,25 @@ namespace Control.STK
                     if ((dt == null) || (dt.Rows.Count == 0))
                         continue;
 
+                    bool ok = true;
                     switch (i)
                     {
                         case 0://入库
-                            ExportText3("in.txt", dt);
+                            ok = ExportText3("in.txt", dt);
                             break;
                         case 1://出库
-                            ExportText3("out.txt", dt);
+                            ok = ExportText3("out.txt", dt);
                             break;
                         case 2://盘点
-                            ExportText3("check.txt", dt);
+                            ok = ExportText3("check.txt", dt);
                             break;
                         case 4://上架
-                            ExportText3("supply.txt", dt);
+                            ok = ExportText3("supply.txt", dt);
                             break;
                     }
 
-                    UpdateQueryData(i);
+                    if (ok)
+                        UpdateQueryData(i, dt);
                 }
                 return true;
             }
@@ -135,6 +141,17 @@ namespace Control.STK
             
             ClsGlobal.objTempDataConnect.DataExecute(strSql);
             
+            return true;
+        }
+
+        // Marks only pending rows of one origin type whose ID is not above the largest ID read.
+        private bool UpdateQueryData(int orginType, DataTable dtData)
+        {
+            int maxId = Convert.ToInt32(dtData.Compute("max(FID)", ""));
+            string strSql = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
+            strSql += " and nOrginType = " + ClsCommon.GetSqlString(orginType);
+            strSql += " and ID <= " + ClsCommon.GetSqlString(maxId);
+            ClsGlobal.objTempDataConnect.DataExecute(strSql);
             return true;
         }
 
@@ -389,25 +406,26 @@ namespace Control.STK
                     DataTable dt = GetQueryData(2, i, "N");
                     if (dt != null && dt.Rows.Count != 0)
                     {
+                        bool ok = true;
                         switch (i)
                         { 
                             case 0:
-                                ExportText("in.txt", dt);
+                                ok = ExportText("in.txt", dt);
                                 break;
                             case 1:
-                                ExportText("out.txt", dt);
+                                ok = ExportText("out.txt", dt);
                                 break;
                             case 2:
-                                ExportText("check.txt", dt);
+                                ok = ExportText("check.txt", dt);
                                 break;
                             case 4:
-                                ExportText("supply.txt", dt);
+                                ok = ExportText("supply.txt", dt);
                                 break;
                         }
-                        // Rows are marked as used even when ExportText returned false, because the
-                        // result is not checked. A failed write therefore still drops the batch on
-                        // the next run.
-                        UpdateQueryData(i);
+                        // Rows are marked as used only when ExportText succeeded, so a failed write
+                        // keeps the batch pending for the next run.
+                        if (ok)
+                            UpdateQueryData(i, dt);
                     }
                 }
                 return true;
@@ -420,22 +438,24 @@ namespace Control.STK
                     DataTable dt = GetQueryData(2, i, "N");
                     if (dt != null && dt.Rows.Count != 0)
                     {
+                        bool ok = true;
                         switch (i)
                         {
                             case 0:
-                                ExportText2("in.txt", dt);
+                                ok = ExportText2("in.txt", dt);
                                 break;
                             case 1:
-                                ExportText2("out.txt", dt);
+                                ok = ExportText2("out.txt", dt);
                                 break;
                             case 2:
-                                ExportText2("check.txt", dt);
+                                ok = ExportText2("check.txt", dt);
                                 break;
                             case 4:
-                                ExportText2("supply.txt", dt);
+                                ok = ExportText2("supply.txt", dt);
                                 break;
                         }
-                        UpdateQueryData(i);
+                        if (ok)
+                            UpdateQueryData(i, dt);
                     }
                 }
                 return true;
@@ -448,22 +468,24 @@ namespace Control.STK
                     DataTable dt = GetQueryData(2, i, "N");
                     if (dt != null && dt.Rows.Count != 0)
                     {
+                        bool ok = true;
                         switch (i)
                         {
                             case 0:
-                                ExportText3("in.txt", dt);
+                                ok = ExportText3("in.txt", dt);
                                 break;
                             case 1:
-                                ExportText3("out.txt", dt);
+                                ok = ExportText3("out.txt", dt);
                                 break;
                             case 2:
-                                ExportText3("check.txt", dt);
+                                ok = ExportText3("check.txt", dt);
                                 break;
                             case 4:
-                                ExportText3("supply.txt", dt);
+                                ok = ExportText3("supply.txt", dt);
                                 break;
                         }
-                        UpdateQueryData(i);
+                        if (ok)
+                            UpdateQueryData(i, dt);
                     }
                 }
                 return true;
