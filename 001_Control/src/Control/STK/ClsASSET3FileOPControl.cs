@@ -25,7 +25,7 @@ namespace Control.STK
         public bool ExportExcel(string filename, bool hastitle, DataTable dtData)
         {
             int num;
-            ApplicationClass class2;
+            ApplicationClass class2 = null;
             string str = string.Empty;
             try
             {
@@ -139,12 +139,23 @@ namespace Control.STK
                 }
 
                 workbook._SaveAs(filename, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // Quit runs only on success. After an exception the Excel process is left running.
+                // After an exception the catch also quits Excel, without prompting to save.
                 class2.Quit();
             }
             catch (Exception exception)
             {
                 ClsFormInfo.LogError(exception);
+                if (class2 != null)
+                {
+                    try
+                    {
+                        class2.DisplayAlerts = false;
+                        class2.Quit();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             return true;

@@ -217,7 +217,7 @@ namespace Control.STK
         /// </summary>
         public Boolean ExportExcel(string filename, bool hastitle, DataTable dtData)
         {
-            Excel.ApplicationClass excel;
+            Excel.ApplicationClass excel = null;
             Excel.Workbooks workbooks;
             Excel._Workbook workbook;
             Excel.Sheets sheets;
@@ -333,13 +333,24 @@ namespace Control.STK
 
 
 
-                // xlExclusive save mode. The Excel process is quit only after a successful save.
+                // xlExclusive save mode. The catch also quits the Excel process after a failure.
                 workbook.SaveAs(filename, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Excel.XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 excel.Quit();
             }
             catch (Exception err)
             {
                 Boundary.EAI.ClsFormInfo.LogError(err);
+                if (excel != null)
+                {
+                    try
+                    {
+                        excel.DisplayAlerts = false;
+                        excel.Quit();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
 

@@ -288,7 +288,7 @@ namespace Control.STK
         /// </summary>
         public Boolean ExportExcel( String filename,bool hastitle, System.Data.DataTable dtData,bool exportType)
         {
-            Microsoft.Office.Interop.Excel.ApplicationClass excelApp;
+            Microsoft.Office.Interop.Excel.ApplicationClass excelApp = null;
             Microsoft.Office.Interop.Excel.Workbooks wbs;
             Microsoft.Office.Interop.Excel._Workbook wb;
             Microsoft.Office.Interop.Excel.Sheets wss;
@@ -424,14 +424,25 @@ namespace Control.STK
                 // xlExclusive opens the saved file in exclusive mode.
                 wb.SaveAs(filename, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-                // Quit runs only on success; when an exception is caught the Excel instance is not
-                // closed here.
+                // When an exception is caught, the catch also quits the Excel instance without
+                // prompting to save.
                 excelApp.Quit();
 
             }
             catch (Exception ee)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ee);
+                if (excelApp != null)
+                {
+                    try
+                    {
+                        excelApp.DisplayAlerts = false;
+                        excelApp.Quit();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
 

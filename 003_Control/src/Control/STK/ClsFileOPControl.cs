@@ -34,9 +34,10 @@ namespace Control.STK
         /// </summary>
         public bool ExportWPSET(string filename, bool hastitle, System.Data.DataTable dtData, string filetype)
         {
+            ET.Application app = null;
             try
             {
-                ET.Application app = new ET.ApplicationClass();
+                app = new ET.ApplicationClass();
                 ET.Workbooks wbooks = app.Workbooks;
                 ET.Workbook wbook = wbooks.Add(System.Reflection.Missing.Value);
                 ET.Worksheets wsheets = wbook.Worksheets;
@@ -139,13 +140,23 @@ namespace Control.STK
                 ET.ETSaveAsAccessMode savemode = ET.ETSaveAsAccessMode.etShared;
                 wbook.SaveAs(filename, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value
                      , System.Reflection.Missing.Value, savemode, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-                // Quit runs only on success; when an exception is thrown the application object is
-                // left open and the method just logs and returns false.
+                // When an exception is thrown, the catch logs it, also quits the application and
+                // returns false.
                 app.Quit();
             }
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
+                if (app != null)
+                {
+                    try
+                    {
+                        app.Quit();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 return false;
             }
 
@@ -160,9 +171,10 @@ namespace Control.STK
         /// </summary>
         public bool ExportExcel(string filename, bool hastitle, System.Data.DataTable dtData, string filetype)
         {
+            Microsoft.Office.Interop.Excel.Application app = null;
             try
             {
-                Microsoft.Office.Interop.Excel.Application app = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                app = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 Microsoft.Office.Interop.Excel.Workbooks wbooks = app.Workbooks;
                 Microsoft.Office.Interop.Excel.Workbook wbook = wbooks.Add(Microsoft.Office.Interop.Excel.XlWBATemplate.xlWBATWorksheet);
                 Microsoft.Office.Interop.Excel.Sheets wsheets = wbook.Worksheets;
@@ -255,6 +267,17 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
+                if (app != null)
+                {
+                    try
+                    {
+                        app.DisplayAlerts = false;
+                        app.Quit();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 return false;
             }
 
@@ -269,9 +292,10 @@ namespace Control.STK
         /// <returns></returns>
         public bool ExportExcel(string filename, bool hastitle, System.Data.DataTable dtData)
         {
+            Microsoft.Office.Interop.Excel.Application app = null;
             try
             {
-                Microsoft.Office.Interop.Excel.Application app = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                app = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 Microsoft.Office.Interop.Excel.Workbooks wbooks = app.Workbooks;
                 Microsoft.Office.Interop.Excel.Workbook wbook = wbooks.Add(Microsoft.Office.Interop.Excel.XlWBATemplate.xlWBATWorksheet);
                 Microsoft.Office.Interop.Excel.Sheets wsheets = wbook.Worksheets;
@@ -346,6 +370,17 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
+                if (app != null)
+                {
+                    try
+                    {
+                        app.DisplayAlerts = false;
+                        app.Quit();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 return false;
             }
 
@@ -360,9 +395,10 @@ namespace Control.STK
         /// <returns></returns>
         public bool ExportDiffExcel(string filename, bool hastitle, System.Data.DataTable dtData)
         {
+            Microsoft.Office.Interop.Excel.Application app = null;
             try
             {
-                Microsoft.Office.Interop.Excel.Application app = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                app = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 Microsoft.Office.Interop.Excel.Workbooks wbooks = app.Workbooks;
                 Microsoft.Office.Interop.Excel.Workbook wbook = wbooks.Add(Microsoft.Office.Interop.Excel.XlWBATemplate.xlWBATWorksheet);
                 Microsoft.Office.Interop.Excel.Sheets wsheets = wbook.Worksheets;
@@ -435,6 +471,17 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
+                if (app != null)
+                {
+                    try
+                    {
+                        app.DisplayAlerts = false;
+                        app.Quit();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 return false;
             }
 
@@ -1012,9 +1059,10 @@ namespace Control.STK
         /// <returns></returns>
         public bool ExportFZExcel(string filename, bool hastitle, System.Data.DataTable dtData)
         {
+            Microsoft.Office.Interop.Excel.Application app = null;
             try
             {
-                Microsoft.Office.Interop.Excel.Application app = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                app = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 Microsoft.Office.Interop.Excel.Workbooks wbooks = app.Workbooks;
                 Microsoft.Office.Interop.Excel.Workbook wbook = wbooks.Add(Microsoft.Office.Interop.Excel.XlWBATemplate.xlWBATWorksheet);
                 Microsoft.Office.Interop.Excel.Sheets wsheets = wbook.Worksheets;
@@ -1119,6 +1167,17 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
+                if (app != null)
+                {
+                    try
+                    {
+                        app.DisplayAlerts = false;
+                        app.Quit();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 return false;
             }
 
