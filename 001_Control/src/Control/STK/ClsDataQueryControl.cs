@@ -1576,6 +1576,16 @@ namespace Control.STK
                         // block's start before the index entry captures it.
                         if (nPos + i > 4096)
                         {
+                            // A barcode run starting with this record begins after the padding.
+                            if (nIndexStart == iLen)
+                            {
+                                nIndexStart = (nSeq + 1) * 4096;
+                                btCon = BitConverter.GetBytes(nIndexStart);
+                                bt[8] = btCon[3];
+                                bt[9] = btCon[2];
+                                bt[10] = btCon[1];
+                                bt[11] = btCon[0];
+                            }
                             for (j = 0; j < 4096 - nPos; j++)
                             {
                                 fs.WriteByte(0);
@@ -1664,6 +1674,16 @@ namespace Control.STK
                             {
                                 if (nPos + i > 4096)
                                 {
+                                    // An item's lots starting here begin after the padding.
+                                    if (nIndexStart == iLen)
+                                    {
+                                        nIndexStart = (nSeq + 1) * 4096;
+                                        btCon = BitConverter.GetBytes(nIndexStart);
+                                        bt[6] = btCon[3];
+                                        bt[7] = btCon[2];
+                                        bt[8] = btCon[1];
+                                        bt[9] = btCon[0];
+                                    }
                                     for (j = 0; j < 4096 - nPos; j++)
                                     {
                                         fpLot.WriteByte(0);
@@ -2373,6 +2393,16 @@ namespace Control.STK
                             strLastBarcode = strcbarcode;
                             if (nPos + i > 4096)
                             {
+                                // A barcode run starting with this record begins after the padding.
+                                if (nIndexStart == iLen)
+                                {
+                                    nIndexStart = (nSeq + 1) * 4096;
+                                    btCon = BitConverter.GetBytes(nIndexStart);
+                                    bt[8] = btCon[3];
+                                    bt[9] = btCon[2];
+                                    bt[10] = btCon[1];
+                                    bt[11] = btCon[0];
+                                }
                                 for (j = 0; j < 4096 - nPos; j++)
                                 {
                                     fs.WriteByte(0);
@@ -2450,6 +2480,16 @@ namespace Control.STK
                         {
                             if (nPos + i > 4096)
                             {
+                                // An item's lots starting here begin after the padding.
+                                if (nIndexStart == iLen)
+                                {
+                                    nIndexStart = (nSeq + 1) * 4096;
+                                    btCon = BitConverter.GetBytes(nIndexStart);
+                                    bt[6] = btCon[3];
+                                    bt[7] = btCon[2];
+                                    bt[8] = btCon[1];
+                                    bt[9] = btCon[0];
+                                }
                                 for (j = 0; j < 4096 - nPos; j++)
                                 {
                                     fpLot.WriteByte(0);
