@@ -104,6 +104,13 @@ namespace BRATENO.Tests
             Assert.Contains("DownloadCMD 0x94 GOODS.IDX", log);
             Assert.Contains("DownloadCMD 0x95 GOODS.LOT", log);
             Assert.Contains("6901234567892", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(handheld, "GOODS.DLF"))));
+
+            // the record that no longer fits page 1 starts page 2, and its barcode pointer says so
+            for (int n = 0; n < 100; n++)
+                Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname) values('G" + n.ToString("000") + "','690" + n.ToString("0000000000") + "','Cola')");
+            Call(new frmMain(), "toolStripMenuItem1_Click", null, null);
+            byte[] goods = File.ReadAllBytes(Path.Combine(handheld, "GOODS.DLF"));
+            Assert.Equal(4096, goods[4104] << 24 | goods[4105] << 16 | goods[4106] << 8 | goods[4107]);
         }
 
         [Fact]
@@ -118,6 +125,21 @@ namespace BRATENO.Tests
             Assert.Equal(2, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo").Rows.Count);
             ListView list = (ListView)form.GetType().GetField("listView2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.SubItems[3].Text == "6901234567908");
+
+            // set to the old record layout, the record fails its length check: nothing is stored
+            bool oldver = ClsGlobal.isOldver;
+            ClsGlobal.isOldver = true;
+            try
+            {
+                File.WriteAllLines(Path.Combine(handheld, "UPLOAD.TXT"), new[] { Record(2, "6901234567915", "", 100, 3) });
+                StopUploadWhenEmpty(form);
+                Call(form, "tsbtnReceiveUSB_Click", null, null);
+            }
+            finally
+            {
+                ClsGlobal.isOldver = oldver;
+            }
+            Assert.Equal(2, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo").Rows.Count);
         }
 
         [Fact]
@@ -227,6 +249,13 @@ namespace BRATENO.Tests
             string log = HandheldLog();
             Assert.Contains("DownloadCMD 0x94 GOODS.IDX", log);
             Assert.DoesNotContain("GOODS.LOT", log);
+
+            // a line without its code fails the import: nothing is sent
+            File.Delete(Path.Combine(handheld, "HANDHELD.LOG"));
+            File.WriteAllText(Path.Combine(dir, "pd.txt"), "code\tbarcode\tname\r\n\t6909999999990\tTea\r\n");
+            TestEnv.AcceptDialog(form, "ofdCommodity", Path.Combine(dir, "pd.txt"));
+            Call(form, "tsmiDownFile_Click", null, null);
+            Assert.False(File.Exists(Path.Combine(handheld, "HANDHELD.LOG")));
         }
 
         [Fact]
@@ -249,14 +278,22 @@ namespace BRATENO.Tests
         [InlineData("EVLETIA", 0, "B01", "SHB01.txt")]
         [InlineData("DRARATEC", 1, "B02", "THB02.txt")]
         [InlineData("LANDANIX", 1, "B03", "SHB03.txt")]
-        public void UsbUploadRunsTheCustomersExport(string customer, int type, string bill, string file)
+        [InlineData("LANDANIX", 1, "B03,B04,B03", "SHB03.txt")]
+        public void UsbUploadRunsTheCustomersExport(string customer, int type, string bills, string file)
         {
             ClsGlobal.defaultCustomer = customer;
-            File.WriteAllLines(Path.Combine(handheld, "UPLOAD.TXT"), new[] { Record(type, "6901234567892", bill, 200, 1) });
+            // a record a bill, barcodes 6901234567892, ...893, ...
+            string[] bill = bills.Split(',');
+            File.WriteAllLines(Path.Combine(handheld, "UPLOAD.TXT"), bill.Select((b, i) => Record(type, "69012345678" + (92 + i), b, 200, i + 1)));
             frmMain form = new frmMain();
             StopUploadWhenEmpty(form);
             Call(form, "tsbtnReceiveUSB_Click", null, null);
             Assert.Contains(file, Directory.GetFiles(dir).Select(Path.GetFileName).ToArray());
+            if (bill.Length > 1)
+            {
+                // a bill that comes back later keeps its earlier lines
+                Assert.Equal(new[] { "6901234567892", "6901234567894" }, File.ReadAllLines(Path.Combine(dir, file)));
+            }
         }
 
         [Fact]
@@ -265,6 +302,8 @@ namespace BRATENO.Tests
             ClsGlobal.defaultSystemNo = "787";
             Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,foutprice_1) values('G001','6901234567892','Cola',2.5)");
             Sql("insert into Vendor values('V01','Vendor','')");
+            // more vendors than get_BaseFile's first buffers hold (3200)
+            Sql("with recursive n(i) as (select 2 union all select i + 1 from n where i < 3300) insert into Vendor select 'V' || i, 'Vendor', '' from n");
             frm787Main form = new frm787Main();
             Call(form, "toolStripMenuItem1_Click", null, null);
             Call(form, "tsmiDownloadLocalVendor_Click", null, null);
@@ -274,6 +313,7 @@ namespace BRATENO.Tests
             Assert.Contains("ItemDownloadCMD GOODS.DLF", log);
             Assert.Contains("IndexDownloadCMD GOODS.IDX", log);
             Assert.Contains("DownloadCMD 0x9D VENDOR.DLF", log);
+            Assert.Contains("V3300", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(handheld, "VENDOR.DLF"))));
             Assert.Contains("DownloadCMD 0x9E BILLS.DLF", log);
             // get_BillFile's block: 99 99 99 9E, the bill number in the header, the line's texts in the body.
             string bills = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(Path.Combine(handheld, "BILLS.DLF")));

@@ -180,6 +180,15 @@ namespace BRATENO.Tests
                 dbf.opendbf(Path.Combine(dir, "out.dbf"));
                 Assert.Equal(1, dbf.dbstr.reCord);
                 dbf.close();
+
+                // more than 4096 characters on the clipboard: every row is kept
+                AddScans(Enumerable.Range(100, 150).SelectMany(i => new object[] { "6900000000" + i, 1.0 }).ToArray());
+                Field<TextBox>(frm, "txtBarcode").Text = "";
+                Call(frm, "doQuery");
+                format.updateFileFormatValue("EXPORTOUT", ClsFileFormatControl.FILETYPE, ClsFileFormatControl.FILETYPECLIPBOARD);
+                Answering(() => Call(frm, "ExportData", Field<DataTable>(frm, "dtData")), f => f.DialogResult = DialogResult.OK);
+                Assert.Contains("6900000000100", Clipboard.GetText());
+                Assert.Contains("6900000000249", Clipboard.GetText());
             }
         }
 
@@ -273,6 +282,10 @@ namespace BRATENO.Tests
             Assert.Equal(Res("rsImportSuccess"), dc.importdata(ClsFileFormatControl.FILEGOODS, goods));
             Assert.Equal("G001:6901234567892:Tea|G002:6902222222222:Rice",
                 string.Join("|", Query("select cgoodsID||':'||cbarcode||':'||cgoodsname from Goods order by cgoodsID").Rows.Cast<DataRow>().Select(r => r[0])));
+            // a blank line in the middle does not end the import
+            File.WriteAllText(goods, "编码,条码,名称\nG003,6903333333333,Salt\n\nG004,6904444444444,Milk\n");
+            Assert.Equal(Res("rsImportSuccess"), dc.importdata(ClsFileFormatControl.FILEGOODS, goods));
+            Assert.Equal("G001|G002|G003|G004", string.Join("|", Query("select cgoodsID from Goods order by cgoodsID").Rows.Cast<DataRow>().Select(r => r[0])));
 
             // two worksheets: FrmShowSelect asks which one
             string colors = Path.Combine(dir, "colors.xls");

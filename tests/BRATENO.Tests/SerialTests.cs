@@ -107,8 +107,9 @@ namespace BRATENO.Tests
                 ClsGlobal.defaultNumber = 0;
                 ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerFENTEZA;
                 Call(form, "insertdata", new ClsScanInfo { cBarcode = "P100$12", nAmount = 1 });
+                Call(form, "insertdata", new ClsScanInfo { cBarcode = "P100$", nAmount = 2 });
                 DataTable rows = ClsGlobal.objTempDataConnect.DataQuery("select cBarcode, nAmount, cBatch from ScanInfo order by ID");
-                Assert.Equal(new[] { "ABC12|5|", "ABC12X05|1|", "P100|12|P100$12" }, Rows(rows));
+                Assert.Equal(new[] { "ABC12|5|", "ABC12X05|1|", "P100|12|P100$12", "P100|2|P100$" }, Rows(rows));
             }
         }
 
@@ -129,6 +130,14 @@ namespace BRATENO.Tests
                 DataTable rows = ClsGlobal.objTempDataConnect.DataQuery("select cBarcode, nType, nSubType, bUseFlag, cRemark3 from ScanInfo order by ID");
                 Assert.Equal(new[] { "A1|Shipping|出库|N|", "B1|采购收货|PI|N|PI01", "B2|采购收货|PI|N|PI01" }, Rows(rows));
                 Assert.Contains("单据结束", ((ListView)Field(form, "listView2")).Items[2].SubItems[8].Text);
+
+                // VALRANIA writes only stock-in and pick-out to the ERP: a stocktake scan is kept locally
+                ClsGlobal.defaultSystemNo = "9800";
+                ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerVALRANIA;
+                ClsGlobal.isInsertDB = true;
+                ClsGlobal.objDataConnect = null;
+                Assert.True((bool)Call(form, "insertdata", new ClsScanInfo { cBarcode = "C1", nAmount = 1, nOrginType = 0 }));
+                Assert.Equal("N", ClsGlobal.objTempDataConnect.DataQuery("select bUseFlag from ScanInfo where cBarcode='C1'").Rows[0][0]);
             }
         }
 
@@ -157,6 +166,9 @@ namespace BRATENO.Tests
                     + "\"acquisitionTime\": \"2024-05-17 09:30:00\", \"partNumber\": \"PART9\", \"tableType\": \"2\", \"supplierCode\": \"SUP1\"", File.ReadAllText(dir + "/posted.jsonl"));
                 Assert.StartsWith("success", ((ListView)Field(form, "listView2")).Items[0].SubItems[8].Text);
                 Assert.Equal(0, ClsGlobal.objTempDataConnect.DataQuery("select * from ScanInfo").Rows.Count);
+
+                // with the service down the scan is still handled and the session goes on
+                Assert.True((bool)Call(form, "insertdata", new ClsScanInfo { cBarcode = "B002#2024-05-17 09:31#PO123#SUP1#PART9#10#2.5#BOX2#4", nAmount = 1, nOrginType = 2, cOPTime = "2024-05-17 09:31:00" }));
             }
         }
 
