@@ -59,14 +59,14 @@ namespace Boundary.DORREVIK
             /// Last data serial seen on this channel; with sOPTime it identifies a resent record.
             /// Starts at −1.
             /// </summary>
-            public int nLaseSerial;
+            public int nLastSerial;
             public string sOPTime;
 
             /// <summary>
             /// Sequence of the last query answered; a later frame with the same value replays
             /// SendData or advances the paging.
             /// </summary>
-            public int nLaseQuerySerial;
+            public int nLastQuerySerial;
             /// <summary>
             /// Last reply frame for this channel, allocated once at 128 bytes and reused; returnlen
             /// is the number of valid bytes.
@@ -185,9 +185,9 @@ namespace Boundary.DORREVIK
                 // Sequence markers start at −1 so the first record or query on each channel is not
                 // taken for a repeat.
                 psLastSerial[i].cPosID = (byte)i;
-                psLastSerial[i].nLaseSerial = -1;
+                psLastSerial[i].nLastSerial = -1;
 
-                psLastSerial[i].nLaseQuerySerial = -1;
+                psLastSerial[i].nLastQuerySerial = -1;
                 psLastSerial[i].returnlen = 0;
                 psLastSerial[i].querylen=0;
                 psLastSerial[i].packageType = 0xff;
@@ -574,7 +574,7 @@ namespace Boundary.DORREVIK
                             // Duplicate rule: same serial and same operation time on the same
                             // channel. Outside develop mode the record is dropped. In develop mode
                             // the repeat is listed and the record is still inserted.
-                            if ((psLastSerial[Aobj.nChannel].nLaseSerial == (int)Aobj.nSerial) && (psLastSerial[Aobj.nChannel].sOPTime == Aobj.cOPTime))
+                            if ((psLastSerial[Aobj.nChannel].nLastSerial == (int)Aobj.nSerial) && (psLastSerial[Aobj.nChannel].sOPTime == Aobj.cOPTime))
                             {
                                 if (!ClsGlobal.isDevelop)
                                 {
@@ -585,7 +585,7 @@ namespace Boundary.DORREVIK
                             // Last-seen state is updated before the length check, so a record that
                             // fails the check still counts for duplicate detection of the next
                             // one.
-                            psLastSerial[Aobj.nChannel].nLaseSerial =(int)Aobj.nSerial;
+                            psLastSerial[Aobj.nChannel].nLastSerial =(int)Aobj.nSerial;
                             psLastSerial[Aobj.nChannel].sOPTime = Aobj.cOPTime;
                             // A failed check stops processing; develop mode also shows it.
                             if (!bCheck)
@@ -619,7 +619,7 @@ namespace Boundary.DORREVIK
                             // types with the same sequence go on to the piece logic.
                             nscancode = (byte)nRetType;
                             //界面数据变化  下发的数据需要作相应的变化;
-                            if ((psLastSerial[nposid].nLaseQuerySerial == (int)nseq) &&
+                            if ((psLastSerial[nposid].nLastQuerySerial == (int)nseq) &&
                                  (nType != (int)enum_BackGround.PACKAGETYPE_ERROR) &&
                                  (nType != (int)enum_BackGround.PACKAGETYPE_NOEXISTDATA) &&
                                  (nType != (int)enum_BackGround.PACKAGETYPE_EXISTDATA) &&
@@ -697,7 +697,7 @@ namespace Boundary.DORREVIK
                                         // byte is 3*16+1 = 0x31. With querylen 0 the byte is 0,
                                         // meaning no data piece follows. The count fits the nibble
                                         // only up to 15 packages (780 bytes).
-                                        if (psLastSerial[nposid].nLaseQuerySerial != (int)nseq)
+                                        if (psLastSerial[nposid].nLastQuerySerial != (int)nseq)
                                         {
                                             if (psLastSerial[nposid].QueryDatas == null)
                                             {
@@ -865,11 +865,11 @@ namespace Boundary.DORREVIK
                                     // The sequence is recorded only after the reply is written.
                                     // The next frame with this nseq is then taken as a repeat, or
                                     // for the paging types as a request for the next piece.
-                                    psLastSerial[nposid].nLaseQuerySerial = (int)nseq;
+                                    psLastSerial[nposid].nLastQuerySerial = (int)nseq;
                                     #endregion
                                     break;
                                 // Unknown query types get no reply and do not update
-                                // nLaseQuerySerial.
+                                // nLastQuerySerial.
                                 default: return;
 
                             }
@@ -923,7 +923,7 @@ namespace Boundary.DORREVIK
                             {
                                 Aobj.nChannel = 1;
                             }
-                            if ((psLastSerial[Aobj.nChannel].nLaseSerial == (int)Aobj.nSerial) && (psLastSerial[Aobj.nChannel].sOPTime == Aobj.cOPTime))
+                            if ((psLastSerial[Aobj.nChannel].nLastSerial == (int)Aobj.nSerial) && (psLastSerial[Aobj.nChannel].sOPTime == Aobj.cOPTime))
                             {
                                 if (!ClsGlobal.isDevelop)
                                 {
@@ -931,7 +931,7 @@ namespace Boundary.DORREVIK
                                 }
                                 this.ShowRepeatInfo((int)Aobj.nSerial);
                             }
-                            psLastSerial[Aobj.nChannel].nLaseSerial = (int)Aobj.nSerial;
+                            psLastSerial[Aobj.nChannel].nLastSerial = (int)Aobj.nSerial;
                             psLastSerial[Aobj.nChannel].sOPTime = Aobj.cOPTime;
                             if (!bCheck)
                             {

@@ -38,9 +38,9 @@ namespace Boundary.STK
         private struct sLastSerial
         {
             public byte cPosID;
-            public int nLaseSerial;
+            public int nLastSerial;
             public string sOPTime;
-            public int nLaseQuerySerial;
+            public int nLastQuerySerial;
             public byte[] SendData;
             public byte[] QueryDatas;
             public byte packageType;
@@ -173,10 +173,10 @@ namespace Boundary.STK
 
         private void FrmCYMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DialogResult foo = ClsFormInfo.ShowConfirm(this, CommResource.rsCloseSystem);
+            DialogResult result = ClsFormInfo.ShowConfirm(this, CommResource.rsCloseSystem);
             // Closing goes ahead only when the confirmation returns OK; any other answer keeps the
             // form open.
-            e.Cancel = !(foo == DialogResult.OK);
+            e.Cancel = !(result == DialogResult.OK);
             if (e.Cancel == true)
             {
             }
@@ -735,7 +735,7 @@ namespace Boundary.STK
 
                     // A record with the same serial and operation time as the last one seen on its
                     // channel is dropped, except in develop mode.
-                    if (psLastSerial[Aobj.nChannel].nLaseSerial == (int)Aobj.nSerial && psLastSerial[Aobj.nChannel].sOPTime == Aobj.cOPTime)
+                    if (psLastSerial[Aobj.nChannel].nLastSerial == (int)Aobj.nSerial && psLastSerial[Aobj.nChannel].sOPTime == Aobj.cOPTime)
                     {
                         if (!ClsGlobal.isDevelop)
                         {
@@ -744,7 +744,7 @@ namespace Boundary.STK
                     }
                     // The last serial is recorded before the parse result is checked, so a packet
                     // that failed to parse still counts as seen for the next duplicate test.
-                    psLastSerial[Aobj.nChannel].nLaseSerial = (int)Aobj.nSerial;
+                    psLastSerial[Aobj.nChannel].nLastSerial = (int)Aobj.nSerial;
                     psLastSerial[Aobj.nChannel].sOPTime = Aobj.cOPTime;
                     // Records that failed to parse are skipped only in develop mode; otherwise
                     // they are inserted as parsed.
@@ -796,9 +796,9 @@ namespace Boundary.STK
                     { Aobj3.nChannel = 1; }
                     // Same duplicate rule as the serial-port path, written as a positive test:
                     // insert when the serial or the time differs, or always in develop mode.
-                    if (psLastSerial[Aobj3.nChannel].nLaseSerial != (int)Aobj3.nSerial || psLastSerial[Aobj3.nChannel].sOPTime != Aobj3.cOPTime || ClsGlobal.isDevelop)
+                    if (psLastSerial[Aobj3.nChannel].nLastSerial != (int)Aobj3.nSerial || psLastSerial[Aobj3.nChannel].sOPTime != Aobj3.cOPTime || ClsGlobal.isDevelop)
                     {
-                        psLastSerial[Aobj3.nChannel].nLaseSerial = (int)Aobj3.nSerial;
+                        psLastSerial[Aobj3.nChannel].nLastSerial = (int)Aobj3.nSerial;
                         psLastSerial[Aobj3.nChannel].sOPTime = Aobj3.cOPTime;
 
                         insertdata(Aobj3);

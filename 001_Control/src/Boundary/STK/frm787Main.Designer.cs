@@ -819,9 +819,9 @@ namespace Boundary.STK
         private struct sLastSerial
         {
             public byte cPosID;
-            public int nLaseSerial;
+            public int nLastSerial;
             public string sOPTime;
-            public int nLaseQuerySerial;
+            public int nLastQuerySerial;
             public byte[] SendData;
             public byte[] QueryDatas;
             public byte packageType;
@@ -1047,8 +1047,8 @@ namespace Boundary.STK
             for (int i = 0; i < 100; i++)
             {
                 psLastSerial[i].cPosID = (byte)i;
-                psLastSerial[i].nLaseSerial = -1;
-                psLastSerial[i].nLaseQuerySerial = -1;
+                psLastSerial[i].nLastSerial = -1;
+                psLastSerial[i].nLastQuerySerial = -1;
                 psLastSerial[i].returnlen = 0;
                 psLastSerial[i].querylen = 0;
                 psLastSerial[i].packageType = 255;
@@ -1612,7 +1612,7 @@ namespace Boundary.STK
                     //显示记录
                     objScanInfo.dtReceive = DateTime.Now;
                     //处理重复记录
-                    if (psLastSerial[objScanInfo.nChannel].nLaseSerial == (int)objScanInfo.nSerial && psLastSerial[objScanInfo.nChannel].sOPTime == objScanInfo.cOPTime)
+                    if (psLastSerial[objScanInfo.nChannel].nLastSerial == (int)objScanInfo.nSerial && psLastSerial[objScanInfo.nChannel].sOPTime == objScanInfo.cOPTime)
                     {
                         if (!DBAccess.BRATANIA.ClsGlobal.isDevelop)
                         {
@@ -1620,7 +1620,7 @@ namespace Boundary.STK
                         }
                         ShowRepeatInfo((int)objScanInfo.nSerial);
                     }
-                    psLastSerial[objScanInfo.nChannel].nLaseSerial = (int)objScanInfo.nSerial;
+                    psLastSerial[objScanInfo.nChannel].nLastSerial = (int)objScanInfo.nSerial;
                     psLastSerial[objScanInfo.nChannel].sOPTime = objScanInfo.cOPTime;
                     if (isresult == false && DBAccess.BRATANIA.ClsGlobal.isDevelop)
                     {
@@ -1646,7 +1646,7 @@ namespace Boundary.STK
                     }
                     ptype = (byte)nFlag;
                     //删除重复的记录
-                    if (psLastSerial[nStock].nLaseQuerySerial == (int)nseril && cResuan != 17 && cResuan != 18 
+                    if (psLastSerial[nStock].nLastQuerySerial == (int)nseril && cResuan != 17 && cResuan != 18 
                         && cResuan != 19 && cResuan != 20 && cResuan != 0
                         && cResuan != 41)//重新发送
                     {
@@ -1684,7 +1684,7 @@ namespace Boundary.STK
                         case 19:
                         case 20:
                         case 41:
-                            if (psLastSerial[nStock].nLaseQuerySerial != (int)nseril)
+                            if (psLastSerial[nStock].nLastQuerySerial != (int)nseril)
                             {
                                 if (psLastSerial[nStock].QueryDatas == null)
                                 {
@@ -1807,7 +1807,7 @@ namespace Boundary.STK
                             {
                                 ShowTestInfo("发送数据:" + psLastSerial[nStock].returnlen.ToString() + ";" + Control.STK.ClsBitDataControl.GetAsciiString(psLastSerial[nStock].SendData, psLastSerial[nStock].returnlen));
                             }
-                            psLastSerial[nStock].nLaseQuerySerial = (int)nseril;
+                            psLastSerial[nStock].nLastQuerySerial = (int)nseril;
                             break;
                         default:
                             return;
@@ -1862,7 +1862,7 @@ namespace Boundary.STK
                         objScanInfo.nChannel = 1;
                     }
                     //删除重复的记录
-                    if (psLastSerial[objScanInfo.nChannel].nLaseSerial == (int)objScanInfo.nSerial && psLastSerial[objScanInfo.nChannel].sOPTime == objScanInfo.cOPTime)
+                    if (psLastSerial[objScanInfo.nChannel].nLastSerial == (int)objScanInfo.nSerial && psLastSerial[objScanInfo.nChannel].sOPTime == objScanInfo.cOPTime)
                     {
                         if (!DBAccess.BRATANIA.ClsGlobal.isDevelop)
                         {
@@ -1870,7 +1870,7 @@ namespace Boundary.STK
                         }
                         ShowRepeatInfo((int)objScanInfo.nSerial);
                     }
-                    psLastSerial[objScanInfo.nChannel].nLaseSerial = (int)objScanInfo.nSerial;
+                    psLastSerial[objScanInfo.nChannel].nLastSerial = (int)objScanInfo.nSerial;
                     psLastSerial[objScanInfo.nChannel].sOPTime = objScanInfo.cOPTime;
                     if (isresult == false && DBAccess.BRATANIA.ClsGlobal.isDevelop)
                     {
@@ -2826,7 +2826,7 @@ namespace Boundary.STK
             DownloadGoods(true, true);
         }
         //下载程序或者固件
-        void downloadprogramnadlib(int type)
+        void downloadprogramandlib(int type)
         {
             string filename = string.Empty;
             if (System.Windows.Forms.DialogResult.OK != ofdProgram.ShowDialog())
@@ -3168,12 +3168,12 @@ namespace Boundary.STK
         //更新算法库
         private void tsmiUpdateLIB_Click(object sender, EventArgs e)
         {
-            this.downloadprogramnadlib(1);
+            this.downloadprogramandlib(1);
         }
         //更新程序
         private void tsmiDownloadProgram_Click(object sender, EventArgs e)
         {
-            this.downloadprogramnadlib(0);
+            this.downloadprogramandlib(0);
         }
 
         private void tsmiImportFileUsers_Click(object sender, EventArgs e)

@@ -115,7 +115,7 @@ namespace Boundary.STK
                         objscaninfo.nChannel = 1;
                     }
                     objscaninfo.dtReceive = DateTime.Now;
-                    if (psLastSerial[objscaninfo.nChannel].nLaseSerial == (int)objscaninfo.nSerial && psLastSerial[objscaninfo.nChannel].sOPTime == objscaninfo.cOPTime)
+                    if (psLastSerial[objscaninfo.nChannel].nLastSerial == (int)objscaninfo.nSerial && psLastSerial[objscaninfo.nChannel].sOPTime == objscaninfo.cOPTime)
                     {
                         if (ClsGlobal.isDevelop)
                         {
@@ -124,7 +124,7 @@ namespace Boundary.STK
                     }
                     else
                     {
-                        psLastSerial[objscaninfo.nChannel].nLaseSerial = (int)objscaninfo.nSerial;
+                        psLastSerial[objscaninfo.nChannel].nLastSerial = (int)objscaninfo.nSerial;
                         psLastSerial[objscaninfo.nChannel].sOPTime = objscaninfo.cOPTime;
                         if (!bcomplete)
                         {
@@ -196,7 +196,7 @@ namespace Boundary.STK
                             }
                         }
                         psLastSerial[nSerial].returnlen = nBytesCount;
-                        if (psLastSerial[nSerial].nLaseQuerySerial == nPackageSerial)
+                        if (psLastSerial[nSerial].nLastQuerySerial == nPackageSerial)
                         {
                             if (ClsGlobal.isDevelop)
                             {
@@ -352,7 +352,7 @@ namespace Boundary.STK
                             {
                                 CloseonError(ex);
                             }
-                            psLastSerial[nSerial].nLaseQuerySerial = (int)nPackageSerial;
+                            psLastSerial[nSerial].nLastQuerySerial = (int)nPackageSerial;
                             break;
                         }
                         if (istaticpackageType > psLastSerial[nSerial].recordcount)
@@ -363,7 +363,7 @@ namespace Boundary.STK
                         {
                             istaticpackageType = 1;
                         }
-                        if ((psLastSerial[nSerial].nLaseQuerySerial == nPackageSerial && psLastSerial[nSerial].recordno == istaticpackageType)
+                        if ((psLastSerial[nSerial].nLastQuerySerial == nPackageSerial && psLastSerial[nSerial].recordno == istaticpackageType)
                             || (iDataType != (byte)ClsRealTimeControl.DataType.DOWNLOAD_TODAY_DISCOUNT && iDataType != (byte)ClsRealTimeControl.DataType.GOODSDISTRIBUTION_CODE_DOWNLOAD))
                         {
                             if (packageType == 0)
@@ -495,7 +495,7 @@ namespace Boundary.STK
                             ShowTestInfo("记录序号:" + istaticpackageType.ToString());
                         }
 
-                        psLastSerial[nSerial].nLaseQuerySerial = (int)nPackageSerial;
+                        psLastSerial[nSerial].nLastQuerySerial = (int)nPackageSerial;
                         psLastSerial[nSerial].recordno = istaticpackageType;
                         break;
                     }
@@ -530,7 +530,7 @@ namespace Boundary.STK
                             }
                         }
                         psLastSerial[nSerial].returnlen = nBytesCount;
-                        if (psLastSerial[nSerial].nLaseQuerySerial == nPackageSerial)
+                        if (psLastSerial[nSerial].nLastQuerySerial == nPackageSerial)
                         {
                             if (ClsGlobal.isDevelop)
                             {
@@ -613,7 +613,7 @@ namespace Boundary.STK
                             {
                                 CloseonError(ex);
                             }
-                            psLastSerial[nSerial].nLaseQuerySerial = (int)nPackageSerial;
+                            psLastSerial[nSerial].nLastQuerySerial = (int)nPackageSerial;
                             break;
                         }
                         if (istaticpackageType > psLastSerial[nSerial].recordcount)
@@ -624,7 +624,7 @@ namespace Boundary.STK
                         {
                             istaticpackageType = 1;
                         }
-                        if ((psLastSerial[nSerial].nLaseQuerySerial == nPackageSerial && psLastSerial[nSerial].recordno == istaticpackageType) || iDataType == (byte)ClsRealTimeControl.DataType.SET_DEFAULT)
+                        if ((psLastSerial[nSerial].nLastQuerySerial == nPackageSerial && psLastSerial[nSerial].recordno == istaticpackageType) || iDataType == (byte)ClsRealTimeControl.DataType.SET_DEFAULT)
                         {
                             if (packageType == 0)
                             {
@@ -758,7 +758,7 @@ namespace Boundary.STK
                             ShowTestInfo("发送数据:" + psLastSerial[nSerial].returnlen.ToString() + ";" + ClsBitDataControl.GetAsciiString(psLastSerial[nSerial].SendData, psLastSerial[nSerial].returnlen));
                             ShowTestInfo("记录序号:" + istaticpackageType.ToString());
                         }
-                        psLastSerial[nSerial].nLaseQuerySerial = (int)nPackageSerial;
+                        psLastSerial[nSerial].nLastQuerySerial = (int)nPackageSerial;
                         psLastSerial[nSerial].recordno = istaticpackageType;
                         break;
                     }
@@ -780,7 +780,7 @@ namespace Boundary.STK
                     }
                     packageType = (byte)packageno;
                     if (
-                        psLastSerial[nSerial].nLaseQuerySerial == nPackageSerial
+                        psLastSerial[nSerial].nLastQuerySerial == nPackageSerial
                         && iDataType != (byte)ClsRealTimeControl.DataType.SETUPMODE
                         && iDataType != (byte)ClsRealTimeControl.DataType.QUERY_SHELFLIFE
                         && iDataType != (byte)ClsRealTimeControl.DataType.BILL_BARCODE_QUERY
@@ -854,7 +854,7 @@ namespace Boundary.STK
                         case (byte)ClsRealTimeControl.DataType.QUERY_BILLNOS:
                         case (byte)ClsRealTimeControl.DataType.SETUPMODE:
                             {
-                                if (psLastSerial[nSerial].nLaseQuerySerial != nPackageSerial)
+                                if (psLastSerial[nSerial].nLastQuerySerial != nPackageSerial)
                                 {
                                     if (psLastSerial[nSerial].QueryDatas == null)
                                     {
@@ -1019,7 +1019,7 @@ namespace Boundary.STK
                     {
                         ShowTestInfo("发送数据:" + psLastSerial[nSerial].returnlen.ToString() + ";" + ClsBitDataControl.GetAsciiString(psLastSerial[nSerial].SendData, psLastSerial[nSerial].returnlen));
                     }
-                    psLastSerial[nSerial].nLaseQuerySerial = (int)nPackageSerial;
+                    psLastSerial[nSerial].nLastQuerySerial = (int)nPackageSerial;
                     break;
                 case (byte)ClsRealTimeControl.Steps.FrameHead_Dispatch:
                 case (byte)ClsRealTimeControl.Steps.FrameHead_DBOpt:
@@ -1062,7 +1062,7 @@ namespace Boundary.STK
                     {
                         obj.nChannel = 1;
                     }
-                    if (psLastSerial[obj.nChannel].nLaseSerial == (int)obj.nSerial && psLastSerial[obj.nChannel].sOPTime == obj.cOPTime)
+                    if (psLastSerial[obj.nChannel].nLastSerial == (int)obj.nSerial && psLastSerial[obj.nChannel].sOPTime == obj.cOPTime)
                     {
                         if (ClsGlobal.isDevelop)
                         {
@@ -1071,7 +1071,7 @@ namespace Boundary.STK
                     }
                     else
                     {
-                        psLastSerial[obj.nChannel].nLaseSerial = (int)obj.nSerial;
+                        psLastSerial[obj.nChannel].nLastSerial = (int)obj.nSerial;
                         psLastSerial[obj.nChannel].sOPTime = obj.cOPTime;
                         if (!bcomplete)
                         {

@@ -184,28 +184,28 @@ namespace Control.STK
         public static string getEVLETIATypeName(int nOrginType)
         {
             // An nOrginType outside 0 to 4 maps to an empty string.
-            string Abcd = string.Empty;
+            string typeName = string.Empty;
 
             switch (nOrginType)
             {
                 case 0:
-                    Abcd = "收货";
+                    typeName = "收货";
                     break;
                 case 1:
-                    Abcd = "退货";
+                    typeName = "退货";
                     break;
                 case 2:
-                    Abcd = "配送";
+                    typeName = "配送";
                     break;
                 case 3:
-                    Abcd = "盘点";
+                    typeName = "盘点";
                     break;
                 case 4:
-                    Abcd = "批发";
+                    typeName = "批发";
                     break;
             }
 
-            return Abcd;
+            return typeName;
         }
 
         public static void update(ClsScanInfo Aobj)

@@ -17,31 +17,31 @@ namespace Control.STK
         public static string getEvmetorTypeName(int nOrginType)
         {
             // An nOrginType outside 0 to 5 maps to an empty name.
-            string Abcd = string.Empty;
+            string typeName = string.Empty;
 
             switch (nOrginType)
             {
                 case 0:     //采购-收货
-                    Abcd = "采购收货";
+                    typeName = "采购收货";
                     break;
                 case 1:     //批发-出库
-                    Abcd = "批发出库";
+                    typeName = "批发出库";
                     break;
                 case 2:     //商品-盘点
-                    Abcd = "商品盘点";
+                    typeName = "商品盘点";
                     break;
                 case 3:     //采购-退货
-                    Abcd = "采购退货";
+                    typeName = "采购退货";
                     break;
                 case 4:     //配送-出库
-                    Abcd = "配送出库";
+                    typeName = "配送出库";
                     break;
                 case 5:     //标签收集
-                    Abcd = "价签收集";
+                    typeName = "价签收集";
                     break;
             }
 
-            return Abcd;
+            return typeName;
         }
 
         /// <summary>
@@ -52,31 +52,31 @@ namespace Control.STK
         public static string getEvmetorBillName(int nOrginType)
         {
             // An nOrginType outside 0 to 5 maps to an empty bill code.
-            string Abcd = string.Empty;
+            string typeName = string.Empty;
 
             switch (nOrginType)
             {
                 case 0:     //采购-收货
-                    Abcd = "PI";
+                    typeName = "PI";
                     break;
                 case 1:     //批发-出库
-                    Abcd = "SO";
+                    typeName = "SO";
                     break;
                 case 2:     //商品-盘点
-                    Abcd = "CR";
+                    typeName = "CR";
                     break;
                 case 3:     //采购-退货
-                    Abcd = "RO";
+                    typeName = "RO";
                     break;
                 case 4:     //配送-出库
-                    Abcd = "MO";
+                    typeName = "MO";
                     break;
                 case 5:     //标签收集
-                    Abcd = "TP";
+                    typeName = "TP";
                     break;
             }
 
-            return Abcd;
+            return typeName;
         }
 
         public static void update(ClsScanInfo Aobj)

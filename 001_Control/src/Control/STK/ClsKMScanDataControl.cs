@@ -9,9 +9,9 @@ namespace Control.STK
     {       
         public static string getEvmetorBillName(int nOrginType)
         {
-            string Abcd = nOrginType.ToString();
+            string typeName = nOrginType.ToString();
 
-            return Abcd;
+            return typeName;
         }
 
         /// <summary>

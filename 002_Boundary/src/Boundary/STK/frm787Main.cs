@@ -26,16 +26,16 @@ namespace Boundary.STK
         private const int USBDATALength = 52;
         /// <summary>
         /// This holds per-channel state, one entry for each terminal channel 0 to 99. It is used to
-        /// spot repeated frames and to page query results. nLaseSerial and sOPTime belong to scans;
-        /// nLaseQuerySerial, SendData, returnlen, QueryDatas, querylen and packageType belong to
+        /// spot repeated frames and to page query results. nLastSerial and sOPTime belong to scans;
+        /// nLastQuerySerial, SendData, returnlen, QueryDatas, querylen and packageType belong to
         /// queries.
         /// </summary>
         private struct sLastSerial
         {
             public byte cPosID;
-            public int nLaseSerial;
+            public int nLastSerial;
             public string sOPTime;
-            public int nLaseQuerySerial;
+            public int nLastQuerySerial;
             public byte[] SendData;
             public byte[] QueryDatas;
             public byte packageType;
@@ -250,8 +250,8 @@ namespace Boundary.STK
             for (int nI = 0; nI < 100; nI++)
             {
                 psLastSerial[nI].cPosID = (byte)nI;
-                psLastSerial[nI].nLaseSerial = -1;
-                psLastSerial[nI].nLaseQuerySerial = -1;
+                psLastSerial[nI].nLastSerial = -1;
+                psLastSerial[nI].nLastQuerySerial = -1;
                 psLastSerial[nI].returnlen = 0;
                 psLastSerial[nI].querylen = 0;
                 psLastSerial[nI].packageType = 0xff;
@@ -913,7 +913,7 @@ namespace Boundary.STK
                         // A frame with the same serial and the same operation time as the last one
                         // on this channel is a repeat. It is dropped, except in develop mode,
                         // where it is reported and then stored.
-                        if (this.psLastSerial[pNewScaninfo.nChannel].nLaseSerial == (int)pNewScaninfo.nSerial && this.psLastSerial[pNewScaninfo.nChannel].sOPTime == pNewScaninfo.cOPTime)
+                        if (this.psLastSerial[pNewScaninfo.nChannel].nLastSerial == (int)pNewScaninfo.nSerial && this.psLastSerial[pNewScaninfo.nChannel].sOPTime == pNewScaninfo.cOPTime)
                         {
                             if (DBAccess.BRATANIA.ClsGlobal.isDevelop)
                             {
@@ -927,7 +927,7 @@ namespace Boundary.STK
 
                         // Serial and time are recorded even when parsing failed, so a later
                         // identical frame counts as a repeat.
-                        this.psLastSerial[pNewScaninfo.nChannel].nLaseSerial = (int)pNewScaninfo.nSerial;
+                        this.psLastSerial[pNewScaninfo.nChannel].nLastSerial = (int)pNewScaninfo.nSerial;
 
                         this.psLastSerial[pNewScaninfo.nChannel].sOPTime = pNewScaninfo.cOPTime;
 
@@ -982,7 +982,7 @@ namespace Boundary.STK
                         // without a new lookup. The paging indexes 17 to 20, 24 and 41 are
                         // excluded, because their later packages are requested under the same
                         // serial and are handled in the paging case below.
-                        if (this.psLastSerial[nChannelOffset].nLaseQuerySerial == (int)nSerial && nindex != 17 && nindex != 18 && nindex != 19 && nindex != 20 && nindex != 24 && nindex != 41)
+                        if (this.psLastSerial[nChannelOffset].nLastQuerySerial == (int)nSerial && nindex != 17 && nindex != 18 && nindex != 19 && nindex != 20 && nindex != 24 && nindex != 41)
                         {
                             if (DBAccess.BRATANIA.ClsGlobal.isDevelop)
                             {
@@ -1067,7 +1067,7 @@ namespace Boundary.STK
                                 // A serial that differs from the last one answered on this channel
                                 // starts a new paged reply. The result buffer is allocated once
                                 // per channel, and the reply begins at package 1.
-                                if (this.psLastSerial[nChannelOffset].nLaseQuerySerial != (int)nSerial)
+                                if (this.psLastSerial[nChannelOffset].nLastQuerySerial != (int)nSerial)
                                 {
                                     if (this.psLastSerial[nChannelOffset].QueryDatas == null)
                                     {
@@ -1235,7 +1235,7 @@ namespace Boundary.STK
 
                         // The serial is recorded only once a reply has been written or its write
                         // has failed. An early return above leaves the previous serial in place.
-                        this.psLastSerial[nChannelOffset].nLaseQuerySerial = (int)nSerial;
+                        this.psLastSerial[nChannelOffset].nLastQuerySerial = (int)nSerial;
                         break;
                     }
                 // These flag values are accepted with no action.
@@ -1314,7 +1314,7 @@ namespace Boundary.STK
 
                         // This uses the same repeat rule as the serial branch and shares its
                         // per-channel table.
-                        if (this.psLastSerial[pyzpnewscaninfo.nChannel].nLaseSerial == (int)pyzpnewscaninfo.nSerial && this.psLastSerial[pyzpnewscaninfo.nChannel].sOPTime == pyzpnewscaninfo.cOPTime)
+                        if (this.psLastSerial[pyzpnewscaninfo.nChannel].nLastSerial == (int)pyzpnewscaninfo.nSerial && this.psLastSerial[pyzpnewscaninfo.nChannel].sOPTime == pyzpnewscaninfo.cOPTime)
                         {
                             if (DBAccess.BRATANIA.ClsGlobal.isDevelop)
                             {
@@ -1326,7 +1326,7 @@ namespace Boundary.STK
                             }
                         }
 
-                        this.psLastSerial[pyzpnewscaninfo.nChannel].nLaseSerial = (int)pyzpnewscaninfo.nSerial;
+                        this.psLastSerial[pyzpnewscaninfo.nChannel].nLastSerial = (int)pyzpnewscaninfo.nSerial;
 
                         this.psLastSerial[pyzpnewscaninfo.nChannel].sOPTime = pyzpnewscaninfo.cOPTime;
 
@@ -2360,7 +2360,7 @@ namespace Boundary.STK
         /// than 0 sends a command; type 0 leaves checkreceive at -1 and ends with the error
         /// message. Other systems use FIREDownloadCMD for both types.
         /// </summary>
-        private void downloadprogramnadlib(int type)
+        private void downloadprogramandlib(int type)
         {
             string sfilename = string.Empty;
 
@@ -2830,12 +2830,12 @@ namespace Boundary.STK
 
         private void tsmiUpdateLIB_Click(object sender, EventArgs e)
         {
-            downloadprogramnadlib(1);
+            downloadprogramandlib(1);
         }
 
         private void tsmiDownloadProgram_Click(object sender, EventArgs e)
         {
-            downloadprogramnadlib(0);
+            downloadprogramandlib(0);
         }
 
         private void tsmiDownloadLocalBill_Click(object sender, EventArgs e)

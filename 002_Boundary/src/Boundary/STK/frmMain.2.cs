@@ -381,8 +381,8 @@ namespace Boundary.STK
                 // Slot i holds terminal position i, so the array must cover positions 0 to 99. -1
                 // means nothing has been received yet, and 255 marks the package type as unset.
                 psLastSerial[i].cPosID = Convert.ToByte(i);
-                psLastSerial[i].nLaseSerial = -1;
-                psLastSerial[i].nLaseQuerySerial = -1;
+                psLastSerial[i].nLastSerial = -1;
+                psLastSerial[i].nLastQuerySerial = -1;
                 psLastSerial[i].returnlen = 0;
                 psLastSerial[i].querylen = 0;
                 psLastSerial[i].packageType = 255;

@@ -34,9 +34,9 @@ namespace Boundary.STK
         private struct sLastSerial
         {
             public byte cPosID;
-            public int nLaseSerial;
+            public int nLastSerial;
             public string sOPTime;
-            public int nLaseQuerySerial;
+            public int nLastQuerySerial;
             public byte[] SendData;
             public byte[] QueryDatas;
             public byte packageType;
@@ -108,7 +108,7 @@ namespace Boundary.STK
             DownloadGoods(true,true,true);
         }
 
-        private void downloadprogramnadlib(int type)
+        private void downloadprogramandlib(int type)
         {
             
             string downfile = string.Empty;
@@ -894,12 +894,12 @@ namespace Boundary.STK
         {
             // Type 1 updates the library. Type 0 downloads the program and, on system 9800, sends
             // no command.
-            downloadprogramnadlib(1);
+            downloadprogramandlib(1);
         }
 
         private void tsmiDownloadProgram_Click(object sender, EventArgs e)
         {
-            downloadprogramnadlib(0);
+            downloadprogramandlib(0);
         }
 
         /// <summary>
