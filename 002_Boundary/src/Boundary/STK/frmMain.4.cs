@@ -9,6 +9,7 @@ using BRATENO.Properties;
 using DBAccess.BRATANIA;
 using Boundary.EAI;
 using Control.STK;
+using Control.DORREVIK;
 
 
 namespace Boundary.STK
@@ -335,7 +336,7 @@ namespace Boundary.STK
                 Application.DoEvents();
                 Thread.Sleep(500);
                 Cursor = Cursors.WaitCursor;
-                int retcmditem = clsDownLoadIntf.DownloadCMD(fileName, 0x91);
+                int retcmditem = clsDownLoadIntf.DownloadCMD(fileName, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINFO);
                 // 0 lets the file follow, and -2 reports no data but carries on with the next
                 // file. Any other value aborts the whole sequence and restores the cursor.
                 switch (retcmditem)
@@ -415,7 +416,7 @@ namespace Boundary.STK
                     Application.DoEvents();
                     Thread.Sleep(sTime);
 
-                    int retcmdindex = clsDownLoadIntf.DownloadCMD(IndexFileName, 0x94);
+                    int retcmdindex = clsDownLoadIntf.DownloadCMD(IndexFileName, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINDEXINFO);
                     switch (retcmdindex)
                     {
                         case 0:
@@ -643,7 +644,7 @@ namespace Boundary.STK
             Application.DoEvents();
             Thread.Sleep(500);
             Cursor = Cursors.WaitCursor;
-            int retcmditem = clsDownLoadIntf.DownloadCMD(fileName, 0x91);
+            int retcmditem = clsDownLoadIntf.DownloadCMD(fileName, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINFO);
             switch (retcmditem)
             {
                 case 0:
@@ -714,7 +715,7 @@ namespace Boundary.STK
                 Application.DoEvents();
                 Thread.Sleep(sTime);
 
-                int retcmdindex = clsDownLoadIntf.DownloadCMD(IndexFileName, 0x94);
+                int retcmdindex = clsDownLoadIntf.DownloadCMD(IndexFileName, (byte)enum_BackGround.COMMUNICATIONMODE_GOODSINDEXINFO);
                 switch (retcmdindex)
                 {
                     case 0:

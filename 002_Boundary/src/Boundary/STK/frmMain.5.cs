@@ -135,7 +135,7 @@ namespace Boundary.STK
             {
                 if (type != 0)
                 {
-                    nret = clsDownLoadIntf.DownloadCMD(downfile, 0x92);
+                    nret = clsDownLoadIntf.DownloadCMD(downfile, (byte)enum_BackGround.COMMUNICATIONMODE_UPDATE);
                 }
             }
             else
