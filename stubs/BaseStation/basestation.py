@@ -7,7 +7,7 @@ the other end (--port) for the program, whose port setting (ClsGlobal.defaultCom
 it. The program's serial port replacement (stubs/SerialPort) opens it like any tty; to have it
 listed by SerialPort.GetPortNames, export BRATENO_SERIAL_PORTS=<port> for the program.
 
-What it does, following the frame rules of ClsRealTimeControl (001_Control/src/Control/DORREVIK):
+What it does, following the frame rules of ClsRealTimeControl (Control/DORREVIK):
   * answers the base-station codes: open FD FC FF -> FD FC FF, close FD FC 00 -> FD FC 00,
     system number FD FC 01 hi lo -> FD FC 01 hi lo (0 only asks: the reply carries the number
     kept), register FD FC 03 chHi chLo and cancel FD FC 04 chHi chLo -> FD FC 03|04
