@@ -449,7 +449,7 @@ namespace Control.STK
                         // body and are moved here to be relative to the block start by adding
                         // header plus index length. Example: a 28-byte header and 3 entries (60
                         // bytes) turn body offset 10 into 98.
-                        tmpi = Convert.ToInt32(nDataIndexLen / 20);
+                        tmpi = nDataIndexLen / 20;
                         blockLen = nDataBlockLen + nDataIndexLen;
 
                         for (j = 0; j < tmpi; j++)
@@ -538,7 +538,7 @@ namespace Control.STK
                         tmpi = blockStart % 4;
                         for (k = tmpi; k < 4; k++)
                         {
-                            dataBlock[blockStart] = (byte)0x90;
+                            dataBlock[blockStart] = 0x90;
                             blockStart++;
                         }
 
@@ -596,7 +596,7 @@ namespace Control.STK
 
 
                     blockStart = nDataIndexLen;
-                    tmpval = Convert.ToInt32(nDataBodyLen);
+                    tmpval = nDataBodyLen;
                     u8Data = BitConverter.GetBytes(tmpval);
                     dataIndex[blockStart] = u8Data[3];
                     dataIndex[blockStart + 1] = u8Data[2];

@@ -607,7 +607,7 @@ namespace Control.STK
                     bt = System.Text.Encoding.Default.GetBytes(strbt);
                     if (bt.Length > 18)
                     {
-                        data[ret] = (byte)18;
+                        data[ret] = 18;
                     }
                     else
                     {
