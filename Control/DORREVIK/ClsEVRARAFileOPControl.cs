@@ -149,17 +149,7 @@ namespace Control.DORREVIK
             {
                 // The Excel process is also quit on failure, without prompting to save.
                 ClsFormInfo.LogError(exception);
-                if (class2 != null)
-                {
-                    try
-                    {
-                        class2.DisplayAlerts = false;
-                        class2.Quit();
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
+                ClsFileOPControl.QuitExcel(class2);
                 return false;
             }
             return true;

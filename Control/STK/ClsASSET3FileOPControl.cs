@@ -145,17 +145,7 @@ namespace Control.STK
             catch (Exception exception)
             {
                 ClsFormInfo.LogError(exception);
-                if (class2 != null)
-                {
-                    try
-                    {
-                        class2.DisplayAlerts = false;
-                        class2.Quit();
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
+                ClsFileOPControl.QuitExcel(class2);
                 return false;
             }
             return true;

@@ -340,17 +340,7 @@ namespace Control.STK
             catch (Exception err)
             {
                 Boundary.EAI.ClsFormInfo.LogError(err);
-                if (excel != null)
-                {
-                    try
-                    {
-                        excel.DisplayAlerts = false;
-                        excel.Quit();
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
+                ClsFileOPControl.QuitExcel(excel);
                 return false;
             }
 

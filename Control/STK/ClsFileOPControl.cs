@@ -15,6 +15,25 @@ namespace Control.STK
          protected ClsFileFormatControl objFileFormatControl = new ClsFileFormatControl();
         private ClsDataOPControl objControl = new ClsDataOPControl();
         /// <summary>
+        /// Quits an Excel application left open by a failed export, without prompting to save;
+        /// a null application (the failure came before it was created) is skipped.
+        /// </summary>
+        internal static void QuitExcel(Microsoft.Office.Interop.Excel.Application app)
+        {
+            if (app != null)
+            {
+                try
+                {
+                    app.DisplayAlerts = false;
+                    app.Quit();
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+        }
+
+        /// <summary>
         /// 测试
         /// </summary>
         /// <param name="filename"></param>
@@ -267,17 +286,7 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
-                if (app != null)
-                {
-                    try
-                    {
-                        app.DisplayAlerts = false;
-                        app.Quit();
-                    }
-                    catch (System.Exception)
-                    {
-                    }
-                }
+                QuitExcel(app);
                 return false;
             }
 
@@ -370,17 +379,7 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
-                if (app != null)
-                {
-                    try
-                    {
-                        app.DisplayAlerts = false;
-                        app.Quit();
-                    }
-                    catch (System.Exception)
-                    {
-                    }
-                }
+                QuitExcel(app);
                 return false;
             }
 
@@ -471,17 +470,7 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
-                if (app != null)
-                {
-                    try
-                    {
-                        app.DisplayAlerts = false;
-                        app.Quit();
-                    }
-                    catch (System.Exception)
-                    {
-                    }
-                }
+                QuitExcel(app);
                 return false;
             }
 
@@ -1167,17 +1156,7 @@ namespace Control.STK
             catch (System.Exception ex)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ex);
-                if (app != null)
-                {
-                    try
-                    {
-                        app.DisplayAlerts = false;
-                        app.Quit();
-                    }
-                    catch (System.Exception)
-                    {
-                    }
-                }
+                QuitExcel(app);
                 return false;
             }
 

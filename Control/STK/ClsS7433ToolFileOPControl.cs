@@ -432,17 +432,7 @@ namespace Control.STK
             catch (Exception ee)
             {
                 Boundary.EAI.ClsFormInfo.LogError(ee);
-                if (excelApp != null)
-                {
-                    try
-                    {
-                        excelApp.DisplayAlerts = false;
-                        excelApp.Quit();
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
+                QuitExcel(excelApp);
                 return false;
             }
 
