@@ -47,7 +47,7 @@ namespace Control.STK
             {
                 strsql += "and cOPTime>=" + ClsCommon.GetSqlString(starttime);
             }
-            if (starttime.Length > 0)
+            if (endtime.Length > 0)
             {
                 strsql += "and cOPTime<=" + ClsCommon.GetSqlString(endtime);
             }

@@ -391,6 +391,9 @@ namespace BRATENO.Tests
             ClsOleDataHepler db = ClsGlobal.objTempDataConnect;
             Assert.Equal("0|0", string.Join("|", db.DataQuery("select count(*) as qty,iif(isnull(sum(nAmount)),0,sum(nAmount)) as Amount from ScanInfo where nOrginType=0and 1=1").Rows[0].ItemArray));
             Assert.Equal("2|3.5", string.Join("|", db.DataQuery("select count(*) as qty,iif(isnull(sum(nAmount)),0,sum(nAmount)) as Amount from ScanInfo where nOrginType=2and 1=1").Rows[0].ItemArray));
+            // the count query takes an end time alone, and a start time alone
+            Assert.Equal("0", new ClsDataQueryControl().getconBarcordCount(2, "", "", "2024-05-17 09:00:00", "", "").Rows[0][0].ToString());
+            Assert.Equal("2", new ClsDataQueryControl().getconBarcordCount(2, "", "2024-05-17 09:00:00", "", "", "").Rows[0][0].ToString());
             Assert.Equal("0123|13|ABC|isnull(x) 1and", string.Join("|", db.DataQuery("select mid('901234',2,4), len(cBarcode), ucase('abc'), 'isnull(x) 1and' from ScanInfo where ID=1").Rows[0].ItemArray));
             Assert.Equal(2, db.DataExecute("update ScanInfo set cRemark1='x' where cBarcode='6901234567892'"));
             Assert.Equal(0, db.DataExecute("update ScanInfo set cRemark1='x' where cBarcode='none'"));
