@@ -1136,11 +1136,11 @@ namespace Control.STK
                         fp.WriteByte(0);
                     }
                     // The block number is the sequence of the 4096-byte data block this record
-                    // lands in. It is stored high byte first, so it holds at most 65535 blocks.
-                    iLen = nSeq / 256;
-                    fp.WriteByte((byte)iLen);
-                    iLen = nSeq % 256;
-                    fp.WriteByte((byte)iLen);
+                    // lands in, the next one when the record does not fit the current block. It
+                    // is stored high byte first, so it holds at most 65535 blocks.
+                    iLen = (nPos + i > 4096) ? nSeq + 1 : nSeq;
+                    fp.WriteByte((byte)(iLen / 256));
+                    fp.WriteByte((byte)(iLen % 256));
                 }
                 // A record never straddles a 4096-byte block boundary. If it does not fit, the
                 // rest of the block is padded with zeros, the record starts the next block, and
@@ -1148,8 +1148,6 @@ namespace Control.STK
                 // zero bytes are written and nPos becomes 120.
                 if (nPos+i > 4096)
                 {
-                    // The index entry above was written with the old block number. The block
-                    // number advances only here, after the entry is stored.
                     for (j = 0; j < 4096 - nPos; j++)
                     {
                         fs.WriteByte(0);
