@@ -302,13 +302,14 @@ namespace Boundary.STK
             toolStripStatusLabel3.Text = Resources.rsDownloadStart;
 
             // FileInfo.Length throws if the file does not exist, so each of these paths must exist
-            // before the device is contacted.
+            // before the device is contacted; old-version mode builds no lot file, so its length is
+            // not read.
             FileInfo fileinfo = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.DLF");
             FileInfo fileinfoindex = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.IDX");
             FileInfo fileinfolot = new FileInfo(ClsGlobal.ssFileSendDir + "\\GOODS.LOT");
             long itemfilelen = fileinfo.Length;
             long indexfilelen = fileinfoindex.Length;
-            long Lotfilelen = fileinfolot.Length;
+            long Lotfilelen = ClsGlobal.isOldver ? 0 : fileinfolot.Length;
 
             if (!AttemptConnection())
             {
@@ -746,9 +747,8 @@ namespace Boundary.STK
                     // that failed to parse still counts as seen for the next duplicate test.
                     psLastSerial[Aobj.nChannel].nLastSerial = (int)Aobj.nSerial;
                     psLastSerial[Aobj.nChannel].sOPTime = Aobj.cOPTime;
-                    // Records that failed to parse are skipped only in develop mode; otherwise
-                    // they are inserted as parsed.
-                    if (!bRet && ClsGlobal.isDevelop)
+                    // Records that failed to parse are not stored.
+                    if (!bRet)
                     {
                         break;
                     }
@@ -786,7 +786,7 @@ namespace Boundary.STK
                     byte[] str_ack3 = new byte[4];
                     ClsScanInfo Aobj3 = new ClsScanInfo();
                     Aobj3.nPort = "USB";
-                    ClsRealTimeControl.AnalyseData2(data, nBytesCount, true,
+                    bool bRet3 = ClsRealTimeControl.AnalyseData2(data, nBytesCount, true,
                  str_ack3, ref Aobj3.cBarcode, ref Aobj3.cBatch, ref Aobj3.cProductDate,
                   ref Aobj3.cExpireDate, ref Aobj3.cSelfID, ref Aobj3.cBill, ref Aobj3.nAmount,
                  ref Aobj3.nPrice, ref Aobj3.nOrginType, ref Aobj3.nChannel, ref Aobj3.nSerial,
@@ -795,13 +795,17 @@ namespace Boundary.STK
                     if (Aobj3.nChannel > 99)
                     { Aobj3.nChannel = 1; }
                     // Same duplicate rule as the serial-port path, written as a positive test:
-                    // insert when the serial or the time differs, or always in develop mode.
+                    // insert when the serial or the time differs, or always in develop mode, and
+                    // only a record that parsed.
                     if (psLastSerial[Aobj3.nChannel].nLastSerial != (int)Aobj3.nSerial || psLastSerial[Aobj3.nChannel].sOPTime != Aobj3.cOPTime || ClsGlobal.isDevelop)
                     {
                         psLastSerial[Aobj3.nChannel].nLastSerial = (int)Aobj3.nSerial;
                         psLastSerial[Aobj3.nChannel].sOPTime = Aobj3.cOPTime;
 
-                        insertdata(Aobj3);
+                        if (bRet3)
+                        {
+                            insertdata(Aobj3);
+                        }
                     }
                     break;
             }

@@ -404,6 +404,32 @@ namespace BRATENO.Tests
             TestEnv.AcceptDialog();
             Call(form, "DownloadGoods", true, true, true);
             Assert.Contains("LotDownloadCMD GOODS.LOT", HandheldLog());
+
+            // old-version mode builds no lot file and sends the goods; each index entry names the
+            // block that holds its goods record, also for the record that starts block 1
+            for (int n = 0; n < 100; n++)
+                Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname) values('G" + n.ToString("000") + "','690" + n.ToString("0000000000") + "','Cola')");
+            ClsGlobal.ssFileSendDir = Path.Combine(dir, "old");
+            bool oldver = ClsGlobal.isOldver;
+            ClsGlobal.isOldver = true;
+            try
+            {
+                TestEnv.AcceptDialog();
+                Call(form, "DownloadGoods", true, true, true);
+            }
+            finally
+            {
+                ClsGlobal.isOldver = oldver;
+            }
+            Assert.Contains("ItemDownloadCMD GOODS.DLF", HandheldLog());
+            byte[] goods = File.ReadAllBytes(Path.Combine(dir, "old", "GOODS.DLF"));
+            byte[] index = File.ReadAllBytes(Path.Combine(dir, "old", "GOODS.IDX"));
+            Assert.True(goods.Length > 4096);
+            for (int e = 0; e < index.Length; e += 16)
+            {
+                int block = index[e + 14] << 8 | index[e + 15];
+                Assert.Contains(Encoding.ASCII.GetString(index, e, 14).TrimEnd('\0'), Encoding.ASCII.GetString(goods, block * 4096, Math.Min(4096, goods.Length - block * 4096)));
+            }
         }
     }
 }
