@@ -1025,10 +1025,10 @@ namespace Control.STK
                         high = low;
                     }
                     mid = (low + high) / 2;
-                    // This is a binary search over the sorted entries. The trailing zero padding
-                    // is removed before comparing, so a stored ID compares against the new ID with
-                    // the same length. On a match, mid moves one past it, so the new entry goes
-                    // after the equal one.
+                    // This is a binary search over the entries, sorted by ID length and then by
+                    // text. The trailing zero padding is removed before comparing, so a stored ID
+                    // compares against the new ID with the same length. On a match, mid moves one
+                    // past it, so the new entry goes after the equal one.
                     do
                     {
                         fp.Seek(mid * 16, System.IO.SeekOrigin.Begin);
@@ -1040,7 +1040,7 @@ namespace Control.STK
                             mid++;
                             break;
                         }
-                        else if ( strcgoodsID.Length < str.Length ||  (strcgoodsID.CompareTo(str)<0))
+                        else if ( strcgoodsID.Length < str.Length ||  (strcgoodsID.Length == str.Length && strcgoodsID.CompareTo(str)<0))
                         {
                             if (high <= low)
                             {

@@ -405,8 +405,10 @@ namespace BRATENO.Tests
             Call(form, "DownloadGoods", true, true, true);
             Assert.Contains("LotDownloadCMD GOODS.LOT", HandheldLog());
 
-            // old-version mode builds no lot file and sends the goods; each index entry names the
-            // block that holds its goods record, also for the record that starts block 1
+            // old-version mode builds no lot file and sends the goods; the index runs by ID length,
+            // then text, and each entry names the block that holds its goods record, also for the
+            // record that starts block 1
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname) values('Z1','1','Tea')");
             for (int n = 0; n < 100; n++)
                 Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname) values('G" + n.ToString("000") + "','690" + n.ToString("0000000000") + "','Cola')");
             ClsGlobal.ssFileSendDir = Path.Combine(dir, "old");
@@ -425,6 +427,7 @@ namespace BRATENO.Tests
             byte[] goods = File.ReadAllBytes(Path.Combine(dir, "old", "GOODS.DLF"));
             byte[] index = File.ReadAllBytes(Path.Combine(dir, "old", "GOODS.IDX"));
             Assert.True(goods.Length > 4096);
+            Assert.Equal("Z1", Encoding.ASCII.GetString(index, 0, 14).TrimEnd('\0'));
             for (int e = 0; e < index.Length; e += 16)
             {
                 int block = index[e + 14] << 8 | index[e + 15];
