@@ -840,6 +840,8 @@ namespace Boundary.STK
                         ShowInfo("创建目录失败");
                         ClsFormInfo.LogError(ex);
                         ClsFormInfo.LogInfo(ClsGlobal.ssFileSendDir);
+                        setStateMode(false);
+                        threadrunflag = false;
                         return;
                     }
                 }
@@ -854,11 +856,15 @@ namespace Boundary.STK
                 else if (ret == 0)
                 {
                     ShowInfo(CommResource.rsNoData);
+                    setStateMode(false);
+                    threadrunflag = false;
                     return;
                 }
                 else
                 {
                     ShowInfo(Resources.rsCreateFileError);
+                    setStateMode(false);
+                    threadrunflag = false;
                     return;
                 }
                 Thread.Sleep(500);
@@ -879,6 +885,8 @@ namespace Boundary.STK
                         break;
                     default:
                         ShowInfo(Resources.rsErrorRespond);
+                        setStateMode(false);
+                        threadrunflag = false;
                         this.Cursor = Cursors.Default;
                         return;
                 }
@@ -888,8 +896,7 @@ namespace Boundary.STK
             {
                 ShowInfo("没有收到正确的命令");
             }
-            // Leaves receive mode and clears the run flag on every path except the early returns
-            // above. Those returns skip this reset.
+            // Leaves receive mode and clears the run flag; the early returns above do the same.
             setStateMode(false);
             threadrunflag = false;
             this.Cursor = Cursors.Default;

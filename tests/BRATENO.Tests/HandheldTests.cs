@@ -178,9 +178,13 @@ namespace BRATENO.Tests
         public void HysoftdbSendsGoodsAfterTheHandheldNamesItsShop()
         {
             ClsGlobal.defaultCustomer = ClsGlobal.defaultCustomerHYSOFTDB;
-            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,foutprice_1) values('G001','6901234567892','Cola',2.5)");
             File.WriteAllText(Path.Combine(handheld, "REPLY10.TXT"), "01 08 10 00 03 53 30 31");
-            Call(new frmMain(), "toolStripMenuItem1_Click", null, null);
+            frmMain form = new frmMain();
+            // with no goods the send ends there, and the window leaves receive mode
+            Call(form, "toolStripMenuItem1_Click", null, null);
+            Assert.True(form.tsbtnDownload.Enabled);
+            Sql("insert into Goods(cgoodsID,cbarcode,cgoodsname,foutprice_1) values('G001','6901234567892','Cola',2.5)");
+            Call(form, "toolStripMenuItem1_Click", null, null);
             Assert.Contains("DownloadCMD 0x11 GOODS.DLF", HandheldLog());
         }
 
