@@ -109,9 +109,9 @@ namespace Control.STK
                     SQL = SQL + "," + DBAccess.BRATANIA.ClsCommon.GetSqlString(xlsreader[2].ToString());
                     SQL = SQL + "," + DBAccess.BRATANIA.ClsCommon.GetSqlString(xlsreader[3].ToString());
 
-                    // Column 7 is written both as cstock and as cBatch. If it does not parse as a
-                    // date, the text before the first space is kept, and text with no space throws
-                    // and ends the import.
+                    // Column 7 is written both as cunits and as cExpireDate. If it does not parse
+                    // as a date, the text before the first space is kept, or the whole text when
+                    // it has no space.
                     sdate = xlsreader[7].ToString();
                     try
                     {
@@ -121,7 +121,7 @@ namespace Control.STK
                     catch
                     {
                         sdate = xlsreader[7].ToString();
-                        sdate = sdate.Substring(0, sdate.IndexOf(' '));
+                        if (sdate.IndexOf(' ') >= 0) sdate = sdate.Substring(0, sdate.IndexOf(' '));
                     }
                     SQL = SQL + "," + DBAccess.BRATANIA.ClsCommon.GetSqlString(sdate);
 
@@ -139,7 +139,7 @@ namespace Control.STK
                     catch
                     {
                         sdate = xlsreader[8].ToString();
-                        sdate = sdate.Substring(0, sdate.IndexOf(' '));
+                        if (sdate.IndexOf(' ') >= 0) sdate = sdate.Substring(0, sdate.IndexOf(' '));
                     }
 
 

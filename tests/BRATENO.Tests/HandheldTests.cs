@@ -346,8 +346,9 @@ namespace BRATENO.Tests
             NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
             NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
             string[][] cells = { new[] { "code", "barcode", "name", "spec", "qty", "stock", "origin", "expire", "product" },
-                new[] { "A001", "6901234567892", "Desk", "1m", "1", "S1", "CN", "2030-01-01", "2024-01-01" } };
-            for (int r = 0; r < 2; r++)
+                new[] { "A001", "6901234567892", "Desk", "1m", "1", "S1", "CN", "2030-01-01", "2024-01-01" },
+                new[] { "A002", "6901234567908", "Chair", "", "1", "S1", "CN", "2030-01-01", "" } };
+            for (int r = 0; r < 3; r++)
                 for (int c = 0; c < 9; c++)
                     (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
             using (FileStream fs = File.Create(Path.Combine(dir, "assets.xls"))) book.Write(fs);
@@ -356,6 +357,8 @@ namespace BRATENO.Tests
             Call(form, "tsmiDownloadLocal_Click", null, null);
             Assert.Contains("DownloadCMD 0x91 GOODS.DLF", HandheldLog());
             Assert.Contains("DownloadCMD 0x94 GOODS.IDX", HandheldLog());
+            // a row with an empty date is imported too
+            Assert.Equal("A001|A002", string.Join("|", ClsGlobal.objTempDataConnect.DataQuery("select cgoodsID from Goods order by cgoodsID").Select().Select(r => r[0])));
         }
 
         [Fact]
