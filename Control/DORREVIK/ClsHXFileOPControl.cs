@@ -61,11 +61,11 @@ namespace Control.DORREVIK
                             blnExported = this.ExportTXTPD("pandian.txt", dt);
                             break;
                     }
-                    // Rows are marked sent only when their export succeeded, so a failed group is
-                    // picked up again on the next run.
+                    // Rows are marked sent only when their export succeeded, and only up to the
+                    // last row read, so a failed group is picked up again on the next run.
                     if (blnExported)
                     {
-                        this.UpdateQueryData(k);
+                        this.UpdateQueryData(k, Convert.ToInt32(dt.Compute("max(FID)", "")));
                     }
                     else
                     {
@@ -174,11 +174,11 @@ namespace Control.DORREVIK
             return ClsGlobal.objTempDataConnect.DataQuery(ssSqlInfo);
         }
 
-        public bool UpdateQueryData(int orginType)
+        public bool UpdateQueryData(int orginType, int maxId)
         {
-            // Only rows still flagged 'N' are changed, so running this twice flags nothing new the
-            // second time.
-            string ssSqlInfo = @"update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
+            // Only rows still flagged 'N' up to maxId, the last row read, are changed, so running
+            // this twice flags nothing new the second time.
+            string ssSqlInfo = @"update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' and ID <= " + ClsCommon.GetSqlString(maxId);
             // Same origin-type mapping as GetQueryData, including the cBill condition.
             if (orginType >= 0 && orginType != 2 && orginType != 8)
             {

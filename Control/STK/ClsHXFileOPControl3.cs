@@ -51,10 +51,10 @@ namespace Control.STK
                             break;
                     }
                     // The rows are marked done only when the export method succeeds and this
-                    // pass found rows.
+                    // pass found rows, and only up to the last row read.
                     if (bExported)
                     {
-                        UpdateQueryData(i);
+                        UpdateQueryData(i, Convert.ToInt32(dtData.Compute("max(FID)", "")));
                     }
                 }
             }
@@ -106,12 +106,12 @@ namespace Control.STK
             return ClsGlobal.objTempDataConnect.DataQuery(sSQL);
         }
         /// <summary>
-        /// This updates every unexported row of the origin, not only the rows just read. A row
-        /// scanned between the query and this update is marked done without being exported.
+        /// This updates the unexported rows of the origin up to maxId, the last row read, so a row
+        /// scanned between the query and this update stays unexported.
         /// </summary>
-        public bool UpdateQueryData(int orginType)
+        public bool UpdateQueryData(int orginType, int maxId)
         {
-            string sSQL = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
+            string sSQL = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' and ID <= " + ClsCommon.GetSqlString(maxId);
             if (orginType >= 0 && orginType != 2 && orginType != 8)
             {
                 sSQL += " and nOrginType = " + ClsCommon.GetSqlString(orginType);
