@@ -918,7 +918,7 @@ namespace Control.STK
             if (barcode.Length > 0)
                 condstr = condstr + " and (" + tempstr + "=" +
                           ClsCommon.GetSqlString(barcode) +
-                          " or " + custfeildstr + "=" + ClsCommon.GetSqlString(barcode) + ") ";
+                          (custfeildstr.Length > 0 ? " or " + custfeildstr + "=" + ClsCommon.GetSqlString(barcode) : "") + ") ";
             if (fieldrows.Length > 0)
             {
                 orderstr = "  ";
@@ -930,7 +930,7 @@ namespace Control.STK
                         orderstr = orderstr + tempstr;
                 }
                     
-                if (fieldrows.Length > 1)
+                if (custfeildstr.Length > 0)
                 {
                     if (ordertype == 0)
                         orderstr = orderstr + ", len(" + custfeildstr + ")," + custfeildstr;

@@ -110,6 +110,14 @@ namespace BRATENO.Tests
             }
             ClsScanInfo scan = new ClsScanInfo { cBarcode = "6901234567892", cBill = "B'1" };
             Assert.Equal("insert into tblScan( cBill,cBarcode) values ( 'B''1','6901234567892')", format.getINSERTSQLCommand(scan));
+            // the ERP goods query with the barcode alone mapped
+            foreach (System.Data.DataRow row in format.getFileFormat(ClsFileFormatControl.FILEGOODS).Select("cfieldName='cbarcode'"))
+            {
+                row["cCustField"] = "barcode";
+                format.updateFileFormat(row);
+            }
+            format.updateFileFormatValue(ClsFileFormatControl.FILEGOODS + "DB", ClsFileFormatControl.TABLENAME, "tblGoods");
+            Assert.EndsWith(" from tblGoods where 1=1 and (barcode='6901234567892')  order by    len(barcode),barcode", format.getGOODSSQLCommand("6901234567892", "", ""));
 
             ClsGlobal.objDataConnect = new ClsDataConnect();
             ClsGlobal.objDataConnect.OpenConnection();
